@@ -1,0 +1,7 @@
+namespace Quaritro.Xamarin.PhotoEditor.ImageFilter.Interfaces
+{
+    public interface IMonochromeImageFilter
+    {
+        float[] Color { get; set; }
+    }
+}

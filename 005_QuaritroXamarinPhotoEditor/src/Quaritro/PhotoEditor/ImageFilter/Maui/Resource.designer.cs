@@ -1,0 +1,9 @@
+#pragma warning disable 1591
+
+namespace Quaritro.PhotoEditor.ImageFilter.Maui {
+	
+	
+	public class Resource : global::_Microsoft.Android.Resource.Designer.Resource {
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,73 @@
+using Quaritro.Xamarin.PhotoEditor.Plugins.Context;
+using Quaritro.Xamarin.PhotoEditor.Plugins.Drawers.Interfaces;
+using Android.Views;
+
+namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
+{
+    public class PlaceHolderPluginDrawer : PlaceholderPluginDrawer<PhotoEditorView, PlaceholderPlugin, PlaceHolderPluginDrawer.SavedData>, IPlaceHolderPluginDrawer
+    {
+        protected override object ApplyOnPhotoEditorView(ApplyPluginContext<PhotoEditorView, PlaceholderPlugin> context)
+        {
+            var d = context.Plugin.Delegate;
+            var pluginContext = new PluginContext()
+            {
+                PhotoEditorView = context.PhotoEditorView,
+                Plugin = context.Plugin
+            };
+            var photoEditorView = context.PhotoEditorView;
+
+            var placeHolder= d.GetPlaceHolder(pluginContext) as View;
+
+            if (d.CanApplyPlugin(pluginContext))
+            {
+                photoEditorView.PhotoView.ImageLoaded += (sender, args) =>
+                {
+                    (photoEditorView as ViewGroup).RemoveView(placeHolder);
+                };
+
+                if (photoEditorView.PhotoView.IsImageLoaded == false)
+                {
+                    (photoEditorView as ViewGroup).AddView(placeHolder);
+                }
+            }
+            
+            return new SavedData()
+            {
+                PlaceHolderView = placeHolder
+            };
+        }
+
+        protected override void DisapplyOnPhotoEditorView(DisapplyPluginContext<PhotoEditorView, PlaceholderPlugin, SavedData> context)
+        {
+            var d = context.Plugin.Delegate;
+            var pluginContext = new PluginContext()
+            {
+                PhotoEditorView = context.PhotoEditorView,
+                Plugin = context.Plugin
+            };
+            var photoEditorView = context.PhotoEditorView;
+            var placeHolderView = context.SavedData.PlaceHolderView;
+            if (d.CanApplyPlugin(pluginContext))
+            {
+                (photoEditorView as ViewGroup).RemoveView(placeHolderView);
+            }
+        }
+
+        protected override void Show(PluginContext<PhotoEditorView, PlaceholderPlugin> context, object savedDataObject)
+        {
+            var placeHolderView = (savedDataObject as SavedData).PlaceHolderView;
+            (context.PhotoEditorView as ViewGroup).AddView(placeHolderView);
+        }
+
+        protected override void Hide(PluginContext<PhotoEditorView, PlaceholderPlugin> context,  object savedDataObject)
+        {
+            var placeHolderView = (savedDataObject as SavedData).PlaceHolderView;
+            (context.PhotoEditorView as ViewGroup).RemoveView(placeHolderView);
+        }
+
+        public class SavedData
+        {
+            public View PlaceHolderView { get; set; }
+        }
+    }
+}

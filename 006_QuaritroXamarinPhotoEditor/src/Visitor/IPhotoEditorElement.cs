@@ -1,0 +1,6 @@
+namespace Quaritro.Xamarin.PhotoEditor.Visitor;
+
+public interface IPhotoEditorElement
+{
+    void Accept(IPhotoEditorVisitor visitor);
+}

@@ -1,0 +1,6 @@
+namespace Quaritro.Xamarin.PhotoEditor.Visitor;
+
+public interface IPhotoEditorViewVisitor
+{
+    void Visit(IPhotoEditorView photoEditorView);
+}

@@ -1,0 +1,8 @@
+using Quaritro.Xamarin.PhotoEditor.Plugins;
+
+namespace Quaritro.Xamarin.PhotoEditor.Visitor;
+
+public interface IPluginVisitor
+{
+    void Visit(IPlugin plugin);
+}

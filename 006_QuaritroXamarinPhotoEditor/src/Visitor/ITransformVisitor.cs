@@ -1,0 +1,8 @@
+using Quaritro.Xamarin.PhotoEditor.Interfaces;
+
+namespace Quaritro.Xamarin.PhotoEditor.Visitor;
+
+public interface ITransformVisitor
+{
+    void Visit(IImageTransform tansform);
+}

@@ -1,0 +1,8 @@
+namespace Postcard.Mobile.Api.BindingModels
+{
+    public class CityBindingModel : CityBaseBindingModel
+    {
+        public string PostalCode { get; set; }
+        public string Name { get; set; }
+    }
+}

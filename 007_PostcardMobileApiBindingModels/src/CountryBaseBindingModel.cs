@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Api.BindingModels
+{
+    public class CountryBaseBindingModel
+    {
+    }
+}

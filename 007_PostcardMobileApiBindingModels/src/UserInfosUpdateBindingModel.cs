@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace Postcard.Mobile.Api.BindingModels
+{
+    public class UserInfosUpdateBindingModel : UserInfosBaseBindingModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Api.Client.Authorization
+{
+    public interface IAuthorizationServiceConfiguration
+    {
+        string BaseUrl { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Api.Client.Exceptions
+{
+    public class ResendCardNotAvailableException : Exception
+    {
+        public ResendCardNotAvailableException() { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Api.Client.Exceptions
+{
+    public class ShouldAcceptCGUException : Exception
+    {
+        public ShouldAcceptCGUException(){}
+    }
+}

@@ -1,0 +1,9 @@
+using Postcard.Mobile.Api.BindingModels;
+
+namespace Postcard.Mobile.Api.Client.Http.Resources.Interfaces
+{
+    public interface IRemoteAppConfigHttpResource
+    {
+        Task<RemoteAppConfigBindingModel> RemoteConfigAsync(CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Address.Validation;
+
+public interface ISuggestedAddressAdapter<TActivity>
+{
+    TActivity GetActivity();
+}

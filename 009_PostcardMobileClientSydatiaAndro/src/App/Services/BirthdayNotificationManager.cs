@@ -1,0 +1,133 @@
+using System;
+using Android.App;
+using Android.Content;
+using Microsoft.Extensions.Logging;
+using Postcard.Mobile.Client.Sydatia.Android.App.BroadcastReceivers;
+using Postcard.Mobile.Client.Sydatia.Core.Models;
+using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+using BirthdayNotificationConstants = Postcard.Mobile.Client.Sydatia.Core.Constants.BirthdayNotification;
+
+namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
+{
+    public class BirthdayNotificationManager : IBirthdayNotificationManager
+    {
+        public static readonly string ChannelId = "birthday_notification_channel";
+
+        public BirthdayNotificationManager()
+        {
+            CreateNotificationChannelIfNeeded();
+        }
+
+        private static Context Context => PostcardApplication.Instance.ApplicationContext!;
+
+        public void ScheduleNotification(
+            BirthdayNotification birthdayNotification,
+            TimeSpan notificationLeadTime)
+        {
+            var birthdayIntent = new Intent(Context, typeof(BirthdayNotificationReceiver));
+            birthdayIntent.PutExtra("contactId", birthdayNotification.Id);
+            birthdayIntent.PutExtra("firstName", birthdayNotification.FirstName);
+            birthdayIntent.PutExtra("lastName", birthdayNotification.LastName);
+            var birthdayUnixTime = new DateTimeOffset(birthdayNotification.Birthday).ToUnixTimeMilliseconds();
+            birthdayIntent.PutExtra("birthday", birthdayUnixTime);
+
+            var requestCode = $"bday-{birthdayNotification.Id}".GetHashCode();
+
+            var pendingIntent = PendingIntent.GetBroadcast(
+                Context,
+                requestCode,
+                birthdayIntent,
+                PendingIntentFlags.Immutable);
+
+            if (pendingIntent is null)
+            {
+                return;
+            }
+
+            var manager = (AlarmManager?)Context.GetSystemService(Context.AlarmService);
+
+            var notificationHour = BirthdayNotificationConstants.DeliveryTime;
+
+            var currentDate = DateTime.UtcNow;
+            var currentYear = currentDate.Year;
+
+            var notificationDateInCurrentYear = new DateTime(
+                currentYear,
+                birthdayNotification.Birthday.Month,
+                Math.Min(
+                    birthdayNotification.Birthday.Day,
+                    DateTime.DaysInMonth(currentYear, birthdayNotification.Birthday.Month)),
+                notificationHour.Hour,
+                notificationHour.Minute,
+                notificationHour.Second);
+
+            var notificationUtcDateInCurrentYear = notificationDateInCurrentYear
+               .AddDays(-notificationLeadTime.Days)
+               .AddHours(notificationHour.Hour)
+               .AddMinutes(notificationHour.Minute);
+
+            var currentTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            var unixTime = new DateTimeOffset(notificationUtcDateInCurrentYear).ToUnixTimeMilliseconds();
+
+            if (currentTime > unixTime)
+            {
+                var notificationDateInNextYear = notificationDateInCurrentYear.AddYears(1);
+                var notificationUtcDateInNextYear = notificationDateInNextYear.AddDays(-notificationLeadTime.Days);
+                unixTime = new DateTimeOffset(notificationUtcDateInNextYear).ToUnixTimeMilliseconds();
+            }
+
+            manager?.Set(AlarmType.Rtc, unixTime, pendingIntent);
+        }
+
+        public void CancelNotification(string contactId)
+        {
+            var birthdayIntent = new Intent(Context, typeof(BirthdayNotificationReceiver));
+
+            var requestCode = $"bday-{contactId}".GetHashCode();
+
+            var pendingIntent = PendingIntent.GetBroadcast(
+                Context,
+                requestCode,
+                birthdayIntent,
+                PendingIntentFlags.NoCreate);
+
+            if (pendingIntent is null)
+            {
+                return;
+            }
+
+            var manager = (AlarmManager?)Context.GetSystemService(Context.AlarmService);
+            manager?.Cancel(pendingIntent);
+            pendingIntent.Cancel();
+        }
+
+        public void CancelAllNotifications()
+        {
+            var manager = (NotificationManager?)Context.GetSystemService(Context.NotificationService);
+
+            manager?.DeleteNotificationChannel(ChannelId);
+        }
+
+        private void CreateNotificationChannelIfNeeded()
+        {
+            if (Context.GetSystemService(Context.NotificationService) is not NotificationManager manager)
+            {
+                // Can't get the notification manager
+                return;
+            }
+
+            if (manager.GetNotificationChannel(ChannelId) is not null)
+            {
+                // Channel already created
+                return;
+            }
+
+            var channel = new NotificationChannel(ChannelId, L.birthday_notification_channel_name, NotificationImportance.High)
+            {
+                Description = L.birthday_notification_channel_description
+            };
+
+            manager.CreateNotificationChannel(channel);
+        }
+    }
+}

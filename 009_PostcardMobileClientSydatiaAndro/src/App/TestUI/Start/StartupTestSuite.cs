@@ -1,0 +1,14 @@
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
+using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
+using Postcard.Mobile.Client.Core.ViewModels.Startup;
+
+namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Start;
+
+public class StartupTestSuite : UITestSuiteActivity<StartUpActivity, StartUpViewModel>
+{
+    public StartupTestSuite()
+    {
+        Name = "Startup Test";
+        Add("Base",() => new StartUpViewModel());
+    }
+}

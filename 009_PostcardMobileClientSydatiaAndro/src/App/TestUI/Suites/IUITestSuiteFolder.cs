@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
+
+public interface IUITestSuiteFolder : UITestSuite
+{
+    AllTestsSuite TestSuites { get; }
+}

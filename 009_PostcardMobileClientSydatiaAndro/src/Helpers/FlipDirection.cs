@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Sydatia.Android.Helpers;
+
+public enum FlipDirection
+{
+    LeftRight,
+    RightLeft
+}

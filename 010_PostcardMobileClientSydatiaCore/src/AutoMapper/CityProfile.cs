@@ -1,0 +1,16 @@
+using AutoMapper;
+using Postcard.Mobile.Api.BindingModels;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.City;
+using Postcard.Mobile.Data.Entities;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
+{
+    public class CityProfile : Profile
+    {
+        public CityProfile()
+        {
+            CreateMap<City, CityItemViewModel>().ReverseMap();
+            CreateMap<City, CityBindingModel>();
+        }
+    }
+}

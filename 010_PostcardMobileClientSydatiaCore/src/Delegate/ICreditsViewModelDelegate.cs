@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
+{
+    public interface ICreditsViewModelDelegate
+    {
+        Task OnBuyCreditsAsync(string queryParams);
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading.Tasks;
+using Quaritro.Image.Transformations.Maui.Foundations.Transformations;
+using Quaritro.Xamarin.PhotoEditor.Image;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
+{
+    public interface IReadyToSendCrossControllerDelegate
+    {
+        Size GetThumbnailSize();
+
+        IImageSource GetDrawerImageSource();
+
+        Task OnThumbnailImageGeneratedAsync(IBitmap thumbnailImage, string path);
+
+        void RefreshItemAtIndex(int row);
+
+        void SendCards(List<int> ids);
+    }
+}

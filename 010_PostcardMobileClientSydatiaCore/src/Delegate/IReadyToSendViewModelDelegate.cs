@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.History;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
+{
+    public interface IReadyToSendViewModelDelegate
+    {
+        void OnSendCards(ReadyToSendViewModel viewModel, List<int> ids);
+
+        Task<List<CardItemViewModel>> GetAllCardsReadyToSendAsync();
+    }
+}

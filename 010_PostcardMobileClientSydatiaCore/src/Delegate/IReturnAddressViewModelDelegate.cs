@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
+{
+    public interface IReturnAddressViewModelDelegate
+    {
+        Task OnValidateClick();
+
+        void MaxCharExtraFieldReached();
+    }
+}

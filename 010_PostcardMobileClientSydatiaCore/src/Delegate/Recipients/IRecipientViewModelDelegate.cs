@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate.Recipients;
+
+public interface IRecipientViewModelDelegate
+{
+    public void OnAddRecipientClick();
+}

@@ -1,0 +1,10 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegates;
+
+public interface ISingleSignOnCrossControllerDelegate
+{
+    void OnLoginSuccess();
+
+    void OnEmailNotVerified(string message);
+
+    void OnShowGcm();
+}

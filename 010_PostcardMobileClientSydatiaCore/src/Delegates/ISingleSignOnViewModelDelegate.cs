@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegates;
+
+public interface ISingleSignOnViewModelDelegate
+{
+    Task AuthenticateAsync(CancellationToken cancellationToken);
+
+    Task LogoutAsync(CancellationToken cancellationToken);
+}

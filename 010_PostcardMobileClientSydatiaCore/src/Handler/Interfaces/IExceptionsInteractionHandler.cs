@@ -1,0 +1,13 @@
+using Postcard.Mobile.Api.Client.Exceptions;
+using Postcard.Mobile.Api.Client.Http.Exceptions;
+using System;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Handler.Interfaces;
+
+public interface IExceptionsInteractionHandler
+{
+    void Handle(Exception exception);
+
+    Task HandleAsync(Exception exception);
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Customization
+{
+    public class OverlayMenuLocalizedModel
+    {
+        public string CustomizationOverlayEmpty => L.customization_overlay_empty;
+    }
+}

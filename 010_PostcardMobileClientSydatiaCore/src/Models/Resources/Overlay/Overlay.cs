@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Overlay
+{
+    public class Overlay : ResourceItem
+    {
+
+    }
+}

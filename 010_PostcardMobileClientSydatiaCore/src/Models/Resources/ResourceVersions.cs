@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Models.Resources
+{
+    public class ResourceVersions
+    {
+        public Dictionary<string, ResourceVersion> Versions { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Sticker
+{
+    public class Sticker : ResourceItem
+    {
+    }
+}

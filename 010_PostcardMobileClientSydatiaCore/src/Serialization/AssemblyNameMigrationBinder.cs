@@ -1,0 +1,19 @@
+using System;
+using Newtonsoft.Json.Serialization;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Serialization;
+
+internal class AssemblyNameMigrationBinder : DefaultSerializationBinder
+{
+    public override Type? BindToType(string? assemblyName, string typeName)
+    {
+        assemblyName = assemblyName switch
+        {
+            "Quaritro.Xamarin.PhotoEditor.Abstractions" => "Quaritro.PhotoEditor.Maui",
+            "Quaritro.Xamarin.PhotoEditor.ImageFilter.Abstraction" => "Quaritro.PhotoEditor.ImageFilter.Maui",
+            _ => assemblyName
+        };
+        
+        return base.BindToType(assemblyName, typeName);
+    }
+}

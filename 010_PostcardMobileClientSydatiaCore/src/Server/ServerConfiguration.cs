@@ -1,0 +1,10 @@
+using Postcard.Mobile.Tools.Server;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Server;
+
+public class ServerConfiguration : IServerConfiguration
+{
+    public Configuration Server => new(ProdServerUrl, "Prod");
+    public string ProdServerUrl => "https://app-server.example";
+    public string DevServerUrl => "https://dev-server.example";
+}

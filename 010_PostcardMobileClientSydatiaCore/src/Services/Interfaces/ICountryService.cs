@@ -1,0 +1,26 @@
+using Postcard.Mobile.Data.Entities;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+
+public interface ICountryService
+{
+    Task<List<Country>> ToListAsync(bool filteredDeleted = true, CancellationToken cancellationToken = default);
+
+    Task<List<T>> ToListAsync<T>(bool filteredDeleted = true, CancellationToken cancellationToken = default) where T : CountryItemViewModel;
+
+    Task<Country> SingleOrDefaultAsync(string name, CancellationToken cancellationToken = default);
+
+    Task<Country> SingleOrDefaultAsync(int id, CancellationToken cancellationToken = default);
+
+    Task<T> FirstOrDefaultAsync<T>(int id, CancellationToken cancellationToken = default);
+
+    Task<T> FirstOrDefaultByCountryCodeAsync<T>(string countryCode, CancellationToken cancellationToken = default);
+
+    Task<Country> FirstOrDefaultByCountryCodeAsync(string countryCode, CancellationToken cancellationToken = default);
+
+    Task AddOrUpdateAllAsync(List<Country> countries, CancellationToken cancellationToken = default);
+}

@@ -1,0 +1,16 @@
+using Postcard.Mobile.Api.BindingModels;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+
+public interface IFacebookAlbumService
+{
+    void ConfigureService(string token);
+
+    Task<FacebookAlbumBindingModel> GetAlbum(CancellationToken cancellationToken = default);
+
+    Task<FacebookAlbumPicturesBindingModel> GetPicturesOfAlbum(int limit, string albumId, string next = null, CancellationToken cancellationToken = default);
+
+    Task<FacebookPicturesBindingModel> GetPictureURL(string pictureId, CancellationToken cancellationToken = default);
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+
+public interface IFolderOrganizerService
+{
+    void VerifyFoldersLocations();
+}

@@ -1,0 +1,9 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+
+public interface IHitService
+{
+    Task HitServerAsync(CancellationToken cancellationToken = default);
+}

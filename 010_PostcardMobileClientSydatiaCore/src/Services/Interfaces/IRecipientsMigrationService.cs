@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+
+public interface IRecipientsMigrationService
+{
+
+    Task MigratesToContactsTableAsync(CancellationToken cancellationToken = default);
+
+}

@@ -1,0 +1,29 @@
+using AutoMapper;
+using Postcard.Mobile.Api.Client;
+using Postcard.Mobile.Api.Client.Http.Resources.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.Models.Resources;
+using Postcard.Mobile.Client.Sydatia.Core.Settings.Interfaces;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.Services.Resources;
+
+public class OverlaysService(IPostcardClient client, IMapper mapper, IClientAppSettings clientAppSettings) : ResourceService(client, mapper, clientAppSettings)
+{
+    public override string Version => "2";
+
+    public override IResourcesHttpResource GetResourcesHttpResource()
+    {
+        return Client.Overlays;
+    }
+
+    public override DateTime LastVersionUpdateDate => ClientAppSettings.LastOverlaysVersionUpdateDate;
+
+    public override void SaveLastVersionUpdateDate(DateTime dateTime)
+    {
+        ClientAppSettings.LastOverlaysVersionUpdateDate = dateTime;
+    }
+
+    public override ResourceVersion GetLastVersionFromCache()
+    {
+        return ClientAppSettings.OverlaysVersion;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.AddressValidation
+{
+    public class AddressValidationResultSectionViewModel
+    {
+        public AddressValidationResultSectionViewModel(string title)
+        {
+            Title = title.ToUpper();
+        }
+
+        public string Title { get; set; }
+
+        public List<AddressValidationResultItemViewModel> Items { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert
+{
+    public enum AlertActionType
+    {
+        None,
+        Ok,
+        Continue,
+        Consult,
+        Yes,
+        No,
+        Close,
+        Cancel,
+        Retry,  
+        Settings,
+        DeleteMyAccount,
+        ChangeAccount
+    }
+}

@@ -1,0 +1,10 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.DebugInfo;
+
+public enum DebugInfoItemType
+{
+    DebugInfoItemTypeVersionNumber,
+    DebugInfoItemTypePhoneId,
+    DebugInfoItemTypeEmail,
+    DebugInfoItemTypeDevice,
+    DebugInfoItemTypeOS
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard
+{
+    public abstract class ParametersModel
+    {
+    }
+}

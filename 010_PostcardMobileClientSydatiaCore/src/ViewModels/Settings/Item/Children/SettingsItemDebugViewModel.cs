@@ -1,0 +1,11 @@
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Settings;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings.Item.Children
+{
+	public class SettingsItemDebugViewModel : SettingsItemViewModel
+	{
+		public override string Title => LocalizedModel.Debug;
+
+		public override SettingsItemType Type => SettingsItemType.Debug;
+	}
+}

@@ -1,0 +1,10 @@
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Settings;
+
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings.Item.Children
+{
+	public class SettingsItemDeleteMyAccountViewModel : SettingsItemViewModel
+	{
+		public override string Title => LocalizedModel.DeleteMyAccount;
+        public override SettingsItemType Type => SettingsItemType.DeleteMyAccount;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces
+{
+    public interface IAppsFlyerConfiguration
+    {
+        string DevKey { get; set; }
+        string AppId { get; set; }
+        bool IsDebug { get; set; }
+        string CurrencyCode { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces
+{
+    public interface IAppsFlyerService
+    {
+        void TrackEvent(string name, IDictionary<string, string> parameters = null);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Postcard.Mobile.Client.Core.Analytics
+{
+    public interface IMPAnalytics
+    {
+        void LogEvent(string name, IDictionary<string, string> parameters = null);
+    }
+}

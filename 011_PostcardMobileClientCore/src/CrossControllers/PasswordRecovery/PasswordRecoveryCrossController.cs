@@ -1,0 +1,134 @@
+using System.Threading.Tasks;
+using Postcard.Mobile.Client.Core.Services;
+using Postcard.Mobile.Api.Client;
+using Postcard.Mobile.Client.Core.Validators;
+using Postcard.Mobile.Client.Core.Services.Interfaces;
+using System;
+using Postcard.Mobile.Client.Core.ViewModels.PasswordRecovery;
+using Postcard.Mobile.Client.Core.Delegate;
+
+namespace Postcard.Mobile.Client.Core.CrossControllers.PasswordRecovery
+{
+    public class PasswordRecoveryCrossController
+        : BaseCrossController<PasswordRecoveryViewModel>
+        , IPasswordRecoveryViewModelDelegate
+    {
+        #region Underlying variables
+
+        System.WeakReference<IPasswordRecoveryCrossControllerDelegate> _weakDelegate;
+
+        #endregion Underlying variables
+
+        #region Computed properties
+
+        IPostcardClient Client { get; }
+        PasswordRecoveryValidator Validator { get; }
+        IConnectivityService ConnectivityService { get; }
+
+        #endregion Computed properties
+
+        #region Constructor
+
+        public PasswordRecoveryCrossController(IPostcardClient client, PasswordRecoveryValidator validator, IConnectivityService connectivityService)
+            : base()
+        {
+            Client = client;
+            Validator = validator;
+            ConnectivityService = connectivityService;
+        }
+
+        #endregion Constructor
+
+        #region Private helpers
+
+        async Task PasswordRecoveryAsync()
+        {
+            if (ConnectivityService.CheckConnectivity(null, OnNoInternetConnection))
+            {
+                await Client.Account.PasswordRecoveryAsync(ViewModel.Email);
+            }
+        }
+
+        #endregion Private helpers
+
+        #region Public Methods
+
+        public IPasswordRecoveryCrossControllerDelegate Delegate
+        {
+            private get
+            {
+                IPasswordRecoveryCrossControllerDelegate @delegate = null;
+                _weakDelegate?.TryGetTarget(out @delegate);
+                return @delegate;
+            }
+            set
+            {
+                _weakDelegate = new System.WeakReference<IPasswordRecoveryCrossControllerDelegate>(value);
+            }
+        }
+
+        public async Task OnConfirmClickAsync()
+        {
+            ViewModel.EmailError = null;
+
+            var validationResult = await Validator.ValidateAsync(ViewModel);
+            if (!validationResult.IsValid)
+            {
+                foreach (var error in validationResult.Errors)
+                {
+                    var propertyName = error.PropertyName;
+                    var errorMessage = error.ErrorMessage;
+
+                    if (propertyName.Equals("Email"))
+                    {
+                        ViewModel.EmailError = errorMessage;
+                    }
+                }
+
+                Delegate.OnInvalidEmail(ViewModel.EmailError);
+                return;
+            }
+
+            try
+            {
+                ViewModel.IsLoading = true;
+                await PasswordRecoveryAsync();
+                Delegate.OnRecoverySuccess();
+            }
+            catch (Exception)
+            {
+                Delegate.OnRecoveryFailed();
+            }
+            finally
+            {
+                ViewModel.IsLoading = false;
+            }
+        }
+
+        public void OnNoInternetConnection()
+        {
+            Delegate.OnNoInternet();
+        }
+
+        public override PasswordRecoveryViewModel ViewModel
+        {
+            set
+            {
+                if (ViewModel == value) return;
+
+                if (ViewModel != null)
+                {
+                    ViewModel.Delegate = null;
+                }
+
+                if (value == null) return;
+                base.ViewModel = value;
+
+                ViewModel.Delegate = this;
+            }
+            get => base.ViewModel;
+        }
+
+        #endregion Public Methods
+    }
+}

@@ -1,0 +1,14 @@
+namespace Postcard.Mobile.Client.Core.CrossPlateformResources
+{
+    #region Nested types
+
+    public enum Extension
+    {
+        json,
+        xml,
+        sqlite,
+        zip
+    }
+
+    #endregion
+}

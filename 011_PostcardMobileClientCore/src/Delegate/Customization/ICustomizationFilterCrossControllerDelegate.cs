@@ -1,0 +1,13 @@
+using System;
+using Quaritro.Xamarin.PhotoEditor.Interfaces;
+using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
+
+namespace Postcard.Mobile.Client.Core.Delegate.Customization
+{
+    public interface ICustomizationFilterCrossControllerDelegate
+    {
+        IPhotoEditor GetPhotoEditor();
+        void SaveClick(ImageFilterTransform transforms);
+        void CloseClick();
+    }
+}

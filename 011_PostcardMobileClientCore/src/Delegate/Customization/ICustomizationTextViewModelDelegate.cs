@@ -1,0 +1,10 @@
+using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
+namespace Postcard.Mobile.Client.Core.Delegate.Customization
+{
+    public interface ICustomizationTextViewModelDelegate
+    {
+        void OnDeleteDrawTransformClick(DrawTextTransform drawTransform);
+        void OnSaveClick();
+        void OnCloseClick();
+    }
+}

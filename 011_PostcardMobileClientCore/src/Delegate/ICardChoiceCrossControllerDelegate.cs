@@ -1,0 +1,15 @@
+using System;
+using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+
+namespace Postcard.Mobile.Client.Core.Delegate
+{
+    public interface ICardChoiceCrossControllerDelegate
+    {
+        void SendMultiPhotoClicked(PostcardCardType step);
+        void SendPhotoClicked(PostcardCardType step);
+        void OnShouldShowAlertAcceptCGU();
+        void OnShouldShowAlertNeedUpdateProfile();
+        void OnConsultCGU(string cguUrl);
+        void OnRefused();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Core.Delegate
+{
+    public interface ICreditsTransferViewModelDelegate
+    {
+        void OnConfirmClick();
+    }
+}

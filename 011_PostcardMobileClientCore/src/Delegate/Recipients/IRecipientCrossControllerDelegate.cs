@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Core.Delegate.Recipients
+{
+    public interface IRecipientCrossControllerDelegate
+    {
+        void AddRecipient();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Postcard.Mobile.Client.Core.Handler.Interfaces
+{
+    public interface IExceptionsInteractionHandler
+    {
+        void Handle(Exception exception);
+        Task HandleAsync(Exception exception);
+    }
+}

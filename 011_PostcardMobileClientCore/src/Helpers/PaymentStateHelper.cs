@@ -1,0 +1,17 @@
+using Postcard.Mobile.Client.Core.Models;
+
+namespace Postcard.Mobile.Client.Core.Helpers;
+
+public static class PaymentStateHelper
+{
+    public static PaymentState PaymentStateForString(string paymentState)
+    {
+        return paymentState.ToLower() switch
+        {
+            "refused" => PaymentState.Refused,
+            "canceled" => PaymentState.Canceled,
+            "paid" => PaymentState.Paid,
+            _ => PaymentState.Unknown
+        };
+    }
+}

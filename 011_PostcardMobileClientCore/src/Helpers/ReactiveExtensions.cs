@@ -1,0 +1,12 @@
+using System.Reactive;
+using System.Reactive.Linq;
+
+namespace Postcard.Mobile.Client.Core.Helpers;
+
+public static class ReactiveExtensions
+{
+    public static IObservable<Unit> ToUnit<T>(this IObservable<T> observable)
+    {
+        return observable.Select(_ => Unit.Default);
+    }
+}

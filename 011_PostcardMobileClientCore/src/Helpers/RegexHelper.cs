@@ -1,0 +1,11 @@
+using System.Text.RegularExpressions;
+
+namespace Postcard.Mobile.Client.Core.Helpers;
+
+public static class RegexHelper
+{
+    public static string RemoveInt(string input)
+    {
+        return Regex.Replace(input, @"[\d]", string.Empty);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Postcard.Mobile.Client.Core.Interactions
+{
+    public class InteractionExceptionMessage
+    {
+        public string Title { get; set; } = string.Empty;
+        public string Message { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,11 @@
+using Quaritro.Xamarin.Localize.Extensions.CrossPlatform.Interfaces;
+using ReactiveUI;
+
+namespace Postcard.Mobile.Client.Core.LocalizedModel.City
+{
+    public class CityLocalizedModel
+    {
+        public string Title => L.recipient_address_city;
+        public string SearchCityTextField => L.recipient_search_city_textfield_placeholder;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Core.LocalizedModel.Country
+{
+    public class CountryLocalizedModel
+    {
+        public string Title => L.recipient_address_country;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Core.LocalizedModel.StartUp
+{
+    public class StartUpLocalizedModel
+    {
+    }
+}

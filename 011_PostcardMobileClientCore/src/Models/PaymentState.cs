@@ -1,0 +1,10 @@
+namespace Postcard.Mobile.Client.Core.Models
+{
+    public enum PaymentState
+    {
+        Refused,
+        Paid,
+        Canceled,
+        Unknown
+    }
+}

@@ -1,0 +1,9 @@
+namespace Postcard.Mobile.Client.Core.Models.Resources
+{
+    public class StickersVersions : ResourceVersions
+    {
+        public StickersVersions()
+        {
+        }
+    }
+}

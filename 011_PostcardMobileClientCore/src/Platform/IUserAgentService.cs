@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Core.Platform;
+
+public interface IUserAgentService
+{
+    string UserAgent { get; }
+}

@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Client.Core.Services
+{
+    public interface IDispatcherHelper
+    {
+        void CheckBeginInvokeOnUI(Action action);
+    }
+}

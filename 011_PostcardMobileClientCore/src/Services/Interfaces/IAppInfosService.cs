@@ -1,0 +1,13 @@
+namespace Postcard.Mobile.Client.Core.Services.Interfaces
+{
+    public interface IAppInfosService
+    {
+        string AppleStoreAppId { get; }
+        string GooglePlayAppId { get; }
+        int UserInfoVersion { get; }
+
+        private string AppleStoreSheme => "itms-apps://itunes.apple.com/app";
+        public string AppleStoreAppUrl => AppleStoreSheme + "/" + AppleStoreAppId;
+        public string AppleStoreAppReviewUrl => AppleStoreSheme + "/" + AppleStoreAppId + "?action=write-review";
+    }
+}

@@ -1,0 +1,19 @@
+using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+
+namespace Postcard.Mobile.Client.Core.Services.Interfaces
+{
+    public interface IAppLinkOpener
+    {
+        void OpenHome();
+        void OpenPostCard(PostcardCardTypeViewModel viewModel);
+        void OpenQRCodeScan();
+        void OpenHistory();
+        void OpenFaq();
+        void OpenLogin();
+        void OpenAccount();
+        void OpenInWebview(string url);
+        void OpenCredits();
+        void OpenBuyCredits(string url);
+        void OpenBCMC(string url);
+    }
+}

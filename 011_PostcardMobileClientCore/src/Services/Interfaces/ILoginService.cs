@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace Postcard.Mobile.Client.Core.Services.Interfaces
+{
+    public interface ILoginService
+    {
+        Task<bool> IsLoggedInAsync(CancellationToken cancellationToken = default);
+        Task<bool> LogOutAsync(CancellationToken cancellationToken = default);
+    }
+}

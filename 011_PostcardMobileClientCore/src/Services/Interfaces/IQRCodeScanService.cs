@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Core.Services.Interfaces;
+
+public interface IQRCodeScanService
+{
+    string Scheme { get; }
+}

@@ -1,0 +1,8 @@
+using Postcard.Mobile.Client.Core.Models;
+
+namespace Postcard.Mobile.Client.Core.Services.Interfaces;
+
+public interface IRegisterService
+{
+    Task RegisterUserAsync(User user);
+}

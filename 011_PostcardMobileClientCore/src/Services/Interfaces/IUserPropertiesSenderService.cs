@@ -1,0 +1,9 @@
+using Postcard.Mobile.Client.Core.Models;
+
+namespace Postcard.Mobile.Client.Core.Services.Interfaces
+{
+    public interface IUserPropertiesSenderService
+    {
+        void Send(UserInfos userInfos);
+    }
+}

@@ -1,0 +1,14 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+{
+    public class AlertAccessPhoneBookRefused : AlertViewModel
+    {
+        public AlertAccessPhoneBookRefused()
+        {
+            Title = LocalizedModel.ExceptionPermissionGeneralTitle;
+            Message = LocalizedModel.ExceptionPhonebookDenied;
+            IconName = "alert_error";
+            AlertActionOneType = AlertActionType.Settings;
+            AlertActionTwoType = AlertActionType.No;
+        }
+    }
+}

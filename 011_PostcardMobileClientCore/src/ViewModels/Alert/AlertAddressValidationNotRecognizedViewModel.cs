@@ -1,0 +1,14 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+{
+    public class AlertAddressValidationNotRecognizedViewModel : AlertViewModel
+    {
+        public AlertAddressValidationNotRecognizedViewModel()
+        {
+            Title = LocalizedModel.AddressValidationErrorTitle;
+            Message = LocalizedModel.AddressValidationNotRecognizedMessage;
+            IconName = "alert_warning_icon";
+            AlertActionOneType = AlertActionType.Yes;
+            AlertActionTwoType = AlertActionType.No;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+{
+    public class AlertNoOverlayConnectionViewModel : AlertViewModel
+    {
+        public AlertNoOverlayConnectionViewModel(Boolean hasCache)
+        {
+            Title = LocalizedModel.NoOverlayConnectionWithoutCacheAlertTitle;
+            Message = LocalizedModel.NoOverlayConnectionWithoutCacheAlertMessage;
+            IconName = "alert_no_connection";
+            AlertActionOneType = AlertActionType.Ok ;
+        }
+    }
+}

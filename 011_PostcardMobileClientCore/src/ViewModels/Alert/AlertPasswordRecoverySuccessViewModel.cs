@@ -1,0 +1,13 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+{
+    public class AlertPasswordRecoverySuccessViewModel : AlertViewModel
+    {
+        public AlertPasswordRecoverySuccessViewModel()
+        {
+            Title = LocalizedModel.PasswordRecoverySuccessTitle;
+            Message = LocalizedModel.PasswordRecoverySuccessMessage;
+            IconName = "alert_password_recovery_icon";
+            AlertActionOneType = AlertActionType.Close;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+{
+    public class AlertSaveCardViewModel : AlertViewModel
+    {
+        public AlertSaveCardViewModel()
+        {
+            Title = LocalizedModel.SaveCardTitle;
+            Message = LocalizedModel.SaveCardMessage;
+            IconName = "alert_warning_icon";
+            AlertActionOneType = AlertActionType.Yes;
+            AlertActionTwoType = AlertActionType.No;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Postcard.Mobile.Client.Core.Delegate;
+using Postcard.Mobile.Client.Core.LocalizedModel.Credits;
+using ReactiveUI;
+using System;
+using System.Reactive;
+
+namespace Postcard.Mobile.Client.Core.ViewModels.Credits
+{
+    public class CreditsViewModel : BaseRxViewModelLocalized<CreditsLocalizedModel> 
+
+    {
+        WeakReference<ICreditsViewModelDelegate> _weakDelegate;
+
+  
+
+        public ICreditsViewModelDelegate Delegate
+        {
+            private get
+            {
+                ICreditsViewModelDelegate @delegate = null;
+                _weakDelegate?.TryGetTarget(out @delegate);
+                return @delegate;
+            }
+            set => _weakDelegate = new WeakReference<
+        ICreditsViewModelDelegate>(value);
+        }
+        public ReactiveCommand<string, Unit> BuyBundleCommand => ReactiveCommand.CreateFromTask<string>(async (queryParams) =>
+        {
+
+            await Delegate?.OnBuyCreditsAsync(queryParams);
+
+
+        });
+
+        public CreditsViewModel()
+        {
+         
+        }
+    }
+}

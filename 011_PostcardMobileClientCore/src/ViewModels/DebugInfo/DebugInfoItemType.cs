@@ -1,0 +1,11 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.DebugInfo
+{
+	public enum DebugInfoItemType
+	{
+		DebugInfoItemTypeVersionNumber,	
+        DebugInfoItemTypePhoneId,
+		DebugInfoItemTypeEmail,
+		DebugInfoItemTypeDevice,
+		DebugInfoItemTypeOS
+	}
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace Postcard.Mobile.Client.Core.ViewModels.Photo
+{
+    [DataContract]
+    public class PhotoViewModel : BaseRxViewModel
+    {
+        [DataMember] public int Id { get; set; }
+        [DataMember] public string FileName { get; set; }
+        [DataMember] public int? ServerId { get; set; }
+        [DataMember] public long? UpdloadedDate { get; set; }
+        [DataMember] public string Transforms { get; set; }
+
+    }
+    
+}

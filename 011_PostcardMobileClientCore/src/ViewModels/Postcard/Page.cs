@@ -1,0 +1,8 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
+{
+    public enum Page
+    {
+        Recto,
+        Verso
+    }
+}

@@ -1,0 +1,14 @@
+namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
+{
+    public enum PostcardBottomSourceType
+    {
+        CameraPhoto,
+        CameraVideo,
+        PhotosAlbum,
+        PhotosLibrary,
+        VideosAlbum,
+        Templates,
+        CustomizationCard,
+        CustomizationPhoto
+    }
+}

@@ -1,0 +1,10 @@
+using Postcard.Mobile.Client.Core.LocalizedModel.Settings;
+
+namespace Postcard.Mobile.Client.Core.ViewModels.Settings.Item.Children
+{
+    public class SettingsItemMyAccountViewModel : SettingsItemViewModel
+    {
+        public override string Title => LocalizedModel.MyAccount;
+        public override SettingsItemType Type => SettingsItemType.MyAccount;
+    }
+}

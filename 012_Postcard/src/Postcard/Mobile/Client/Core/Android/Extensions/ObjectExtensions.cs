@@ -1,0 +1,37 @@
+namespace Postcard.Mobile.Client.Core.Android.Extensions;
+
+public class JavaHolder : Java.Lang.Object
+{
+    public readonly object Instance;
+
+    public JavaHolder(object instance)
+    {
+        Instance = instance;
+    }
+}
+
+public static class ObjectExtensions
+{
+    public static TObject ToNetObject<TObject>(this Java.Lang.Object value)
+    {
+        if (value is null) return default;
+        if (value is not JavaHolder) throw new InvalidOperationException($"Unable to convert to .NET object. Only Java.Lang.Object created with .ToJavaObject() can be converted.");
+
+        try
+        {
+            return (TObject)((JavaHolder)value).Instance;
+        }
+        finally
+        {
+            value.Dispose();
+        }
+    }
+
+    public static Java.Lang.Object ToJavaObject<TObject>(this TObject value)
+    {
+        if (Equals(value, default(TObject)) && !typeof(TObject).IsValueType) return null;
+
+        var instance = new JavaHolder(value);
+        return instance;
+    }
+}
