@@ -1,7 +1,7 @@
 /*
  * Sends three independent GET requests to the Graph API and deserializes each response into a
- * binding model with As<T>(true). Each URL builder ignores the baseUri it is given and returns an
- * absolute address with the configured access token appended. Album listing copies only non-empty
+ * binding model with As<T>(true). Each URL builder appends its path to the baseUri it is given
+ * relative to the configured base address, with the token appended. Album listing copies only non-empty
  * albums into a fresh model. Photo paging adds the caller's cursor as the after parameter. Picture
  * lookup requests only the images field.
  */
@@ -31,7 +31,7 @@ namespace Quaritro.Facebook.Api.Client.Http.Resources {
             string locale,
             CancellationToken cancellationToken) {
             var album = await _GetAsync(
-                (baseUri) => $"https://graph.facebook.com/me/albums" +
+                (baseUri) => $"{baseUri}me/albums" +
                              $"?fields=name,privacy,count,cover_photo&locale={locale}" +
                              $"&access_token={Client.Configuration.AccessToken}",
                 null,
@@ -60,7 +60,7 @@ namespace Quaritro.Facebook.Api.Client.Http.Resources {
             FacebookAlbumPicturesBindingModel albumPictures;
             if (next == null) {
                 albumPictures = await _GetAsync(
-                    (baseUri) => $"https://graph.facebook.com/{albumId}/photos" +
+                    (baseUri) => $"{baseUri}{albumId}/photos" +
                                  $"?fields=id,name,created_time&limit={limit}" +
                                  $"&access_token={Client.Configuration.AccessToken}",
                     null,
@@ -69,7 +69,7 @@ namespace Quaritro.Facebook.Api.Client.Http.Resources {
             }
             else {
                 albumPictures = await _GetAsync(
-                    (baseUri) => $"https://graph.facebook.com/{albumId}/photos" +
+                    (baseUri) => $"{baseUri}{albumId}/photos" +
                                  $"?fields=id,name,created_time&limit={limit}" +
                                  $"&access_token={Client.Configuration.AccessToken}&after={next}",
                     null,
@@ -87,7 +87,7 @@ namespace Quaritro.Facebook.Api.Client.Http.Resources {
             string pictureId,
             CancellationToken cancellationToken) {
             var pictureUrl = _GetAsync(
-                (baseUri) => $"https://graph.facebook.com/{pictureId}" +
+                (baseUri) => $"{baseUri}{pictureId}" +
                              $"?fields=images" +
                              $"&access_token={Client.Configuration.AccessToken}",
                 null,

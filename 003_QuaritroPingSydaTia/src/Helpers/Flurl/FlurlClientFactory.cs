@@ -14,7 +14,7 @@ namespace Quaritro.Ping.SydaTia.Helpers.Flurl
         {
             Converters = { new StringEnumConverter() },
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
-            NullValueHandling = NullValueHandling.Ignore,
+            NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore,
             MissingMemberHandling = MissingMemberHandling.Ignore,
         };
 

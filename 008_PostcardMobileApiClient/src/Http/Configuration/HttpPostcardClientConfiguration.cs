@@ -1,9 +1,7 @@
 using System.Net.Http.Formatting;
 using System.Net.Http.Headers;
 using Postcard.Mobile.Api.Client.Http.Interfaces;
-using Postcard.Mobile.Api.Client.Serializers;
 using Postcard.Mobile.Api.Client.Exceptions;
-using Postcard.Mobile.Tools;
 
 namespace Postcard.Mobile.Api.Client.Http.Configuration
 {

@@ -13,7 +13,7 @@ namespace Postcard.Mobile.Api.Client.Http.Interfaces
 		{
 			get
 			{
-				var expiresString = Components["expires"];
+				var expiresString = Components.GetValueOrDefault("expires");
 
 				if (expiresString is not null)
 				{
@@ -37,12 +37,12 @@ namespace Postcard.Mobile.Api.Client.Http.Interfaces
 		
 		public string? Values
 		{
-			get { return Components[".aspxauth"]; }
+			get { return Components.GetValueOrDefault(".aspxauth"); }
 		}
 		
 		public string? Path
 		{
-			get { return Components["path"]; }
+			get { return Components.GetValueOrDefault("path"); }
 		}
 
 		private Dictionary<string, string> Components { get; set; }

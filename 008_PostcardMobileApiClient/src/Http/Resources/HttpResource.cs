@@ -1,5 +1,4 @@
 using Postcard.Mobile.Api.Client.Http.Resources.Response;
-using Postcard.Mobile.Api.Client.Http.Utils;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 
@@ -77,7 +76,7 @@ namespace Postcard.Mobile.Api.Client.Http.Resources
 			IEnumerable<MediaTypeFormatter>? resultsMediaTypeFormatters = null,
 			CancellationToken cancellationToken = default)
 		{
-			return _PostAsync<HttpContent>(urlFactory, EmptyContent, requestMediaTypeFormatter, resultsMediaTypeFormatters, cancellationToken);
+			return _PostAsync(urlFactory, EmptyContent, resultsMediaTypeFormatters, cancellationToken);
 		}
 
 		protected Task<HttpResourceResponse> _PostAsync<TModel>(
@@ -107,7 +106,7 @@ namespace Postcard.Mobile.Api.Client.Http.Resources
 			IEnumerable<MediaTypeFormatter>? resultsMediaTypeFormatters = null,
 			CancellationToken cancellationToken = default)
 		{
-			var response = await HttpClient.PostAsync(urlFactory(RelativeUri), httpContent).ConfigureAwait(false);
+			var response = await HttpClient.PostAsync(urlFactory(RelativeUri), httpContent, cancellationToken).ConfigureAwait(false);
 
 			return _Response(response, resultsMediaTypeFormatters, cancellationToken);
 		}

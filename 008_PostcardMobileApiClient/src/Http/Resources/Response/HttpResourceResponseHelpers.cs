@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
+using Postcard.Mobile.Api.Client.Exceptions;
 
 namespace Postcard.Mobile.Api.Client.Http.Resources.Response
 {
@@ -9,7 +11,15 @@ namespace Postcard.Mobile.Api.Client.Http.Resources.Response
 	{
 		public static HttpResourceResponse EnsureSuccessStatusCode(this HttpResourceResponse response)
 		{
-			response.HttpResponse.EnsureSuccessStatusCode();
+			if (!response.HttpResponse.IsSuccessStatusCode)
+			{
+				throw response.HttpResponse.StatusCode switch
+				{
+					HttpStatusCode.Unauthorized => new NotLoggedInException(),
+					>= HttpStatusCode.InternalServerError => new ServerErrorException(),
+					_ => new RequestFailedException($"Request failed with status {(int)response.HttpResponse.StatusCode}")
+				};
+			}
 			
 			return response;
 		}

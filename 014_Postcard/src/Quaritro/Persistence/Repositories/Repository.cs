@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Quaritro.Persistence.Repositories
 {
-    namespace Quaritro.Persistence.Repositories
-    {
 
         public class Repository<TEntity> : IRepository<TEntity>, IQueryable<TEntity>
        where TEntity : class
@@ -364,5 +362,4 @@ namespace Quaritro.Persistence.Repositories
                     .ToListAsync(cancellationToken);
             }
         }
-    }
 }

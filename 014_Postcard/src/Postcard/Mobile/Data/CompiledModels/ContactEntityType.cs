@@ -30,6 +30,14 @@ namespace Postcard.Mobile.Data.CompiledModels
                 afterSaveBehavior: PropertySaveBehavior.Throw);
             id.TypeMapping = SqliteStringTypeMapping.Default;
 
+            var birthday = runtimeEntityType.AddProperty(
+                "Birthday",
+                typeof(DateTime),
+                propertyInfo: typeof(Contact).GetProperty("Birthday", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                fieldInfo: typeof(Contact).GetField("<Birthday>k__BackingField", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly),
+                sentinel: new DateTime(1, 1, 1, 0, 0, 0, 0, DateTimeKind.Unspecified));
+            birthday.TypeMapping = SqliteDateTimeTypeMapping.Default;
+
             var box = runtimeEntityType.AddProperty(
                 "Box",
                 typeof(string),

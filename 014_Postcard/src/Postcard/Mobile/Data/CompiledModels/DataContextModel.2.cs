@@ -205,6 +205,8 @@ namespace Postcard.Mobile.Data.CompiledModels
             var defaultTableMappings2 = new List<TableMappingBase<ColumnMappingBase>>();
             contact.SetRuntimeAnnotation("Relational:DefaultMappings", defaultTableMappings2);
             var contactTableBase = new TableBase("Postcard.Mobile.Data.Entities.Contact", null, relationalModel);
+            var birthdayColumnBase = new ColumnBase<ColumnMappingBase>("Birthday", "TEXT", contactTableBase);
+            contactTableBase.Columns.Add("Birthday", birthdayColumnBase);
             var boxColumnBase = new ColumnBase<ColumnMappingBase>("Box", "TEXT", contactTableBase) { IsNullable = true };
             contactTableBase.Columns.Add("Box", boxColumnBase);
             var cityIdColumnBase = new ColumnBase<ColumnMappingBase>("CityId", "INTEGER", contactTableBase);
@@ -238,6 +240,7 @@ namespace Postcard.Mobile.Data.CompiledModels
             contactTableBase.AddTypeMapping(contactTable, false);
             defaultTableMappings2.Add(contactTable);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(idColumnBase2, contact.FindProperty("Id")!, contactTable);
+            Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(birthdayColumnBase, contact.FindProperty("Birthday")!, contactTable);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(boxColumnBase, contact.FindProperty("Box")!, contactTable);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(cityIdColumnBase, contact.FindProperty("CityId")!, contactTable);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(companyColumnBase, contact.FindProperty("Company")!, contactTable);
@@ -256,6 +259,8 @@ namespace Postcard.Mobile.Data.CompiledModels
             var contactsTable = new Table("Contacts", null, relationalModel);
             var idColumn2 = new Column("Id", "TEXT", contactsTable);
             contactsTable.Columns.Add("Id", idColumn2);
+            var birthdayColumn = new Column("Birthday", "TEXT", contactsTable);
+            contactsTable.Columns.Add("Birthday", birthdayColumn);
             var boxColumn = new Column("Box", "TEXT", contactsTable) { IsNullable = true };
             contactsTable.Columns.Add("Box", boxColumn);
             var cityIdColumn = new Column("CityId", "INTEGER", contactsTable);
@@ -303,6 +308,7 @@ namespace Postcard.Mobile.Data.CompiledModels
             contactsTable.AddTypeMapping(contactTableMapping, false);
             tableMappings2.Add(contactTableMapping);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(idColumn2, contact.FindProperty("Id")!, contactTableMapping);
+            Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(birthdayColumn, contact.FindProperty("Birthday")!, contactTableMapping);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(boxColumn, contact.FindProperty("Box")!, contactTableMapping);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(cityIdColumn, contact.FindProperty("CityId")!, contactTableMapping);
             Microsoft.EntityFrameworkCore.Metadata.Internal.RelationalModel.CreateColumnMapping(companyColumn, contact.FindProperty("Company")!, contactTableMapping);

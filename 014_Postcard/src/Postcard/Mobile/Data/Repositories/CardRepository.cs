@@ -2,7 +2,6 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using Quaritro.Persistence.Repositories;
 using Microsoft.EntityFrameworkCore;
-using Postcard.Mobile.Data.DataContext;
 using Postcard.Mobile.Data.Entities;
 using System.Linq.Expressions;
 using System.Threading;

@@ -3,7 +3,6 @@ using AutoMapper.QueryableExtensions;
 using Quaritro.Persistence.Helpers;
 using Quaritro.Persistence.Repositories;
 using Microsoft.EntityFrameworkCore;
-using Postcard.Mobile.Data.DataContext;
 using Postcard.Mobile.Data.Entities;
 using System.Linq.Expressions;
 using System.Text;
@@ -51,6 +50,6 @@ public class CityRepository : Repository<int, City>, ICityRepository
     protected static Expression<Func<City, bool>> WithCityNameExpression(string cityName) => (c) => c.Name == cityName;
 
     protected static Expression<Func<City, bool>> SearchExpression(string searchText)
-        => (c) => c.PostalCode.StartsWith(searchText) || c.Name.Normalize(NormalizationForm.FormD).Contains(searchText.Normalize(NormalizationForm.FormD).ToUpper());
+        => (c) => c.PostalCode.StartsWith(searchText) || c.Name.Contains(searchText.Normalize(NormalizationForm.FormC).ToUpper());
     #endregion
 }

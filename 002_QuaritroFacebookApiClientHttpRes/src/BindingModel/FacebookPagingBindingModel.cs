@@ -1,0 +1,5 @@
+namespace Quaritro.Facebook.Api.Client.BindingModel {
+    public class FacebookPagingBindingModel {
+        public FacebookCursorsBindingModel Cursors { get; set; }
+    }
+}

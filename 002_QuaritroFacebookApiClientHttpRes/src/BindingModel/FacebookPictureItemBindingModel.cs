@@ -1,0 +1,9 @@
+namespace Quaritro.Facebook.Api.Client.BindingModel {
+    public class FacebookPictureItemBindingModel {
+        public int Height { get; set; }
+
+        public int Width { get; set; }
+
+        public string Source { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Quaritro.Ping.SydaTia.Resources.Users.BindingModels
+{
+    internal class AddressBindingModel
+    {
+        public string Street { get; set; }
+        public string Number { get; set; }
+        public string Box { get; set; }
+        public string PostalCode { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Api.Client.Http.Interfaces
+{
+	public interface ICookieStore : IStore<PostCookie>
+	{
+	}
+}

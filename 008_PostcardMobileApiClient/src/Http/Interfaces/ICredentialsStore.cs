@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Api.Client.Http.Interfaces
+{
+	public interface ICredentialsStore : IStore<Credentials>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using Quaritro.Persistence.Repositories;
+using Postcard.Mobile.Data.Entities;
+
+namespace Postcard.Mobile.Data.Repositories
+{
+    public interface IVideoRepository : IRepository<int, Video>
+    {
+    }
+}

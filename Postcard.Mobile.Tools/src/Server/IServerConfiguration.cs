@@ -1,0 +1,7 @@
+namespace Postcard.Mobile.Tools.Server
+{
+    public interface IServerConfiguration
+    {
+        Configuration Server { get; }
+    }
+}
