@@ -1,6 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using Quaritro.Sydatia.AddressValidation.Api.Client.BindingModel.Request;
 using Quaritro.Sydatia.AddressValidation.Api.Client.BindingModel.Response;
 using Quaritro.Sydatia.AddressValidation.Api.Client.Http;
@@ -9,75 +6,45 @@ using Xunit;
 
 namespace Postcard.Tests;
 
-public class AddressValidationClientTests
+[Collection("server")]
+public class AddressValidationClientTests(ServerFixture server)
 {
-    internal static (HttpListener Listener, string Url) Listen()
+    private HttpSydatiaAddressValidationClient Client(string key = "key")
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var listener = new HttpListener();
-        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        listener.Start();
-        return (listener, $"http://127.0.0.1:{port}/");
+        var configuration = new HttpSydatiaAddressValidationClientConfiguration(server.Url + "/roa", true);
+        configuration.HttpClient.DefaultRequestHeaders.Add("x-api-key", key);
+        return new HttpSydatiaAddressValidationClient(configuration);
     }
 
-    internal static async Task<(string Path, string Body)> ServeOnce(HttpListener listener, int status, string json)
-    {
-        var context = await listener.GetContextAsync();
-        var body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
-        var bytes = Encoding.UTF8.GetBytes(json);
-        context.Response.StatusCode = status;
-        context.Response.ContentType = "application/json";
-        await context.Response.OutputStream.WriteAsync(bytes);
-        context.Response.Close();
-        return (context.Request.Url.PathAndQuery, body);
-    }
-
-    private static ValidateAddressesRequestBaseBindingModel Request(string street) => new()
+    private static ValidateAddressesRequestBaseBindingModel Request(string street, string number, string postalCode, string city) => new()
     {
         ValidateAddressesRequest = new() { AddressToValidateList = new() { AddressToValidate = new() { PostalAddress = new()
         {
-            DeliveryPointLocation = new() { StructuredDeliveryPointLocation = new() { StreetName = street } },
-            PostalCodeMunicipality = new() { StructuredPostalCodeMunicipality = new() { PostalCode = "1000" } }
+            DeliveryPointLocation = new() { StructuredDeliveryPointLocation = new() { StreetName = street, StreetNumber = number } },
+            PostalCodeMunicipality = new() { StructuredPostalCodeMunicipality = new() { PostalCode = postalCode, MunicipalityName = city } }
         } } } }
     };
+
+    private async Task<ValidatedAddressResultItemBindingModel> Validate(string street, string number, string postalCode, string city) =>
+        (await Client().SydatiaAddressValidation.ValidateAsync(Request(street, number, postalCode, city))).ValidateAddressesResponse.ValidatedAddressResultList.ValidatedAddressResult[0];
 
     [Fact]
     public async Task AnAddressIsValidated()
     {
-        var (listener, url) = Listen();
-        using var _ = listener;
-        var client = new HttpSydatiaAddressValidationClient(new HttpSydatiaAddressValidationClientConfiguration(url + "roa", true));
-        var served = ServeOnce(listener, 200, """
-            {"ValidateAddressesResponse":{"ValidatedAddressResultList":{"ValidatedAddressResult":[{
-             "Errors":[{"ComponentRef":"StreetNumber","ErrorCode":"missing_field","ErrorSeverity":"warning"}],
-             "ValidatedAddressList":{"ValidatedAddress":[{"PostalAddress":{
-              "StructuredDeliveryPointLocation":{"StreetName":"Rue Neuve","StreetNumber":"1"},
-              "StructuredPostalCodeMunicipality":{"PostalCode":"1000","MunicipalityName":"Bruxelles"}}}]}}]}}}
-            """);
+        var valid = await Validate("Rue Neuve", "1", "4000", "LIEGE");
+        var noNumber = await Validate("Rue Neuve", "", "1000", "Bruxelles");
+        var unknown = await Validate("", "1", "1999", "Nowhere");
 
-        var response = await client.SydatiaAddressValidation.ValidateAsync(Request("Rue Neuve"));
-
-        var (path, body) = await served;
-        Assert.Equal("/roa/validateAddresses", path);
-        Assert.Contains("\"StreetName\":\"Rue Neuve\"", body);
-        var result = response.ValidateAddressesResponse.ValidatedAddressResultList.ValidatedAddressResult[0];
-        Assert.Equal(ErrorItemErrorCode.MissingField.Value, result.Errors[0].ErrorCode);
-        Assert.Equal(ErrorItemComponentRef.StreetNumber.Value, result.Errors[0].ComponentRef);
-        Assert.Equal("Bruxelles", result.ValidatedAddressList.ValidatedAddress[0].PostalAddress.StructuredPostalCodeMunicipality.MunicipalityName);
+        Assert.Null(valid.Errors);
+        Assert.Equal("Liège", valid.ValidatedAddressList.ValidatedAddress[0].PostalAddress.StructuredPostalCodeMunicipality.MunicipalityName);
+        var warning = Assert.Single(noNumber.Errors);
+        Assert.Equal((ErrorItemComponentRef.StreetNumber.Value, ErrorItemErrorCode.MissingField.Value, ErrorItemErrorSeverity.Warning.Value), (warning.ComponentRef, warning.ErrorCode, warning.ErrorSeverity));
+        Assert.Equal(new[] { "PostalCode:not_recognized", "StreetName:missing_field" }, unknown.Errors.Select(e => $"{e.ComponentRef}:{e.ErrorCode}"));
     }
 
     [Fact]
-    public async Task AFailedValidationCallThrows()
+    public async Task ARefusedCallThrows()
     {
-        var (listener, url) = Listen();
-        using var _ = listener;
-        var client = new HttpSydatiaAddressValidationClient(new HttpSydatiaAddressValidationClientConfiguration(url + "roa", true));
-        var served = ServeOnce(listener, 500, "{}");
-
-        await Assert.ThrowsAsync<HttpRequestException>(() => client.SydatiaAddressValidation.ValidateAsync(Request("x")));
-        await served;
+        await Assert.ThrowsAsync<HttpRequestException>(() => Client("other").SydatiaAddressValidation.ValidateAsync(Request("x", "1", "1000", "Bruxelles")));
     }
 }

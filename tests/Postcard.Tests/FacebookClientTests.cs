@@ -1,47 +1,34 @@
 using Quaritro.Facebook.Api.Client.Http;
 using Quaritro.Facebook.Api.Client.Http.Configuration;
 using Xunit;
-using static Postcard.Tests.AddressValidationClientTests;
 
 namespace Postcard.Tests;
 
-public class FacebookClientTests
+[Collection("server")]
+public class FacebookClientTests(ServerFixture server)
 {
-    private static HttpFacebookClient Client(string url) =>
-        new(new HttpFacebookClientConfiguration(url, true) { AccessToken = "tok" });
+    private HttpFacebookClient Client(string token = "fb") =>
+        new(new HttpFacebookClientConfiguration(server.Url + "/graph", true) { AccessToken = token });
 
     [Fact]
-    public async Task OnlyNonEmptyAlbumsAreKept()
+    public async Task AlbumsAndTheirPicturesAreRead()
     {
-        var (listener, url) = Listen();
-        using var _ = listener;
-        var served = ServeOnce(listener, 200, """
-            {"data":[{"id":"a1","name":"One","count":3,"cover_photo":{"id":"c1"}},
-                     {"id":"a2","name":"Empty","count":0},
-                     {"id":"a3","name":"Three","count":5}]}
-            """);
+        var facebook = Client().Facebook;
 
-        var albums = await Client(url).Facebook.GetAlbum("fr_BE");
+        var album = Assert.Single((await facebook.GetAlbum("fr_BE")).FacebookAlbumItems);
+        var page = await facebook.GetPicturesOfAlbum(1, album.Id);
+        var picture = Assert.Single((await facebook.GetPictureURL(album.CoverId)).Pictures);
 
-        Assert.Equal("/me/albums?fields=name,privacy,count,cover_photo&locale=fr_BE&access_token=tok", (await served).Path);
-        Assert.Equal(new[] { "a1", "a3" }, albums.FacebookAlbumItems.Select(a => a.Id));
-        Assert.Equal("c1", albums.FacebookAlbumItems[0].CoverId);
+        Assert.Equal("Holidays", album.Name);
+        Assert.Equal(album.CoverId, Assert.Single(page.FacebookAlbumPicturesItems).Id);
+        Assert.Empty((await facebook.GetPicturesOfAlbum(1, album.Id, page.After)).FacebookAlbumPicturesItems);
+        Assert.Equal(16, picture.Width);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(server.Folder, "Holidays", "beach.png")), await new HttpClient().GetByteArrayAsync(picture.Source));
     }
 
     [Fact]
-    public async Task PicturesArePagedWithTheCursor()
+    public async Task AWrongTokenIsRefused()
     {
-        var (listener, url) = Listen();
-        using var _ = listener;
-        var served = ServeOnce(listener, 200, """
-            {"data":[{"id":"p1","created_time":"2020-05-01T10:00:00+0000"}],
-             "paging":{"cursors":{"before":"b1","after":"n2"}}}
-            """);
-
-        var pictures = await Client(url).Facebook.GetPicturesOfAlbum(10, "a1", "n1");
-
-        Assert.Equal("/a1/photos?fields=id,name,created_time&limit=10&access_token=tok&after=n1", (await served).Path);
-        Assert.Equal("p1", pictures.FacebookAlbumPicturesItems[0].Id);
-        Assert.Equal("n2", pictures.After);
+        await Assert.ThrowsAsync<HttpRequestException>(() => Client("other").Facebook.GetAlbum("fr_BE"));
     }
 }

@@ -1,4 +1,5 @@
 using FluentValidation;
+using Flurl.Http;
 using Flurl.Http.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Quaritro.Ping.SydaTia;
@@ -8,43 +9,31 @@ using Xunit;
 
 namespace Postcard.Tests;
 
-public class PingClientTests
+[Collection("server")]
+public class PingClientTests(ServerFixture server)
 {
-    private static IPingClient Client() => new ServiceCollection()
-        .AddPingClient(o => { o.BaseUrl = "http://127.0.0.1:9"; o.PrivateKey = "key"; })
+    private IPingClient Client(string key = "key") => new ServiceCollection()
+        .AddPingClient(o => { o.BaseUrl = server.Url + "/ping"; o.PrivateKey = key; })
         .BuildServiceProvider().GetRequiredService<IPingClient>();
 
     [Fact]
-    public async Task AValidUpsertIsPosted()
+    public async Task AUserIsUpsertedAndReadWithItsConsents()
     {
-        using var http = new HttpTest();
+        var users = Client().Users;
+        var email = $"{Guid.NewGuid():N}@example.org";
 
-        await Client().Users.UpsertAsync(new UpsertUserRequest
+        await users.UpsertAsync(new UpsertUserRequest
         {
-            Email = "ann@example.org", PreferredLanguage = Language.French, BirthdayDate = new DateTime(1990, 2, 3),
-            GlobalConsents = { new UpsertUserGlobalConsent { ConsentLevel = ConsentLevel.Level1, OptedIn = true, ApplicationName = "Mobile Postcard" } }
+            PingId = "p-" + email, Email = email, FirstName = "Ann", Gender = UserGender.Female, PreferredLanguage = Language.French, BirthdayDate = new DateTime(1990, 2, 3),
+            GlobalConsents = { new() { ConsentLevel = ConsentLevel.Level1, OptedIn = true, ApplicationName = "Mobile Postcard" }, new() { ConsentLevel = ConsentLevel.Level2 } }
         });
+        var read = await users.WithEmail(email).GetAsync("Mobile Postcard");
 
-        http.ShouldHaveCalled("http://127.0.0.1:9/gcm/v2/userInfo").WithVerb(HttpMethod.Post).WithHeader("x-api-key", "key")
-            .WithRequestBody("{\"email\":\"ann@example.org\",\"preferredLanguage\":\"FR\",\"dob\":\"1990-02-03T00:00:00Z\","
-                + "\"globalConsents\":[{\"consentLevel\":1,\"userSelection\":true,\"applicationName\":\"Mobile Postcard\"}]}");
-    }
-
-    [Fact]
-    public async Task AUserIsRead()
-    {
-        using var http = new HttpTest();
-        http.RespondWith("""
-            {"user":{"pingId":"p1","firstName":"Ann","gender":"F"},
-             "globalConsents":[{"consentLevel":2,"userSelection":true,"appName":"Mobile Postcard"}]}
-            """);
-
-        var user = await Client().Users.WithEmail("ann@example.org").GetAsync("Mobile Postcard");
-
-        http.ShouldHaveCalled("http://127.0.0.1:9/gcm/v2/user?appCode=%27Mobile%20Postcard%27&email=%27ann%40example.org%27");
-        Assert.Equal(UserGender.Female, user.User.Gender);
-        Assert.True(user.GlobalConsents[0].OptedIn);
-        Assert.Equal(ConsentLevel.Level2, user.GlobalConsents[0].ConsentLevel);
+        Assert.Equal(("p-" + email, "Ann", UserGender.Female, Language.French), (read.User.PingId, read.User.FirstName, read.User.Gender, read.User.PreferredLanguage));
+        Assert.Equal(new[] { (ConsentLevel.Level1, true), (ConsentLevel.Level2, false) }, read.GlobalConsents.Select(c => (c.ConsentLevel, c.OptedIn)));
+        var missing = await Assert.ThrowsAsync<FlurlHttpException>(() => users.WithPingId("nobody").GetAsync("Mobile Postcard"));
+        Assert.Equal(404, missing.StatusCode);
+        await Assert.ThrowsAsync<FlurlHttpException>(() => Client("other").Users.WithEmail(email).GetAsync("Mobile Postcard"));
     }
 
     [Fact]

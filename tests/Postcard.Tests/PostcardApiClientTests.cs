@@ -1,3 +1,4 @@
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using Postcard.Mobile.Api.BindingModels;
@@ -12,114 +13,157 @@ using Xunit;
 
 namespace Postcard.Tests;
 
-public class PostcardApiClientTests
+[Collection("server")]
+public class PostcardApiClientTests(ServerFixture server)
 {
     private sealed class Server : HttpMessageHandler
     {
         public HttpStatusCode Status = HttpStatusCode.OK;
-        public string Answer = "{}";
-        public HttpRequestMessage Request;
         public string Body;
 
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            Request = request;
             Body = request.Content == null ? null : await request.Content.ReadAsStringAsync(cancellationToken);
-            return new HttpResponseMessage(Status) { Content = new StringContent(Answer, Encoding.UTF8, "application/json") };
+            return new HttpResponseMessage(Status) { Content = new StringContent("{}", Encoding.UTF8, "application/json") };
         }
     }
 
-    private sealed class Cookies : ICookieStore
+    /// <summary>Keeps the login cookie the server sets, as the app's cookie store does.</summary>
+    private sealed class Cookies : DelegatingHandler, ICookieStore
     {
-        public Task<PostCookie> RetrieveAsync(CancellationToken cancellationToken = default) => Task.FromResult(new PostCookie(".ASPXAUTH=tok; expires=Wed, 21 Oct 2099 07:28:00 GMT; path=/"));
+        private PostCookie _cookie;
+
+        public Cookies() : base(new HttpClientHandler { UseCookies = false }) { }
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            var response = await base.SendAsync(request, cancellationToken);
+            if (response.Headers.TryGetValues("Set-Cookie", out var values))
+            {
+                _cookie = new PostCookie(values.First());
+            }
+            return response;
+        }
+
+        public Task<PostCookie> RetrieveAsync(CancellationToken cancellationToken = default) => Task.FromResult(_cookie);
         public Task SaveAsync(PostCookie token, CancellationToken cancellationToken = default) => Task.CompletedTask;
         public Task ClearAsync(CancellationToken cancellationToken = default) => Task.CompletedTask;
     }
 
-    private static HttpPostcardClient Client(HttpMessageHandler handler) =>
-        new(new HttpClient(handler) { BaseAddress = new Uri("http://127.0.0.1/") }, new HttpPostcardClientConfiguration(new LangProviderService("en")));
+    private static HttpPostcardClient Client(HttpMessageHandler handler, string url = "http://127.0.0.1/") =>
+        new(new HttpClient(handler) { BaseAddress = new Uri(url) }, new HttpPostcardClientConfiguration(new LangProviderService("en")));
 
-    [Fact]
-    public async Task UserInfos_GetsAndReadsTheAnswer()
+    private HttpPostcardClient ServerClient(string appVersion = null)
     {
-        var server = new Server { Answer = "{\"Email\":\"a@b.c\",\"NbCredits\":2.5}" };
+        var cookies = new Cookies();
+        var client = Client(new CookieDelegatingHandler(cookies) { InnerHandler = new ObsoleteAppVersionExceptionHandler { InnerHandler = cookies } }, server.Url);
+        client.HttpClient.DefaultRequestHeaders.Add("X-Platform", "Android");
+        client.HttpClient.DefaultRequestHeaders.Add("X-AppVersion", appVersion ?? "1.0.0");
+        return client;
+    }
 
-        var infos = await Client(server).Account.UserInfosAsync(3);
-
-        Assert.Equal(HttpMethod.Get, server.Request.Method);
-        Assert.Equal("/api/account/UserInfos?version=3", server.Request.RequestUri.PathAndQuery);
-        Assert.Equal("a@b.c", infos.Email);
-        Assert.Equal(2.5f, infos.Credits);
+    private async Task<(HttpPostcardClient Client, string Email)> SignedIn()
+    {
+        var (client, email) = (ServerClient(), $"{Guid.NewGuid():N}@example.org");
+        await client.Account.CreateAsync(3, new UserRegisterBindingModel { Email = email, Password = "pw", ConfirmPassword = "pw", Firstname = "Ann" });
+        await client.Account.LoginAsync(email, "pw");
+        return (client, email);
     }
 
     [Fact]
-    public async Task ContactsSync_PostsContactsAndReturnsServerList()
+    public async Task AnAccountIsRegisteredSignedInAndUpdated()
     {
+        var (client, email) = await SignedIn();
+
+        await Assert.ThrowsAsync<AccountAlreadyExistException>(() => client.Account.CreateAsync(3, new UserRegisterBindingModel { Email = email, Password = "x", ConfirmPassword = "x" }));
+        Assert.True((await client.Account.UserInfosAsync(3)).GCU.ShouldAccept);
+        await client.Account.AcceptCguAsync();
+        var infos = await client.Account.UpdateUserInfosAsync(3, new UserInfosUpdateBindingModel { FirstName = "Anne", ReturnAddress = new() { City = "Namur", Country = new() { CodeISO = "BE" } } });
+
+        Assert.Equal(("Anne", "Namur", false, 0f), (infos.FirstName, infos.ReturnAddress.City, infos.GCU.ShouldAccept, infos.Credits));
+        await Assert.ThrowsAsync<RequestFailedException>(() => client.Account.CreditsTransferAsync(email));
+        await client.Account.LogoutAsync();
+        await Assert.ThrowsAsync<NotLoggedInException>(() => client.Account.UserInfosAsync(3));
+        await Assert.ThrowsAsync<NotLoggedInException>(() => client.Account.LoginAsync(email, "wrong"));
+    }
+
+    [Fact]
+    public async Task ACardIsUploadedPaidAndResent()
+    {
+        var (client, _) = await SignedIn();
+        var jpeg = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 };
+        var videoFile = Path.GetTempFileName();
+        File.WriteAllBytes(videoFile, new byte[100]);
+
+        var photoId = await client.Card.UploadPhotoAsync(jpeg);
+        var video = await client.Video.CreateVideoAsync(new CreateVideoBindingModel { FileName = "v.mp4", Duration = TimeSpan.FromSeconds(5), SizeInByte = 100 });
+        await client.Card.UploadVideoAsync(videoFile, video.ConnectionString);
+        var form = new MultipartFormDataContent();
+        foreach (var (name, value) in new[] { ("FirstName", "Bob"), ("StreetAndNumber", "Rue Neuve, 1"), ("ZipCode", "1000"), ("City", "Bruxelles"), ("CountryCodeISO", "BE"), ("PhotoId", $"{photoId}"), ("VideoId", $"{video.Id}") })
+        {
+            form.Add(new StringContent(value), $"lines[0].{name}");
+        }
+        var payUrl = await client.Card.UploadCardsAsync(form, new HitServerBindingModel { PhoneId = "p1" }, default);
+        var orderId = payUrl.Split('/').Last();
+
+        Assert.Equal($"{server.Url}/en/Card/Pay/{orderId}", payUrl);
+        Assert.Contains("never takes a payment", await new HttpClient().GetStringAsync(payUrl));
+        await Assert.ThrowsAsync<RequestFailedException>(() => client.CardApi.DetailsAsync(orderId));
+        await Assert.ThrowsAsync<ResendCardNotAvailableException>(() => client.CardApi.DetailsAsync("999999"));
+        server.State.MarkPaid(int.Parse(orderId));
+        var details = await client.CardApi.DetailsAsync(orderId);
+        Assert.Equal(("Bob", "BE"), (details.FirstName, details.CountryCodeISO));
+        using var photo = new MemoryStream();
+        await (await client.CardApi.ReadAsStreamAsync(details.PhotoUrl)).CopyToAsync(photo);
+        Assert.Equal(jpeg, photo.ToArray());
+        await client.Share.ShareFacebookAsync(new FacebookSharingBindingModel { OrderId = orderId, Password = server.State.Orders[int.Parse(orderId)].Password, fb_token = "t" });
+        var invalid = new MultipartFormDataContent { { new StringContent("XX"), "lines[0].CountryCodeISO" } };
+        await Assert.ThrowsAsync<RequestFailedException>(() => client.Card.UploadCardsAsync(invalid, new HitServerBindingModel(), default));
+    }
+
+    [Fact]
+    public async Task ContactsAreSyncedSinceTheLastUpdate()
+    {
+        var (client, _) = await SignedIn();
         var id = Guid.NewGuid();
-        var server = new Server { Answer = $"[{{\"Id\":\"{id}\",\"City\":\"Namur\",\"LastUpdate\":\"2024-05-01T00:00:00+00:00\"}}]" };
 
-        var contacts = await Client(server).Contacts.SyncAsync(new List<ContactUpsertBindingModel> { new() { Id = id, FirstName = "Ann" } });
+        var first = await client.Contacts.SyncAsync(new List<ContactUpsertBindingModel> { new() { Id = id, FirstName = "Ann", City = "Namur", Country = new() { CodeISO = "BE" } } });
+        var again = await client.Contacts.SyncAsync(new List<ContactUpsertBindingModel>(), first[0].LastUpdate);
 
-        Assert.Equal("/api/contacts/Sync", server.Request.RequestUri.PathAndQuery);
-        Assert.Contains("\"FirstName\":\"Ann\"", server.Body);
-        Assert.Equal("Namur", Assert.Single(contacts).City);
+        Assert.Equal("Namur", Assert.Single(first).City);
+        Assert.Empty(again);
     }
 
     [Fact]
-    public async Task UploadCards_PostsFormWithHitAndReturnsWebSafeId()
+    public async Task ResourcesConfigAndHitsAreServed()
     {
-        var server = new Server { Answer = "\"w5f\"" };
-        var form = new MultipartFormDataContent { { new StringContent("Ann"), "lines[0].FirstName" } };
+        var client = ServerClient();
 
-        var id = await Client(server).Card.UploadCardsAsync(form, new HitServerBindingModel { PhoneId = "p1" }, default);
+        var filename = (await client.Stickers.GetVersionsAsync()).Versions["2"].Filename;
+        using var zip = new ZipArchive(await client.Stickers.DownloadAsync(filename));
+        var config = await client.RemoteAppConfig.RemoteConfigAsync(default);
+        await client.Hit.HitServerAsync(new HitServerBindingModel { PhoneId = "hit-p1", Version = "1.0.0" });
 
-        Assert.Equal("/api/card/Upload?PhoneId=p1", server.Request.RequestUri.PathAndQuery);
-        Assert.Contains("Ann", server.Body);
-        Assert.Equal("w5f", id);
+        Assert.Contains(zip.Entries, e => e.Name == "stickers.json");
+        Assert.Equal((2.5, "1.0.0"), (config.CardPrice, config.Android.RequiredVersion));
+        Assert.Equal(1, server.State.Hits["hit-p1"]);
+        await Assert.ThrowsAsync<ObsoleteAppVersionApiException>(() => ServerClient("0.9").Overlays.GetVersionsAsync());
+    }
+
+    [Fact]
+    public async Task ServerErrorsBecomeServerErrorException()
+    {
+        await Assert.ThrowsAsync<ServerErrorException>(() => Client(new Server { Status = HttpStatusCode.InternalServerError }).Account.UserInfosAsync(1));
     }
 
     [Fact]
     public async Task BodylessPost_SendsNoSerializedContent()
     {
-        var server = new Server();
+        var handler = new Server();
 
-        await Client(server).Account.AcceptCguAsync();
+        await Client(handler).Account.AcceptCguAsync();
 
-        Assert.Equal("/api/account/AcceptCgu", server.Request.RequestUri.PathAndQuery);
-        Assert.Equal("", server.Body);
-    }
-
-    [Theory]
-    [InlineData(HttpStatusCode.Unauthorized, typeof(NotLoggedInException))]
-    [InlineData(HttpStatusCode.InternalServerError, typeof(ServerErrorException))]
-    [InlineData(HttpStatusCode.BadRequest, typeof(RequestFailedException))]
-    public async Task ErrorStatus_BecomesRequestFailedException(HttpStatusCode status, Type expected)
-    {
-        var client = Client(new Server { Status = status });
-
-        var e = await Assert.ThrowsAnyAsync<RequestFailedException>(() => client.Account.UserInfosAsync(1));
-
-        Assert.IsType(expected, e);
-    }
-
-    [Fact]
-    public async Task SpecificStatuses_BecomeTheirExceptions()
-    {
-        await Assert.ThrowsAsync<AccountAlreadyExistException>(() =>
-            Client(new Server { Status = HttpStatusCode.Conflict }).Account.CreateAsync(1, new UserRegisterBindingModel { Email = "a@b.c" }));
-        await Assert.ThrowsAsync<ResendCardNotAvailableException>(() =>
-            Client(new Server { Status = HttpStatusCode.NotFound }).CardApi.DetailsAsync("42"));
-    }
-
-    [Fact]
-    public async Task Handlers_SendCookieAndTurnUpgradeRequiredIntoObsoleteVersion()
-    {
-        var server = new Server { Status = HttpStatusCode.UpgradeRequired };
-        var pipeline = new CookieDelegatingHandler(new Cookies()) { InnerHandler = new ObsoleteAppVersionExceptionHandler { InnerHandler = server } };
-
-        await Assert.ThrowsAsync<ObsoleteAppVersionApiException>(() => Client(pipeline).Overlays.GetVersionsAsync());
-
-        Assert.Equal(".aspxauth=tok", Assert.Single(server.Request.Headers.GetValues("Cookie")));
+        Assert.Equal("", handler.Body);
     }
 
     [Fact]
