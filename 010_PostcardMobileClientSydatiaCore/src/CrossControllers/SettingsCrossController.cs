@@ -1,10 +1,7 @@
 using Microsoft.Extensions.Logging;
 using Postcard.Mobile.Api.Client.Exceptions;
 using Postcard.Mobile.Api.Client.Http.Interfaces;
-using Postcard.Mobile.Api.Client.Http.Models.Response;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
-using Postcard.Mobile.Client.Sydatia.Core.Exceptions;
-using Postcard.Mobile.Client.Sydatia.Core.Extensions;
 using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Settings.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings;

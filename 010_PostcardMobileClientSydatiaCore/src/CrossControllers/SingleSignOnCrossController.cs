@@ -9,7 +9,6 @@ using Postcard.Mobile.Api.BindingModels;
 using Postcard.Mobile.Api.Client;
 using Postcard.Mobile.Api.Client.Exceptions;
 using Postcard.Mobile.Api.Client.Http.Interfaces;
-using Postcard.Mobile.Api.Client.Services.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.Handler.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.SignIn;

@@ -7,7 +7,7 @@ public static class StringHelpers
 {
     private static readonly char[] NewLine = Environment.NewLine.ToCharArray();
 
-    public static int CountLinesNumberLimitedByLength(string? text, int? lengthLineLimit)
+    public static int CountLinesNumberLimitedByLength(this string? text, int? lengthLineLimit)
     {
         if (text is null)
             return 0;
@@ -32,7 +32,7 @@ public static class StringHelpers
         return nbLines != 0 ? nbLines : 1;
     }
     
-    public static int CountCharLimitedByLength(string text, int lengthLineLimit)
+    public static int CountCharLimitedByLength(this string text, int lengthLineLimit)
     {
         var nbLines = 0;
         var nbChars = 0;

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.IO;
 
-namespace Postcard.Mobile.Client.Core.Helpers
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers
 {
     /// <summary>
     /// Used to logging, for example... 

@@ -1,4 +1,4 @@
-using Postcard.Mobile.Client.Core.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.Interfaces;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Helpers
 {

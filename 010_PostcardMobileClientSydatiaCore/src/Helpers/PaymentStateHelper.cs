@@ -1,6 +1,6 @@
-using Postcard.Mobile.Client.Core.Models;
+using Postcard.Mobile.Client.Sydatia.Core.Models;
 
-namespace Postcard.Mobile.Client.Core.Helpers;
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers;
 
 public static class PaymentStateHelper
 {

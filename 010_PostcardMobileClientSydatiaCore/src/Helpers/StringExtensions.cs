@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Text;
 
-namespace Postcard.Mobile.Client.Core.Helpers;
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers;
 
 public static class StringExtensions
 {

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.Interactions
+namespace Postcard.Mobile.Client.Sydatia.Core.Interactions
 {
     public class InteractionExceptionMessage
     {

@@ -1,11 +1,11 @@
 using Postcard.Mobile.Api.Client.Exceptions;
-using Postcard.Mobile.Client.Core.Extensions.Interactions;
-using Postcard.Mobile.Client.Core.Handler;
-using Postcard.Mobile.Client.Core.Interactions.Exceptions;
-using Postcard.Mobile.Client.Core.ViewModels.Alert;
+using Postcard.Mobile.Client.Sydatia.Core.Extensions.Interactions;
+using Postcard.Mobile.Client.Sydatia.Core.Handler;
+using Postcard.Mobile.Client.Sydatia.Core.Interactions.Exceptions;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using System.Reactive;
 
-namespace Postcard.Mobile.Client.Core.Interactions
+namespace Postcard.Mobile.Client.Sydatia.Core.Interactions
 {
     public abstract class InteractionRegisters
     {

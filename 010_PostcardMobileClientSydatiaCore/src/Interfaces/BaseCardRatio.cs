@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace Postcard.Mobile.Client.Core.Interfaces
+namespace Postcard.Mobile.Client.Sydatia.Core.Interfaces
 {
     public class BaseCardRatio : ICardRatio
     {

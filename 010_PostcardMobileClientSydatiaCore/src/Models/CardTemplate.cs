@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Postcard.Mobile.Api.BindingModels.DesignCard;
 
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Models;

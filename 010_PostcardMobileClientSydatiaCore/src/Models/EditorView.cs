@@ -1,7 +1,5 @@
 using System.Drawing;
 using Newtonsoft.Json;
-using Postcard.Mobile.Api.BindingModels.DesignCard;
-using Postcard.Mobile.Api.BindingModels.DesignCard.ImageFilter;
 
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Models;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Postcard.Mobile.Api.BindingModels.DesignCard;
-using Postcard.Mobile.Api.BindingModels.DesignCard.ImageFilter;
 
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Models;

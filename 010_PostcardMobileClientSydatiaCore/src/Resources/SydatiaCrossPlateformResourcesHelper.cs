@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using Postcard.Mobile.Client.Core.CrossPlateformResources;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Resources
 {

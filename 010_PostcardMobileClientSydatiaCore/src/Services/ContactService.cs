@@ -10,7 +10,6 @@ using IdentityModel;
 using Microsoft.Extensions.Logging;
 using Microsoft.IdentityModel.Tokens;
 using Postcard.Mobile.Api.BindingModels.Contact;
-using Postcard.Mobile.Api.BindingModels.Recipient;
 using Postcard.Mobile.Api.Client;
 using Postcard.Mobile.Client.Sydatia.Core.Handler.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Models;

@@ -50,7 +50,7 @@ public class RecipientService : EntityService<int, Recipient, IRecipientReposito
 
     public async Task<List<RecipientItemViewModel>> GetLastSendRecipientsAsync(CancellationToken cancellationToken, int count = 5)
     {
-        var recipientViewModels = await Repository.GetAllAsync<RecipientItemViewModel>(deleted: false, cancellationToken: cancellationToken);
+        var recipientViewModels = await Repository.GetAllAsync<RecipientItemViewModel>(deleted: false, new { lng = LangService.Language() }, cancellationToken: cancellationToken);
 
         var recipients = recipientViewModels.Where(c => c.LastSend > 0)
             .OrderByDescending(c => c.LastSend)

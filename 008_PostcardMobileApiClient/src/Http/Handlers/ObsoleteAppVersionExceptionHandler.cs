@@ -12,7 +12,7 @@ namespace Postcard.Mobile.Api.Client.Http.Handlers
 
 			if (response.StatusCode == HttpStatusCode.UpgradeRequired)
 			{
-				throw new ObsoleteAppVersionApiException();
+				throw new ObsoleteAppVersionApiException(response.Headers.TryGetValues("X-Required-Version", out var required) ? required.FirstOrDefault() : null);
 			}
 
 			return response;

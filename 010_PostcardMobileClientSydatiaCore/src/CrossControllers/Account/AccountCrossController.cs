@@ -1,4 +1,3 @@
-using Postcard.Mobile.Client.Sydatia.Core.ApplicationModels;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.ReturnAddress;

@@ -1,5 +1,4 @@
 using Quaritro.Sydatia.AddressValidation.Api.Client.BindingModel.Response;
-using Postcard.Mobile.Client.Sydatia.Core.ApplicationModels;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.AddressValidation;
 using System.Linq;

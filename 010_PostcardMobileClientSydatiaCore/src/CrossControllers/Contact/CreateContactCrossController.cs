@@ -1,7 +1,6 @@
 using AutoMapper;
 using FluentValidation.Results;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
-using Postcard.Mobile.Client.Sydatia.Core.Extension;
 using Postcard.Mobile.Client.Sydatia.Core.Handler.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.Services;
@@ -11,7 +10,7 @@ using Postcard.Mobile.Client.Sydatia.Core.ViewModels.City;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Contact;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country;
 using Postcard.Mobile.Data.Entities;
-using Constants = Postcard.Mobile.Client.Sydatia.Core.Extensions.Constants;
+using Constants = Postcard.Mobile.Client.Sydatia.Core.Constants;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Contact;
 
@@ -239,7 +238,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
 
             if (string.IsNullOrWhiteSpace(ViewModel.Id))
             {
-                var contact = new Postcard.Mobile.Data.Entities.Contact
+                var contact = new global::Postcard.Mobile.Data.Entities.Contact
                 {
                     FirstName = ViewModel.FirstName,
                     LastName = ViewModel.LastName,
@@ -341,7 +340,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
         }
     }
 
-    private void ScheduleBirthdateIfNeeded(Postcard.Mobile.Data.Entities.Contact contact)
+    private void ScheduleBirthdateIfNeeded(global::Postcard.Mobile.Data.Entities.Contact contact)
     {
         if (contact.Birthday == DateTime.MinValue ||
             contact.Birthday == DateTime.MaxValue)
@@ -376,7 +375,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
         });
     }
 
-    private async Task SetRecipientAsync(Postcard.Mobile.Data.Entities.Contact contact)
+    private async Task SetRecipientAsync(global::Postcard.Mobile.Data.Entities.Contact contact)
     {
         var country = await CountryService.FirstOrDefaultAsync<CountryItemViewModel>(contact.CountryId);
         var city = Mapper.Map<CityItemViewModel>(await CityService.FirstOrDefaultAsync(contact.CityId));

@@ -3,7 +3,7 @@ using Postcard.Mobile.Api.Client.Http.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.Settings.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.DebugInfo;
-using Postcard.Mobile.Tools.Extensions.ObjectsExtensions;
+using Postcard.Mobile.Tools.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -28,7 +28,6 @@ using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Recipients;
-using Postcard.Mobile.Client.Localization.Resources;
 using Postcard.Mobile.Data.Entities.Owned;
 using ReactiveUI;
 

@@ -1,5 +1,4 @@
 using Postcard.Mobile.Api.Client.Exceptions;
-using Postcard.Mobile.Api.Client.Http.Exceptions;
 using System;
 using System.Threading.Tasks;
 

@@ -1,10 +1,10 @@
 using System.Reactive;
 using Postcard.Mobile.Api.Client.Exceptions;
-using Postcard.Mobile.Client.Core.Handler;
-using Postcard.Mobile.Client.Core.ViewModels.Alert;
+using Postcard.Mobile.Client.Sydatia.Core.Handler;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using ReactiveUI;
 
-namespace Postcard.Mobile.Client.Core.Interactions.Exceptions
+namespace Postcard.Mobile.Client.Sydatia.Core.Interactions.Exceptions
 {
     public static class ExceptionInteractions
     {

@@ -1,6 +1,5 @@
-using Quaritro.Sydatia.AddressValidation.Api.Client.Models.Responses;
 
-namespace Postcard.Mobile.Client.Core.LocalizedModel.Account
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Account
 {
     public class AccountLocalizedModel
     {

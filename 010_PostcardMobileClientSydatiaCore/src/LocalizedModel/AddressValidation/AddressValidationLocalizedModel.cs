@@ -1,6 +1,5 @@
-using Quaritro.Xamarin.Localize.Extensions.CrossPlatform.Interfaces;
 
-namespace Postcard.Mobile.Client.Core.LocalizedModel.AddressValidation
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.AddressValidation
 {
     public class AddressValidationLocalizedModel
     {

@@ -1,6 +1,5 @@
-using Quaritro.Xamarin.Localize.Extensions.CrossPlatform.Interfaces;
 
-namespace Postcard.Mobile.Client.Core.LocalizedModel.Alert
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Alert
 {
     public class AlertLocalizedModel
     {
@@ -12,10 +11,6 @@ namespace Postcard.Mobile.Client.Core.LocalizedModel.Alert
         public string TransferCreditsSuccessMessage => L.credits_transfer_alert_success_message;
         public string TransferCreditsFailureTitle => L.credits_transfer_alert_failure_title;
         public string TransferCreditsFailureMessage => L.credits_transfer_alert_failure_message;
-        public string PasswordRecoverySuccessTitle => L.password_recovery_alert_success_title;
-        public string PasswordRecoverySuccessMessage => L.password_recovery_alert_success_message;
-        public string PasswordRecoveryFailureTitle => L.password_recovery_alert_failure_title;
-        public string PasswordRecoveryFailureMessage => L.password_recovery_alert_failure_message;
         public string NoConnectionTitle => L.alert_no_connection_title;
         public string NoConnectionMessage => L.alert_no_connection_message;
         public string VideoTooLongTitle => L.alert_video_too_long_title;

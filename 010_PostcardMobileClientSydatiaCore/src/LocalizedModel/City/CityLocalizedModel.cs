@@ -1,7 +1,6 @@
-using Quaritro.Xamarin.Localize.Extensions.CrossPlatform.Interfaces;
 using ReactiveUI;
 
-namespace Postcard.Mobile.Client.Core.LocalizedModel.City
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.City
 {
     public class CityLocalizedModel
     {

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.LocalizedModel.Country
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Country
 {
     public class CountryLocalizedModel
     {

@@ -1,6 +1,5 @@
-using Quaritro.Xamarin.Localize.Extensions.CrossPlatform.Interfaces;
 
-namespace Postcard.Mobile.Client.Core.LocalizedModel.Credits
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Credits
 {
     public class CreditsTransferLocalizedModel
     {

@@ -149,7 +149,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account
                     if (userInfos == null)
                     {
                         var userInfosModel = await Client.Account.UserInfosAsync(AppInfosService.UserInfoVersion);
-                        userInfos = Mapper.Map<Postcard.Mobile.Api.BindingModels.UserInfosBindingModel, Models.UserInfos>(userInfosModel);
+                        userInfos = Mapper.Map<global::Postcard.Mobile.Api.BindingModels.UserInfosBindingModel, Models.UserInfos>(userInfosModel);
                     }
 
                     // Update Account Screen

@@ -69,9 +69,9 @@ public class ConsentsViewModel : BaseRxViewModel
 
         this.WhenAnyValue(vm => vm.PingUser).WhereNotNull().ObserveOn(RxApp.MainThreadScheduler).Subscribe(user =>
                                                                                                            {
-                                                                                                               bool? level1 = user.GlobalConsents.FirstOrDefault(c => c.ConsentLevel == ConsentLevel.ConsentLevel1)
+                                                                                                               bool? level1 = user.GlobalConsents.FirstOrDefault(c => c.ConsentLevel == ConsentLevel.Level1)
                                                                                                                                   ?.OptedIn;
-                                                                                                               bool? level2 = user.GlobalConsents.FirstOrDefault(c => c.ConsentLevel == ConsentLevel.ConsentLevel2)
+                                                                                                               bool? level2 = user.GlobalConsents.FirstOrDefault(c => c.ConsentLevel == ConsentLevel.Level2)
                                                                                                                                   ?.OptedIn;
 
                                                                                                                IsLevel1Checked = !level1 ?? false;
@@ -132,7 +132,7 @@ public class ConsentsViewModel : BaseRxViewModel
                              {
                                      new()
                                      {
-                                             ConsentLevel = ConsentLevel.ConsentLevel0, OptedIn = IsLevel0Checked
+                                             ConsentLevel = ConsentLevel.Level0, OptedIn = IsLevel0Checked
                                      }
                              };
 
@@ -140,7 +140,7 @@ public class ConsentsViewModel : BaseRxViewModel
         {
             globalConsents.Add(new UpsertUserGlobalConsent
                                {
-                                       ConsentLevel = ConsentLevel.ConsentLevel1, OptedIn = !IsLevel1Checked, ApplicationName = "Mobile Postcard"
+                                       ConsentLevel = ConsentLevel.Level1, OptedIn = !IsLevel1Checked, ApplicationName = "Mobile Postcard"
                                });
         }
 
@@ -148,13 +148,13 @@ public class ConsentsViewModel : BaseRxViewModel
         {
             globalConsents.Add(new UpsertUserGlobalConsent
                                {
-                                       ConsentLevel = ConsentLevel.ConsentLevel2, OptedIn = IsLevel2Checked
+                                       ConsentLevel = ConsentLevel.Level2, OptedIn = IsLevel2Checked
                                });
         }
 
         string languageCode = LanguageLocalizedModel.LanguageCode.ToLower();
 
-        Language preferredLanguage = languageCode.Equals("fr") ? Language.FR : languageCode.Equals("nl") ? Language.NL : Language.Undetermined;
+        Language? preferredLanguage = languageCode.Equals("fr") ? Language.French : languageCode.Equals("nl") ? Language.Dutch : null;
         DateTime? birthdate = UserInfosSettings.CachedUserInfos?.Birthday;
 
         DateTime? localBirthdate = null;

@@ -12,7 +12,6 @@ using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.City;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country;
-using Postcard.Mobile.Client.Localization;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Contact
 {

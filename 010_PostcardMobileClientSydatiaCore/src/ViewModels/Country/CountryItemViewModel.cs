@@ -3,7 +3,7 @@ using System;
 using System.Reactive;
 using System.Runtime.Serialization;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Country
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country
 {
     [DataContract]
     public class CountryItemViewModel: BaseRxViewModel

@@ -1,7 +1,7 @@
 using DynamicData;
 using DynamicData.Binding;
-using Postcard.Mobile.Client.Core.Delegate.Recipients;
-using Postcard.Mobile.Client.Core.LocalizedModel.Country;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate.Recipients;
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Country;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System;
@@ -9,9 +9,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Country
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country
 {
     public class CountryViewModel : BaseRxViewModelLocalized<CountryLocalizedModel>, IActivatableViewModel
     {

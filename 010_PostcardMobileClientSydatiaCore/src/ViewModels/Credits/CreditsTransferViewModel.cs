@@ -1,13 +1,12 @@
 using System;
-namespace Postcard.Mobile.Client.Core.ViewModels.Credits
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Credits
 {
 
     using System;
     using ReactiveUI;
     using ReactiveUI.Fody.Helpers;
-    using Postcard.Mobile.Client.Core.Extensions;
-    using Postcard.Mobile.Client.Core.Delegate;
-    using Postcard.Mobile.Client.Core.LocalizedModel.Credits;
+    using global::Postcard.Mobile.Client.Sydatia.Core.Delegate;
+    using global::Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Credits;
     using System.Reactive;
 
     public class CreditsTransferViewModel : BaseRxViewModelLocalized<CreditsTransferLocalizedModel>

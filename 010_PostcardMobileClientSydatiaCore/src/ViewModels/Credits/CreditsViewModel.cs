@@ -1,10 +1,10 @@
-using Postcard.Mobile.Client.Core.Delegate;
-using Postcard.Mobile.Client.Core.LocalizedModel.Credits;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate;
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Credits;
 using ReactiveUI;
 using System;
 using System.Reactive;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Credits
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Credits
 {
     public class CreditsViewModel : BaseRxViewModelLocalized<CreditsLocalizedModel> 
 

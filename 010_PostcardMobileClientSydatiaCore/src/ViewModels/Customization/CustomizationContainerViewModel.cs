@@ -1,5 +1,4 @@
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Customization;
-using Postcard.Mobile.Client.Sydatia.Core.Localization;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 

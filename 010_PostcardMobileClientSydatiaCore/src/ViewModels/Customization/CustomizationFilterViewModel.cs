@@ -4,7 +4,6 @@ using System.Reactive;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate.Customization;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Customization;
-using Postcard.Mobile.Client.Sydatia.Core.Localization;
 using ReactiveUI;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Customization

@@ -6,7 +6,6 @@ using Quaritro.Xamarin.PhotoEditor.Transforms;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate.Customization;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Customization;
-using Postcard.Mobile.Client.Sydatia.Core.Localization;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 

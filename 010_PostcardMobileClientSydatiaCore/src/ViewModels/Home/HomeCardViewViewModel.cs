@@ -16,14 +16,14 @@ public class HomeCardViewViewModel : BaseRxViewModel
         // The birthday popup flag is used only for the analytics event.
         SendPhoto = ReactiveCommand.Create(() =>
         {
-            AnalyticsEventService.LogCreateCard(photoType, isVideo: false, fromBirthdayPopup);
+            AnalyticsEventService.LogCreateCard(photoType, hasVideo: false, fromBirthdayPopup);
             return photoType;
         });
 
         // Analytics records photoType with isVideo set to true, while the command emits videoType.
         SendVideo = ReactiveCommand.Create(() =>
         {
-            AnalyticsEventService.LogCreateCard(photoType, isVideo: true, fromBirthdayPopup);
+            AnalyticsEventService.LogCreateCard(photoType, hasVideo: true, fromBirthdayPopup);
             return videoType;
         });
     }

@@ -7,7 +7,6 @@ using DynamicData;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate.Postcard;
-using Postcard.Mobile.Client.Sydatia.Core.Enums;
 using Postcard.Mobile.Client.Sydatia.Core.Extensions;
 using Postcard.Mobile.Client.Sydatia.Core.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Postcard;

@@ -91,11 +91,11 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.ReturnAddress
 
             _stateEnabled = this.WhenAnyValue(x => x.Country)
                 .Select(country => country != null && (country.CountryCode == "CN" || country.CountryCode == "US"))
-                .ToProperty(this, x => x.StateEnabled, false);
+                .ToProperty(this, x => x.StateEnabled, initialValue: false);
             
             _isDefaultCountry = this.WhenAnyValue(x => x.Country)
                 .Select(country => CheckIsDefaultCountry(country))
-                .ToProperty(this, x => x.IsDefaultCountry, false);
+                .ToProperty(this, x => x.IsDefaultCountry, initialValue: false);
 
             if (this.Country == null)
                 this.Country = new CountryItemViewModel()

@@ -22,7 +22,6 @@ using Postcard.Mobile.Api.BindingModels;
 using Postcard.Mobile.Api.Client.Exceptions;
 using Postcard.Mobile.Client.Sydatia.Core.DataSource.Customization;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate.Customization.Resources;
-using Postcard.Mobile.Client.Sydatia.Core.Localization;
 using Postcard.Mobile.Client.Sydatia.Core.Models.Resources;
 using Postcard.Mobile.Client.Sydatia.Core.Services;
 using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;

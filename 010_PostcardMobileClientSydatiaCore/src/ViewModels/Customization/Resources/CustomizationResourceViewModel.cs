@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Postcard.Mobile.Client.Core.Delegate.Customization.Resources;
-using Postcard.Mobile.Client.Core.Models.Resources;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate.Customization.Resources;
+using Postcard.Mobile.Client.Sydatia.Core.Models.Resources;
 using ReactiveUI.Fody.Helpers;
 using ReactiveUI;
 using System.Reactive;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
 using System.Threading;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Customization.Resources
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Customization.Resources
 {
     public abstract class CustomizationResourceViewModel<TResourceSubject, TResourceItem> : BaseRxViewModel
         where TResourceSubject : ResourceSubject<TResourceItem>

@@ -1,6 +1,6 @@
-using Postcard.Mobile.Client.Core.Models.Resources;
+using Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Sticker;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Customization.Resources
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Customization.Resources
 {
     public class CustomizationStickersViewModel : CustomizationResourceViewModel<StickerSubject, Sticker>
     {

@@ -6,7 +6,6 @@ using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.Resources.Fonts;
 using Postcard.Mobile.Client.Sydatia.Core.Resources.Fonts.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Helpers;
-using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Message;
 using Postcard.Mobile.Data.Entities.Owned;

@@ -28,14 +28,14 @@ public class EntityService<TId, TEntity, TRepository> : EntityService<TEntity, T
 
     public Task<bool> AnyAsync(TId id, CancellationToken cancellationToken = default) => Repository.AnyAsync(id, cancellationToken);
     public Task<TEntity> FirstOrDefaultAsync(TId id, CancellationToken cancellationToken = default) => Repository.FirstOrDefaultAsync(id, cancellationToken);
-    public Task<TEntity> SingleOrDefaultAsync(TId id, CancellationToken cancellationToken = default) => Repository.SingleOrDefaultAsync(id, cancellationToken);
+    public virtual Task<TEntity> SingleOrDefaultAsync(TId id, CancellationToken cancellationToken = default) => Repository.SingleOrDefaultAsync(id, cancellationToken);
 
     public T FirstOrDefault<T>(TId id) => Repository.FirstOrDefault<T>(id);
     public T FirstOrDefault<T>(TId id, object parameters) => Repository.FirstOrDefault<T>(id, parameters);
     public T SingleOrDefault<T>(TId id) => Repository.SingleOrDefault<T>(id);
     public T SingleOrDefault<T>(TId id, object parameters) => Repository.SingleOrDefault<T>(id, parameters);
 
-    public Task<T> FirstOrDefaultAsync<T>(TId id, CancellationToken cancellationToken = default) => Repository.FirstOrDefaultAsync<T>(id, cancellationToken);
+    public virtual Task<T> FirstOrDefaultAsync<T>(TId id, CancellationToken cancellationToken = default) => Repository.FirstOrDefaultAsync<T>(id, cancellationToken);
     public Task<T> FirstOrDefaultAsync<T>(TId id, object parameters, CancellationToken cancellationToken = default) => Repository.FirstOrDefaultAsync<T>(id, parameters, cancellationToken);
     public Task<T> SingleOrDefaultAsync<T>(TId id, CancellationToken cancellationToken = default) => Repository.SingleOrDefaultAsync<T>(id, cancellationToken);
     public Task<T> SingleOrDefaultAsync<T>(TId id, object parameters, CancellationToken cancellationToken = default) => Repository.SingleOrDefaultAsync<T>(id, parameters, cancellationToken);
@@ -155,6 +155,12 @@ public class EntityService<TId, TEntity, TRepository> : EntityService<TEntity, T
     {
         await Repository.DeleteAllAsync(ids, cancellationToken);
         await UnitOfWork.CommitAsync(cancellationToken);
+    }
+
+    public void Clear()
+    {
+        Repository.Clear().GetAwaiter().GetResult();
+        UnitOfWork.Commit();
     }
 
     #endregion

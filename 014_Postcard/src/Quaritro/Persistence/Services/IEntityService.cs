@@ -110,5 +110,6 @@ namespace Quaritro.Persistence.Services
         Task DeleteAsync(TId id, CancellationToken cancellationToken = default);
         void DeleteAll(IEnumerable<TId> ids);
         Task DeleteAllAsync(IEnumerable<TId> ids, CancellationToken cancellationToken = default);
+        void Clear();
     }
 }

@@ -6,7 +6,6 @@ using System;
 using System.Reactive;
 
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Models;
-using Postcard.Mobile.Client.Sydatia.Core.Constants;
 
 using ReactiveUI;
 

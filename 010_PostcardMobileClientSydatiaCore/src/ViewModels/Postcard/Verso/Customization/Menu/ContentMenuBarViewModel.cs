@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reactive.Linq;
 
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Models;
-using Postcard.Mobile.Client.Sydatia.Core.Constants;
 
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;

@@ -1,7 +1,7 @@
 using System.Reactive;
 using System.Reactive.Linq;
 
-namespace Postcard.Mobile.Client.Core.Helpers;
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers;
 
 public static class ReactiveExtensions
 {

@@ -1,7 +1,7 @@
 using Postcard.Mobile.Api.BindingModels;
 using System.Globalization;
 
-namespace Postcard.Mobile.Client.Core.Helpers;
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers;
 
 public static class LocalizedPropertyExtension
 {

@@ -1,0 +1,6 @@
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate.Customization
+{
+    public interface IAddTextViewModelDelegate
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Quaritro.Xamarin.CrossPlatform
+{
+    public interface IApplicationBuilder
+    {
+        IServiceProvider ApplicationServices { get; }
+    }
+}
