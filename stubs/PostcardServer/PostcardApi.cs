@@ -28,6 +28,7 @@ public static class PostcardApi
             var required = s.RemoteConfig[headers["X-Platform"].ToString().ToLowerInvariant()]?["required_version"]?.GetValue<string>();
             if (Version.TryParse(headers["X-AppVersion"], out var version) && Version.TryParse(required, out var minimum) && version < minimum)
             {
+                context.HttpContext.Response.Headers["X-Required-Version"] = required;
                 return Results.StatusCode(StatusCodes.Status426UpgradeRequired);
             }
             return await next(context);

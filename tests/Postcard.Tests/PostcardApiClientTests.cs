@@ -147,7 +147,7 @@ public class PostcardApiClientTests(ServerFixture server)
         Assert.Contains(zip.Entries, e => e.Name == "stickers.json");
         Assert.Equal((2.5, "1.0.0"), (config.CardPrice, config.Android.RequiredVersion));
         Assert.Equal(1, server.State.Hits["hit-p1"]);
-        await Assert.ThrowsAsync<ObsoleteAppVersionApiException>(() => ServerClient("0.9").Overlays.GetVersionsAsync());
+        Assert.Equal("1.0.0", (await Assert.ThrowsAsync<ObsoleteAppVersionApiException>(() => ServerClient("0.9").Overlays.GetVersionsAsync())).RequiredVersion);
     }
 
     [Fact]

@@ -9,13 +9,16 @@ namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
     {
         public AddressValidationProfile()
         {
-            CreateMap<AddressValidationResultItemViewModel, CreateOrEditContactViewModel>()
+            CreateMap<AddressValidationResultItemViewModel, CreateOrEditContactViewModel>(MemberList.None)
+                .ForMember(nameof(CreateOrEditContactViewModel.Delegate), opt => opt.Ignore())
                 .ForSourceMember(s => s.Delegate, opt => { opt.DoNotValidate(); });
 
             CreateMap<CreateOrEditContactViewModel, AddressValidationResultItemViewModel>()
                 .ForMember(s => s.Delegate, opt => opt.Ignore());
 
             CreateMap<CreateOrEditContactViewModel, RecipientItemViewModel>()
+                .ForMember(r => r.Deleted, opt => opt.Ignore())
+                .ForMember(r => r.LastSend, opt => opt.Ignore())
                 .ReverseMap();
         }
     }

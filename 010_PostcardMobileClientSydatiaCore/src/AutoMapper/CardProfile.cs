@@ -11,8 +11,11 @@ namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
     {
         public CardProfile()
         {
-            CreateMap<Card, CardItemViewModel>().ReverseMap();
-            CreateMap<CardItemViewModel, CardBaseBindingModel>();
+            CreateMap<Card, CardItemViewModel>()
+                .ForMember(vm => vm.Selected, opt => opt.Ignore())
+                .ForMember(vm => vm.Click, opt => opt.Ignore())
+                .ReverseMap();
+            CreateMap<CardItemViewModel, CardBaseBindingModel>().ForMember(bm => bm.FontSettings, opt => opt.Ignore());
             CreateMap<Card, CardBaseBindingModel>();
             CreateMap<CardDetailsBindingModel, CardDetails>();
 

@@ -9,7 +9,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
     {
         public CityProfile()
         {
-            CreateMap<City, CityItemViewModel>().ReverseMap();
+            CreateMap<City, CityItemViewModel>().ForMember(vm => vm.Click, opt => opt.Ignore()).ReverseMap();
             CreateMap<City, CityBindingModel>();
         }
     }

@@ -17,6 +17,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
 
             CreateMap<Country, CountryItemViewModel>()
                     .ForMember(vm => vm.Name, cfg => cfg.MapFrom(propertyName))
+                    .ForMember(vm => vm.Click, cfg => cfg.Ignore())
                     .ReverseMap();
 
             CreateMap<Country, CountryBindingModel>()

@@ -19,7 +19,9 @@ namespace Postcard.Mobile.Client.Sydatia.Core.AutoMapper
             CreateMap<Quaritro.Facebook.Api.Client.BindingModel.FacebookPictureItemBindingModel, FacebookPictureItemBindingModel>();
             CreateMap<Quaritro.Facebook.Api.Client.BindingModel.FacebookAlbumPicturesBindingModel, FacebookAlbumPicturesBindingModel>();
             CreateMap<Quaritro.Facebook.Api.Client.BindingModel.FacebookAlbumPicturesItemBindingModel, FacebookAlbumPicturesItemBindingModel>();
-            CreateMap<FacebookPictureItemBindingModel, FacebookPictureItem>();
+            CreateMap<FacebookPictureItemBindingModel, FacebookPictureItem>().ReverseMap();
+            CreateMap<FacebookAlbumItem, FacebookAlbumItemBindingModel>();
+            CreateMap<FacebookAlbumPicturesItem, FacebookAlbumPicturesItemBindingModel>();
         }
     }
 }

@@ -14,6 +14,8 @@ public class RemoteAppConfigProfile : Profile
     public RemoteAppConfigProfile()
     {
         CreateMap<RemoteAppConfigBindingModel, RemoteAppConfig>();
+        CreateMap<RemoteiOSConfigBindingModel, RemoteiOSConfig>();
+        CreateMap<RemoteAndroidConfigBindingModel, RemoteAndroidConfig>();
     }
 
     #endregion

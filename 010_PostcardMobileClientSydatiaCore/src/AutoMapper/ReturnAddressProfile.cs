@@ -12,9 +12,9 @@ public class ReturnAddressProfile : Profile
 
     public ReturnAddressProfile()
     {
-        CreateMap<ReturnAddress, ReturnAddressViewModel>()
+        CreateMap<ReturnAddress, ReturnAddressViewModel>(MemberList.None)
             .ForMember(r => r.CityName, map => map.MapFrom(r => r.City))
-            .ForMember(vm => vm.City, obj => { })
+            .ForMember(vm => vm.City, obj => obj.Ignore())
             .ReverseMap();
     }
 

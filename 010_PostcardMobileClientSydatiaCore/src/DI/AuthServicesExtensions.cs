@@ -23,7 +23,7 @@ static internal class AuthServicesExtensions
             var redirectUri = Microsoft.Maui.ApplicationModel.AppInfo.PackageName;
             var options = new OidcClientOptions
             {
-                Authority = "https://login.postal-operator.example",
+                Authority = UserSecretsManager.Settings["SSOAuthorityProd"],
                 ClientId = "YOUR_SSO_CLIENT_ID",
                 ClientSecret = UserSecretsManager.Settings["SSOClientSecretProd"],
                 Scope = "email_verified openid profile email",

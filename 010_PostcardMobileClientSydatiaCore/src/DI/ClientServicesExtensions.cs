@@ -42,10 +42,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.DI
                 .AddHttpMessageHandler<NoNetworkConnectivityHandler>()
                 .AddHttpMessageHandler<CookieDelegatingHandler>().AddHttpMessageHandler<ObsoleteAppVersionExceptionHandler>();
             services.AddScoped<HttpFacebookClientConfiguration>(_ =>
-                new HttpFacebookClientConfiguration("https://graph.facebook.com/", true));
+                new HttpFacebookClientConfiguration(UserSecretsManager.Settings["FacebookGraphUrl"], true));
             services.AddScoped<HttpSydatiaAddressValidationClient>();
             services.AddTransient<HttpSydatiaAddressValidationClientConfiguration>(_ =>
-                new HttpSydatiaAddressValidationClientConfiguration("https://api.mailops.sydatia.cloud/roa-info/externalMailingAddressProofingRest", true)
+                new HttpSydatiaAddressValidationClientConfiguration(UserSecretsManager.Settings["AddressValidationUrlProd"], true)
                 {
                     HttpClient =
                     {

@@ -58,7 +58,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Platform
             base.ConfigureService(serviceCollection);
             serviceCollection.AddPingClient(option =>
             {
-                option.BaseUrl = "https://ping.api.example";
+                option.BaseUrl = UserSecretsManager.Settings["PingUrlProd"];
                 option.Environment = PingEnvironment.Production;
                 option.PrivateKey = UserSecretsManager.Settings["GcmProductionPrivateKey"];
             });

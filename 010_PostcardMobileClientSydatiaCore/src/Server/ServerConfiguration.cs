@@ -5,6 +5,6 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Server;
 public class ServerConfiguration : IServerConfiguration
 {
     public Configuration Server => new(ProdServerUrl, "Prod");
-    public string ProdServerUrl => "https://app-server.example";
+    public string ProdServerUrl => UserSecretsManager.Settings["ServerUrlProd"];
     public string DevServerUrl => "https://dev-server.example";
 }

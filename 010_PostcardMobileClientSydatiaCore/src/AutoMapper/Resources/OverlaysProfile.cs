@@ -14,8 +14,8 @@ public class OverlaysProfile : Profile
     public OverlaysProfile()
     {
         CreateMap<ResourceDocumentBindingModel, ResourceDocument<OverlaySubject, global::Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Overlay.Overlay>>();
-        CreateMap<ResourceBindingModel, global::Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Overlay.Overlay>();
-        CreateMap<ResourceSubjectBindingModel, OverlaySubject>();
+        CreateMap<ResourceBindingModel, global::Postcard.Mobile.Client.Sydatia.Core.Models.Resources.Overlay.Overlay>().ForMember(o => o.BaseUrl, ex => ex.Ignore());
+        CreateMap<ResourceSubjectBindingModel, OverlaySubject>().ForMember(s => s.Selected, ex => ex.Ignore());
         CreateMap<ResourceVersion, OverlaysVersion>();
     }
 

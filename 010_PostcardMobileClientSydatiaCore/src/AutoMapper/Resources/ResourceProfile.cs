@@ -14,7 +14,8 @@ public class ResourceProfile : Profile
     {
         CreateMap<ResourceVersionsBindingModel, ResourceVersions>();
         CreateMap<ResourceVersionBindingModel, ResourceVersion>();
-        CreateMap<ResourceSubjectBindingModel, ResourceSubject<ResourceItem>>();
+        CreateMap<ResourceSubjectBindingModel, ResourceSubject<ResourceItem>>().ForMember(s => s.Selected, ex => ex.Ignore());
+        CreateMap<ResourceBindingModel, ResourceItem>().ForMember(i => i.BaseUrl, ex => ex.Ignore());
     }
 
     #endregion

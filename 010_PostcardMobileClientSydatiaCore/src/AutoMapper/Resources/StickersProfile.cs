@@ -14,8 +14,8 @@ public class StickersProfile : Profile
     public StickersProfile()
     {
         CreateMap<ResourceDocumentBindingModel, ResourceDocument<StickerSubject, Sticker>>();
-        CreateMap<ResourceBindingModel, Sticker>().ForMember(s => s.Thumbnail, ex => ex.Ignore());
-        CreateMap<ResourceSubjectBindingModel, StickerSubject>();
+        CreateMap<ResourceBindingModel, Sticker>().ForMember(s => s.Thumbnail, ex => ex.Ignore()).ForMember(s => s.BaseUrl, ex => ex.Ignore());
+        CreateMap<ResourceSubjectBindingModel, StickerSubject>().ForMember(s => s.Selected, ex => ex.Ignore());
         CreateMap<ResourceVersion, StickersVersion>();
     }
 
