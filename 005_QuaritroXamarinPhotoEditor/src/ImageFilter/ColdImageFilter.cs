@@ -1,5 +1,4 @@
 using Quaritro.Xamarin.PhotoEditor.Helpers;
-using Quaritro.Xamarin.PhotoEditor.Helpers.Serializable;
 using Quaritro.Xamarin.PhotoEditor.ImageFilter.Drawers;
 using Quaritro.Xamarin.PhotoEditor.ImageFilter.Interfaces;
 using Quaritro.Xamarin.PhotoEditor.Serialization;

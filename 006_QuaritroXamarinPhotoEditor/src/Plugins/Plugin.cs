@@ -3,7 +3,6 @@ using Quaritro.Xamarin.PhotoEditor.Plugins.Drawers.Interfaces;
 using Quaritro.Xamarin.PhotoEditor.Plugins.Context;
 using Quaritro.Xamarin.PhotoEditor.Plugins.Entry;
 using Quaritro.Xamarin.PhotoEditor.Events;
-using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Events;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Interfaces;
 using Quaritro.Xamarin.PhotoEditor.Visitor;

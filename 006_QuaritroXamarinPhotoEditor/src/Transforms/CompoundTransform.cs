@@ -73,7 +73,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms
             }
         }
 
-        IEnumerable<TTransform> ICompoundTransform<TTransform>.SubTransforms => Transforms.ToImmutableList();
+        public IEnumerable<TTransform> SubTransforms => Transforms.ToImmutableList();
 
         public override IBitmap PerformTransformOnImage(IBitmap bitmap, IPhotoEditor photoEditor)
         {

@@ -13,14 +13,14 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms
         {
         }
 
-        public ResizeTransform(Size size, ScaleMode mode)
+        public ResizeTransform(Size size, ScaleMode mode = ScaleMode.ScaleToFill)
         {
             Width = size.Width;
             Height = size.Height;
             Mode = mode;
         }
         
-        public ResizeTransform(int width, int height, ScaleMode mode) : this(new Size(width, height), mode)
+        public ResizeTransform(int width, int height, ScaleMode mode = ScaleMode.ScaleToFill) : this(new Size(width, height), mode)
         {
         }
         

@@ -19,7 +19,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms;
 /// In most cases the deriving transformation should be able to represent
 /// what actions it performs on an image by setting it to a string.
 /// </summary>
-public abstract class Transform : IImageTransform, Interfaces.ICloneable
+public abstract class Transform : IImageTransform, ICloneable
 {
     protected Transform()
     {

@@ -14,7 +14,7 @@ using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Interfaces;
 
 namespace Quaritro.Xamarin.PhotoEditor.Visitor
 {
-  public class EnumerablePhotoEditorViewVisitor : IPhotoEditorViewVisitor
+  public class EnumerablePhotoEditorViewVisitor : IPhotoEditorViewVisitor, ITransformVisitor
   {
     private IPhotoEditorView _currentPhotoEditorView;
 

@@ -12,7 +12,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.View;
-using Quaritro.Xamarin.PhotoEditor.Utilities;
 using Quaritro.Xamarin.PhotoEditor.Widgets.entity;
 using System;
 using System.Collections.Generic;

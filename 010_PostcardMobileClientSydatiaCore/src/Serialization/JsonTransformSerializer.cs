@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System;
 using Quaritro.Image.Transformations.Transformers;
-using Quaritro.Xamarin.PhotoEditor.Serialization.ImageFilter;
 using Newtonsoft.Json.Serialization;
 
 namespace Postcard.Mobile.Client.Sydatia.Core.Serialization;

@@ -28,7 +28,7 @@ public class ImageFilterPerformer(SKImageFilter gpuImageFilter) : IDisposable
         ArgumentNullException.ThrowIfNull(bitmap);
         using var skImage = bitmap.ToSKImage();
         var bounds = new SKRectI(0, 0, skImage.Width, skImage.Height);
-        using var resultImage = skImage.ApplyImageFilter(GpuImageFilter, bounds, bounds, out _, out _);
+        using var resultImage = skImage.ApplyImageFilter(GpuImageFilter, bounds, bounds, out _, out SKPointI _);
         return resultImage.ToBitmap();
     }
 

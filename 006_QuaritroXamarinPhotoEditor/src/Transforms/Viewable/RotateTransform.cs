@@ -2,7 +2,6 @@ using Quaritro.Image.Transformations.Maui;
 using Quaritro.Image.Transformations.Maui.Foundations.Transformations;
 using Quaritro.Xamarin.PhotoEditor.Interfaces;
 using Quaritro.Xamarin.PhotoEditor.Serialization;
-using Quaritro.Xamarin.PhotoEditor.Transforms.Drawing;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Drawers.Interfaces;
 
 namespace Quaritro.Xamarin.PhotoEditor.Transforms.Viewable

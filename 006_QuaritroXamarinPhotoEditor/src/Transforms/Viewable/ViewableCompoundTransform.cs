@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Quaritro.Image.Transformations.Maui.Transforms;
 using Quaritro.Xamarin.PhotoEditor.Helpers;
 using Quaritro.Xamarin.PhotoEditor.Interfaces;
 using Quaritro.Xamarin.PhotoEditor.Serialization;

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Quaritro.Image.Transformations.Maui.Transforms;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Events;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Context;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Drawers.Interfaces;

@@ -220,7 +220,7 @@ public class PostcardCrossController : BaseCrossController<PostcardViewModel, Pa
                     foreach (var viewableTransform in viewableTransforms)
                     {
                         if (viewableTransform is LayoutTransform)
-                            PhotoEditorView.PushTransform(viewableTransform, isRootTransform: true);
+                            PhotoEditorView.PushTransform(viewableTransform, true);
                         else
                             PhotoEditorView.PushTransform(viewableTransform);
                     }
@@ -293,7 +293,7 @@ public class PostcardCrossController : BaseCrossController<PostcardViewModel, Pa
         while (photoEditorView.PopTransform() is not null) ;
 
         var cropRotateTransform = new CropRotateTransform();
-        photoEditorView.PushTransform(cropRotateTransform, isRootTransform: true);
+        photoEditorView.PushTransform(cropRotateTransform, true);
     }
 
     public void OnChangePicture(IPhotoEditorView photoEditorView)
@@ -378,7 +378,7 @@ public class PostcardCrossController : BaseCrossController<PostcardViewModel, Pa
             PhotoEditorView.PopTransform();
         }
 
-        PhotoEditorView.PushTransform(layoutTransform, isRootTransform: true);
+        PhotoEditorView.PushTransform(layoutTransform, true);
         UpdateTransforms();
         PostcardAnalyticsEventService.LogTemplateChoose(layout.Name);
     }
@@ -609,7 +609,7 @@ public class PostcardCrossController : BaseCrossController<PostcardViewModel, Pa
                         PhotoEditorView.PopTransform();
                     }
 
-                    customizationChild.PhotoEditorView.PushTransform(new LayoutTransform(new[] { new ImageOverlayTransform(imageSource, new RectangleF(0, 0, 1, 1), new IViewableTransform[] { new CropRotateTransform() }) }), isRootTransform: true);
+                    customizationChild.PhotoEditorView.PushTransform(new LayoutTransform(new[] { new ImageOverlayTransform(imageSource, new RectangleF(0, 0, 1, 1), new IViewableTransform[] { new CropRotateTransform() }) }), true);
 
                     UpdateTransforms();
                     ViewModel.SetChild(Step.Customization, 0);

@@ -214,9 +214,9 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
           List<int> cardsIds = Cards.Select(c => c.Id).ToList();
           DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.SendOnUploadFinished(urlString, cardsIds));
         }
-        catch (Exception ex) when (ex is Postcard.Mobile.Api.Client.Exceptions.RequestFailedException ||
-                                   ex is Postcard.Mobile.Client.Sydatia.Core.Handler.PhotoUploadException ||
-                                   ex is Postcard.Mobile.Client.Sydatia.Core.Handler.VideoFileNotFoundException)
+        catch (Exception ex) when (ex is global::Postcard.Mobile.Api.Client.Exceptions.RequestFailedException ||
+                                   ex is global::Postcard.Mobile.Client.Sydatia.Core.Handler.PhotoUploadException ||
+                                   ex is global::Postcard.Mobile.Client.Sydatia.Core.Handler.VideoFileNotFoundException)
         {
           await ExceptionsHandler.HandleAsync(ex);
           ViewModel.UploadCancelledClickCommand.Execute().Subscribe();

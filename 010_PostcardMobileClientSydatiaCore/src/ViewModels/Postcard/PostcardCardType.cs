@@ -5,5 +5,6 @@ public enum PostcardCardType
     Default,
     Photo,
     MultiPhoto,
-    Video
+    Video,
+    WithoutVideo
 }

@@ -8,8 +8,6 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard
     using System.IO;
     using System.Reactive;
     using System.Reactive.Linq;
-    using Quaritro.PhotoEditor.Maui.Enums;
-    using Quaritro.Xamarin.CrossPlatform.Extensions;
     using ReactiveUI;
 
     public class PostcardVideoViewModel : BaseChildPostcardViewModel

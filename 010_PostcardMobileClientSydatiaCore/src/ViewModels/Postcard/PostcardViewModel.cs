@@ -523,6 +523,7 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
                 isPhoto = true;
                 goto case PostcardCardType.Default;
             case PostcardCardType.Default:
+            case PostcardCardType.WithoutVideo:
             case PostcardCardType.Video:
                 children.AddRange(
                     new BaseChildPostcardViewModel[]

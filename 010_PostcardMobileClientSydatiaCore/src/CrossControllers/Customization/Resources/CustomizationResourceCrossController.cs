@@ -11,7 +11,6 @@
 using AsyncAwaitBestPractices;
 using AutoMapper;
 using Quaritro.Image.Transformations.Maui.Foundations.Transformations;
-using Quaritro.Xamarin.Localize.LocalizedStrings;
 using Quaritro.Xamarin.PhotoEditor;
 using Quaritro.Xamarin.PhotoEditor.Image;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;

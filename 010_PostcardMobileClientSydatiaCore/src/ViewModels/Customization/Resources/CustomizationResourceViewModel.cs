@@ -59,7 +59,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Customization.Resources
         }
 
         public ReactiveCommand<CancellationToken, Unit> GetResourceDocumentCommand
-            => ReactiveCommand.CreateFromTask((CancellationToken c) => { return Delegate.OnGetResourceDocumentAsync(c); }, null);
+            => ReactiveCommand.CreateFromTask<CancellationToken>((CancellationToken c) => { return Delegate.OnGetResourceDocumentAsync(c); }, null);
         public ReactiveCommand<DrawImageTransform, Unit> DeleteDrawImageTransform
              => ReactiveCommand.Create((DrawImageTransform t) => Delegate?.OnDeleteClick(t), null);
         public ReactiveCommand<Unit, Unit> SaveCommand

@@ -1,6 +1,5 @@
 using Quaritro.Xamarin.PhotoEditor.Image;
 using Quaritro.Xamarin.PhotoEditor.ImageFilter.Interfaces;
-using Quaritro.Xamarin.PhotoEditor.Drawers.Context;
 using Quaritro.Xamarin.PhotoEditor.ImageFilter.Drawers;
 using Quaritro.Xamarin.PhotoEditor.Helpers;
 using SkiaSharp;

@@ -1,0 +1,29 @@
+// Stand-in for the Android platform on this machine: a rectangle with float edges.
+using SkiaSharp;
+
+namespace Android.Graphics;
+
+public class RectF : Java.Lang.Object
+{
+    public RectF(float left, float top, float right, float bottom)
+    {
+        Left = left;
+        Top = top;
+        Right = right;
+        Bottom = bottom;
+    }
+
+    public float Left { get; set; }
+
+    public float Top { get; set; }
+
+    public float Right { get; set; }
+
+    public float Bottom { get; set; }
+
+    public float Width() => Right - Left;
+
+    public float Height() => Bottom - Top;
+
+    internal SKRect ToSKRect() => new(Left, Top, Right, Bottom);
+}

@@ -1,0 +1,44 @@
+// Stand-in for the Android platform on this machine: a URI kept as its text, with the parts the app reads.
+namespace Android.Net;
+
+public sealed class Uri : Java.Lang.Object
+{
+    private readonly string text;
+
+    private Uri(string text)
+    {
+        this.text = text;
+    }
+
+    public static Uri Parse(string uriString) => new(uriString);
+
+    public static Uri FromFile(Java.IO.File file) => new(new System.Uri(file.AbsolutePath).AbsoluteUri);
+
+    // The decoded path: after the scheme and authority, before the query or fragment; null for an opaque URI such as mailto:.
+    public string Path
+    {
+        get
+        {
+            var colon = text.IndexOf(':');
+            var firstMark = text.IndexOfAny(new[] { '/', '?', '#' });
+            var hasScheme = colon > 0 && (firstMark < 0 || colon < firstMark);
+            var rest = hasScheme ? text[(colon + 1)..] : text;
+            if (hasScheme && !rest.StartsWith('/'))
+            {
+                return null;
+            }
+
+            if (rest.StartsWith("//"))
+            {
+                var pathStart = rest.IndexOfAny(new[] { '/', '?', '#' }, 2);
+                rest = pathStart < 0 ? string.Empty : rest[pathStart..];
+            }
+
+            var end = rest.IndexOfAny(new[] { '?', '#' });
+            rest = end < 0 ? rest : rest[..end];
+            return rest.Length == 0 ? null : System.Uri.UnescapeDataString(rest);
+        }
+    }
+
+    public override string ToString() => text;
+}

@@ -1,0 +1,58 @@
+// Stand-in for the Android platform on this machine: a layout placing each child at its top and left margins from the layout's top left (the relative placement rules are not used by the app's code).
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget;
+
+public class RelativeLayout : ViewGroup
+{
+    protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+    {
+    }
+
+    public RelativeLayout(Context context) : base(context)
+    {
+    }
+
+    public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+    {
+    }
+
+    public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+    {
+    }
+
+    public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
+    {
+    }
+
+    protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+    {
+        base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+        for (var i = 0; i < ChildCount; i++)
+        {
+            MeasureChildWithMargins(GetChildAt(i), widthMeasureSpec, 0, heightMeasureSpec, 0);
+        }
+    }
+
+    protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+    {
+        for (var i = 0; i < ChildCount; i++)
+        {
+            var child = GetChildAt(i);
+            var margins = child.LayoutParameters as MarginLayoutParams;
+            var childLeft = margins?.LeftMargin ?? 0;
+            var childTop = margins?.TopMargin ?? 0;
+            child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
+        }
+    }
+
+    public new class LayoutParams : MarginLayoutParams
+    {
+        public LayoutParams(int width, int height) : base(width, height)
+        {
+        }
+    }
+}
