@@ -82,6 +82,28 @@ public abstract class ViewGroup : View, IViewParent
             GetChildMeasureSpec(parentHeightMeasureSpec, (margins?.TopMargin ?? 0) + (margins?.BottomMargin ?? 0) + heightUsed, layoutParameters.Height));
     }
 
+    // Measures every child with its margins (FrameLayout, RelativeLayout).
+    protected void MeasureChildrenWithMargins(int widthMeasureSpec, int heightMeasureSpec)
+    {
+        for (var i = 0; i < ChildCount; i++)
+        {
+            MeasureChildWithMargins(GetChildAt(i), widthMeasureSpec, 0, heightMeasureSpec, 0);
+        }
+    }
+
+    // Places every child at its top and left margins from this layout's top left (FrameLayout, RelativeLayout).
+    protected void LayoutChildrenAtMargins()
+    {
+        for (var i = 0; i < ChildCount; i++)
+        {
+            var child = GetChildAt(i);
+            var margins = child.LayoutParameters as MarginLayoutParams;
+            var childLeft = margins?.LeftMargin ?? 0;
+            var childTop = margins?.TopMargin ?? 0;
+            child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
+        }
+    }
+
     // A fixed size is taken exactly; MatchParent takes the room left on the parent's terms; WrapContent at most that room.
     public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
     {

@@ -31,21 +31,8 @@ public class FrameLayout : ViewGroup
     protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
     {
         base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
-        for (var i = 0; i < ChildCount; i++)
-        {
-            MeasureChildWithMargins(GetChildAt(i), widthMeasureSpec, 0, heightMeasureSpec, 0);
-        }
+        MeasureChildrenWithMargins(widthMeasureSpec, heightMeasureSpec);
     }
 
-    protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
-    {
-        for (var i = 0; i < ChildCount; i++)
-        {
-            var child = GetChildAt(i);
-            var margins = child.LayoutParameters as MarginLayoutParams;
-            var childLeft = margins?.LeftMargin ?? 0;
-            var childTop = margins?.TopMargin ?? 0;
-            child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
-        }
-    }
+    protected override void OnLayout(bool changed, int left, int top, int right, int bottom) => LayoutChildrenAtMargins();
 }
