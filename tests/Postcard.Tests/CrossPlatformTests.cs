@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Postcard.Tests;
 
+[Collection("core")]
 public class CrossPlatformTests
 {
     private class PlatformLocalize : ILocalize
