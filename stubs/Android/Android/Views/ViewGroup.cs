@@ -7,7 +7,7 @@ using SkiaSharp;
 
 namespace Android.Views;
 
-public abstract class ViewGroup : View, IViewParent
+public abstract partial class ViewGroup : View, IViewParent
 {
     private readonly List<View> children = new();
     private View touchTarget;

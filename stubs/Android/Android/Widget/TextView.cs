@@ -5,7 +5,7 @@ using Android.Views;
 
 namespace Android.Widget;
 
-public class TextView : View
+public partial class TextView : View
 {
     public TextView(Context context) : base(context)
     {
