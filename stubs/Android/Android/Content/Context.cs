@@ -1,7 +1,38 @@
-// Stand-in for the Android platform on this machine: the context views and services are made in.
+// Stand-in for the Android platform on this machine: the context views and services are made in; every context of the app shares the one app the host runs.
+using Android.App;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Util;
+
 namespace Android.Content;
 
 public abstract class Context : Java.Lang.Object
 {
+    public const string AlarmService = "alarm";
+    public const string NotificationService = "notification";
+
+    protected Context()
+    {
+    }
+
+    protected Context(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) : base(handle, transfer)
+    {
+    }
+
     public virtual ContentResolver ContentResolver { get; } = new();
+
+    public virtual Context ApplicationContext => Application.Context;
+
+    public string PackageName => ActivityThread.Manifest.Package;
+
+    public PackageManager PackageManager { get; } = new();
+
+    public virtual Resources Resources => Resources.System;
+
+    public Java.Lang.Object GetSystemService(string name) => ActivityThread.GetSystemService(name);
+
+    public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new(Resources, set, attrs);
+
+    // Starts the activity the intent names, as the system does: after the current message.
+    public virtual void StartActivity(Intent intent) => ActivityThread.StartActivity(intent, null, -1);
 }

@@ -1,12 +1,15 @@
 // Stand-in for the Android platform on this machine: a view that keeps its properties, is measured, laid out, drawn and touched when the host asks, and raises its events.
+using System.ComponentModel;
 using Android.Content;
+using Android.Content.Res;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 
 namespace Android.Views;
 
-public partial class View : Java.Lang.Object
+// Views tell ReactiveUI's bindings of their changes through INotifyPropertyChanged, as its Android observers learn them from the widgets' listeners.
+public partial class View : Java.Lang.Object, INotifyPropertyChanged
 {
     public const int NoId = -1;
 
@@ -15,6 +18,8 @@ public partial class View : Java.Lang.Object
     private bool willNotDraw;
     private ViewGroup.LayoutParams layoutParameters;
     private EventHandler click;
+    private ViewStates visibility = ViewStates.Visible;
+    private bool enabled = true;
 
     protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
     {
@@ -47,15 +52,33 @@ public partial class View : Java.Lang.Object
         remove => click -= value;
     }
 
+    public event PropertyChangedEventHandler PropertyChanged;
+
     public event EventHandler<TouchEventArgs> Touch;
 
     public event EventHandler<LayoutChangeEventArgs> LayoutChange;
 
     public Context Context { get; }
 
+    public Resources Resources => Context?.Resources ?? Resources.System;
+
     public int Id { get; set; } = NoId;
 
-    public bool Enabled { get; set; } = true;
+    public bool Enabled
+    {
+        get => enabled;
+        set => SetAndNotify(ref enabled, value);
+    }
+
+    public Graphics.Drawables.Drawable Background { get; set; }
+
+    public ColorStateList BackgroundTintList { get; set; }
+
+    public ViewStates Visibility
+    {
+        get => visibility;
+        set => SetAndNotify(ref visibility, value);
+    }
 
     public bool Clickable { get; set; }
 
@@ -91,6 +114,28 @@ public partial class View : Java.Lang.Object
     public int MeasuredWidth { get; private set; }
 
     public int MeasuredHeight { get; private set; }
+
+    // Inflates the layout into root (attached to it when given).
+    public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
+
+    // This view if it has the id, else the first of its descendants that has it.
+    public View FindViewById(int id) => FindViewTraversal(id);
+
+    public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
+
+    internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
+
+    // Sets the field and raises PropertyChanged when the value changed.
+    protected void SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value))
+        {
+            return;
+        }
+
+        field = value;
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+    }
 
     // Ids from 1 up, for views made in code.
     public static int GenerateViewId() => Interlocked.Increment(ref lastGeneratedId);

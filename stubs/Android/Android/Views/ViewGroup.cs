@@ -51,6 +51,23 @@ public abstract partial class ViewGroup : View, IViewParent
         RequestLayout();
     }
 
+    public void AddView(View child, LayoutParams layoutParameters)
+    {
+        child.LayoutParameters = layoutParameters;
+        AddView(child);
+    }
+
+    public void RemoveAllViews()
+    {
+        foreach (var child in children.ToList())
+        {
+            RemoveView(child);
+        }
+    }
+
+    internal override View FindViewTraversal(int id)
+        => base.FindViewTraversal(id) ?? children.Select(child => child.FindViewTraversal(id)).FirstOrDefault(found => found != null);
+
     // Removing a view that is not a child (or null) does nothing.
     public void RemoveView(View view)
     {
@@ -66,6 +83,19 @@ public abstract partial class ViewGroup : View, IViewParent
         }
 
         RequestLayout();
+    }
+
+    // The layout parameters a layout's XML gives a child of this group: its size ("match_parent", "wrap_content" or a dimension).
+    public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs)
+    {
+        var resources = Android.Content.Res.Resources.System;
+        int Size(string name) => attrs.GetAttributeValue(LayoutInflater.AndroidNamespace, name) switch
+        {
+            "match_parent" or "fill_parent" => LayoutParams.MatchParent,
+            "wrap_content" or null => LayoutParams.WrapContent,
+            var value => (int)resources.ParseDimension(resources.Resolve(value)),
+        };
+        return new MarginLayoutParams(Size("layout_width"), Size("layout_height"));
     }
 
     protected virtual LayoutParams GenerateDefaultLayoutParams() => new(LayoutParams.WrapContent, LayoutParams.WrapContent);

@@ -1,0 +1,135 @@
+// Stand-in for the Android platform on this machine: alarms and notifications, recorded for the host to show and deliver.
+using Android.Content;
+
+namespace Android.App;
+
+public class AlarmManager : Java.Lang.Object
+{
+    private readonly List<(AlarmType Type, long TriggerAtMillis, PendingIntent Operation)> alarms = new();
+
+    public IReadOnlyList<(AlarmType Type, long TriggerAtMillis, PendingIntent Operation)> Alarms => alarms;
+
+    public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation)
+    {
+        Cancel(operation);
+        alarms.Add((type, triggerAtMillis, operation));
+    }
+
+    public void Cancel(PendingIntent operation) => alarms.RemoveAll(a => a.Operation == operation);
+}
+
+public enum AlarmType
+{
+    RtcWakeup = 0,
+    Rtc = 1,
+}
+
+public class NotificationManager : Java.Lang.Object
+{
+    private readonly Dictionary<string, NotificationChannel> channels = new();
+    private readonly Dictionary<int, Notification> notifications = new();
+
+    public IReadOnlyDictionary<int, Notification> Notifications => notifications;
+
+    public NotificationChannel GetNotificationChannel(string channelId) => channels.GetValueOrDefault(channelId);
+
+    public void CreateNotificationChannel(NotificationChannel channel) => channels[channel.Id] = channel;
+
+    public void DeleteNotificationChannel(string channelId) => channels.Remove(channelId);
+
+    public void Notify(int id, Notification notification) => notifications[id] = notification;
+}
+
+public class NotificationChannel : Java.Lang.Object
+{
+    public NotificationChannel(string id, string name, NotificationImportance importance)
+    {
+        Id = id;
+        Name = name;
+    }
+
+    public string Id { get; }
+
+    public string Name { get; }
+
+    public string Description { get; set; }
+}
+
+public enum NotificationImportance
+{
+    Default = 3,
+    High = 4,
+}
+
+// What a notification shows, and the intent it starts when tapped.
+public class Notification : Java.Lang.Object
+{
+    public Notification(string title, string text, PendingIntent contentIntent)
+    {
+        Title = title;
+        Text = text;
+        ContentIntent = contentIntent;
+    }
+
+    public string Title { get; }
+
+    public string Text { get; }
+
+    public PendingIntent ContentIntent { get; }
+}
+
+// An intent the system fires later for the app: the same kind, request code and target give the same pending intent.
+public sealed class PendingIntent : Java.Lang.Object
+{
+    private static readonly List<PendingIntent> live = new();
+
+    private PendingIntent(bool broadcast, int requestCode, Intent intent)
+    {
+        Broadcast = broadcast;
+        RequestCode = requestCode;
+        Intent = intent;
+    }
+
+    public bool Broadcast { get; }
+
+    public int RequestCode { get; }
+
+    public Intent Intent { get; private set; }
+
+    public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(true, requestCode, intent, flags);
+
+    public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(false, requestCode, intent, flags);
+
+    public void Cancel() => live.Remove(this);
+
+    private static PendingIntent Get(bool broadcast, int requestCode, Intent intent, PendingIntentFlags flags)
+    {
+        var existing = live.FirstOrDefault(p => p.Broadcast == broadcast && p.RequestCode == requestCode && p.Intent.Component == intent.Component);
+        if (existing != null)
+        {
+            if (flags.HasFlag(PendingIntentFlags.UpdateCurrent))
+            {
+                existing.Intent = intent;
+            }
+
+            return existing;
+        }
+
+        if (flags.HasFlag(PendingIntentFlags.NoCreate))
+        {
+            return null;
+        }
+
+        var created = new PendingIntent(broadcast, requestCode, intent);
+        live.Add(created);
+        return created;
+    }
+}
+
+[Flags]
+public enum PendingIntentFlags
+{
+    NoCreate = 0x20000000,
+    UpdateCurrent = 0x08000000,
+    Immutable = 0x04000000,
+}

@@ -1,0 +1,42 @@
+// Stand-in for the Android platform on this machine: what the host reads of the app's AndroidManifest.xml.
+using System.Reflection;
+using System.Xml.Linq;
+
+namespace Android.App;
+
+public sealed class AppManifest
+{
+    private static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
+
+    private AppManifest(XElement root, Assembly assembly)
+    {
+        Package = (string)root.Attribute("package");
+        VersionName = (string)root.Attribute(Android + "versionName");
+        VersionCode = (int?)root.Attribute(Android + "versionCode") ?? 0;
+        var application = root.Element("application");
+        ApplicationType = TypeOf((string)application?.Attribute(Android + "name"), assembly) ?? typeof(Application);
+        Activities = application?.Elements("activity").Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).Where(t => t != null).ToList() ?? new();
+        Launcher = application?.Elements("activity")
+            .Where(e => e.Descendants("category").Any(c => (string)c.Attribute(Android + "name") == "android.intent.category.LAUNCHER"))
+            .Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).FirstOrDefault();
+    }
+
+    public string Package { get; }
+
+    public string VersionName { get; }
+
+    public int VersionCode { get; }
+
+    public Type ApplicationType { get; }
+
+    public IReadOnlyList<Type> Activities { get; }
+
+    // The activity of the MAIN/LAUNCHER intent filter.
+    public Type Launcher { get; }
+
+    public static AppManifest Read(string path, Assembly assembly) => new(XDocument.Load(path).Root!, assembly);
+
+    // A class named in the manifest: its .NET namespace in lower case, then its name.
+    private static Type TypeOf(string name, Assembly assembly)
+        => name == null ? null : assembly.GetTypes().FirstOrDefault(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase));
+}

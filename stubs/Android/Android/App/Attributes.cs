@@ -1,0 +1,32 @@
+// Stand-in for the Android platform on this machine: the attributes .NET for Android turns into manifest entries; here the host reads NoHistory and LaunchMode from them.
+using Android.Content.PM;
+
+namespace Android.App;
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class ActivityAttribute : Attribute
+{
+    public string Theme { get; set; }
+
+    public ScreenOrientation ScreenOrientation { get; set; }
+
+    public bool NoHistory { get; set; }
+
+    public bool MainLauncher { get; set; }
+
+    public LaunchMode LaunchMode { get; set; }
+}
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class ApplicationAttribute : Attribute
+{
+    public bool Debuggable { get; set; }
+}
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class BroadcastReceiverAttribute : Attribute
+{
+    public bool Enabled { get; set; }
+
+    public bool Exported { get; set; }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Android platform on this machine: the app's package facts, from its manifest.
+using Android.App;
+
+namespace Android.Content.PM;
+
+public class PackageManager : Java.Lang.Object
+{
+    public PackageInfo GetPackageInfo(string packageName, int flags) => new(ActivityThread.Manifest.VersionName, ActivityThread.Manifest.VersionCode);
+}
+
+public class PackageInfo : Java.Lang.Object
+{
+    internal PackageInfo(string versionName, int versionCode)
+    {
+        VersionName = versionName;
+        VersionCode = versionCode;
+    }
+
+    public string VersionName { get; }
+
+    public int VersionCode { get; }
+}
+
+public enum Permission
+{
+    Denied = -1,
+    Granted = 0,
+}
+
+public enum ScreenOrientation
+{
+    Unspecified = -1,
+    Portrait = 1,
+}
+
+public enum LaunchMode
+{
+    Multiple = 0,
+    SingleTop = 1,
+}

@@ -1,0 +1,26 @@
+// Stand-in for the Android platform on this machine: the device's build facts, for this host seen as a phone on a recent Android.
+namespace Android.OS;
+
+public static class Build
+{
+    public static string Device => Environment.MachineName;
+
+    public static class VERSION
+    {
+        public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
+    }
+}
+
+public enum BuildVersionCodes
+{
+    JellyBeanMr1 = 17,
+    M = 23,
+    N = 24,
+    O = 26,
+    P = 28,
+    Q = 29,
+    R = 30,
+    S = 31,
+    Tiramisu = 33,
+    UpsideDownCake = 34,
+}

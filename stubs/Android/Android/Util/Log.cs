@@ -1,0 +1,17 @@
+// Stand-in for the Android platform on this machine: the system log, written to the host's standard error when POSTCARD_LOG is set.
+namespace Android.Util;
+
+public static class Log
+{
+    public static int Info(string tag, string msg) => Write("I", tag, msg);
+
+    private static int Write(string level, string tag, string msg)
+    {
+        if (Environment.GetEnvironmentVariable("POSTCARD_LOG") != null)
+        {
+            Console.Error.WriteLine($"{level}/{tag}: {msg}");
+        }
+
+        return 0;
+    }
+}

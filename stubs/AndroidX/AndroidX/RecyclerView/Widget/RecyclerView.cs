@@ -1,0 +1,86 @@
+// Stand-in for AndroidX on this machine: a list whose adapter is asked for a view holder and its binding for each item; every item's view is kept as a child (nothing is recycled on a host that shows the whole list).
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.RecyclerView.Widget;
+
+public class RecyclerView : ViewGroup
+{
+    private readonly List<ViewHolder> holders = new();
+    private Adapter adapter;
+
+    public RecyclerView(Context context) : base(context)
+    {
+    }
+
+    public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
+    {
+    }
+
+    public Adapter GetAdapter() => adapter;
+
+    public void SetAdapter(Adapter value)
+    {
+        if (adapter != null)
+        {
+            adapter.DataSetChanged -= Populate;
+        }
+
+        adapter = value;
+        if (adapter != null)
+        {
+            adapter.DataSetChanged += Populate;
+        }
+
+        Populate();
+    }
+
+    // The position of the item whose view this is, or -1.
+    public int GetChildLayoutPosition(View child) => holders.FindIndex(h => h.ItemView == child);
+
+    protected override void OnLayout(bool changed, int l, int t, int r, int b) => LayoutChildrenAtMargins();
+
+    private void Populate()
+    {
+        RemoveAllViews();
+        holders.Clear();
+        for (var position = 0; position < (adapter?.ItemCount ?? 0); position++)
+        {
+            var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
+            holder.Position = position;
+            holders.Add(holder);
+            AddView(holder.ItemView);
+            adapter.OnBindViewHolder(holder, position);
+        }
+    }
+
+    public abstract class Adapter : Java.Lang.Object
+    {
+        internal event Action DataSetChanged;
+
+        public abstract int ItemCount { get; }
+
+        public virtual int GetItemViewType(int position) => 0;
+
+        public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+
+        public abstract void OnBindViewHolder(ViewHolder holder, int position);
+
+        public void NotifyDataSetChanged() => DataSetChanged?.Invoke();
+    }
+
+    public abstract class ViewHolder : Java.Lang.Object
+    {
+        protected ViewHolder(View itemView)
+        {
+            ItemView = itemView;
+        }
+
+        public View ItemView { get; }
+
+        public int AdapterPosition => Position;
+
+        internal int Position { get; set; } = -1;
+    }
+}
