@@ -1,4 +1,4 @@
-// The resource ids (const ints in nested classes) come with the app's resources: the Android app generates them from its Resources/ with aapt.
+// The resource ids (const ints in the nested classes of ResourceConstant) are generated at build time from the app's Resources/ with aapt (see generate_designer.py).
 namespace _Microsoft.Android.Resource.Designer
 {
     public partial class Resource

@@ -1,0 +1,40 @@
+#!/usr/bin/env python3
+"""Turns the R.java that aapt writes for the app's resources into the C# resource designer of .NET for Android.
+
+Usage: generate_designer.py <aapt -J folder> <output .cs file>
+"""
+import pathlib, re, sys
+
+# R's nested class names that .NET for Android spells otherwise; the rest are capitalised.
+NAMES = {"attr": "Attribute", "dimen": "Dimension", "anim": "Animation", "bool": "Boolean", "integer": "Integer"}
+
+java_dir, output = pathlib.Path(sys.argv[1]), pathlib.Path(sys.argv[2])
+r_java = next(java_dir.rglob("R.java"))
+text = re.sub(r"/\*.*?\*/", "", r_java.read_text(), flags=re.S)
+
+lines = [
+    "// Generated at build time from the app's resources (aapt's R.java) by generate_designer.py: do not edit.",
+    "namespace _Microsoft.Android.Resource.Designer;",
+    "",
+    "public partial class ResourceConstant",
+    "{",
+]
+for kind, body in re.findall(r"public static final class (\w+)\s*\{(.*?)\n    \}", text, flags=re.S):
+    lines.append(f"    public partial class {NAMES.get(kind, kind[:1].upper() + kind[1:])}")
+    lines.append("    {")
+    for name, values in re.findall(r"public static final int\[\]\s*(\w+)\s*=\s*\{(.*?)\};", body, flags=re.S):
+        items = ", ".join(v.strip() for v in values.split(",") if v.strip())
+        lines.append(f"        public static int[] {name} = new int[] {{ {items} }};")
+    for name, value in re.findall(r"public static final int\s+(\w+)\s*=\s*(\w+);", body):
+        lines.append(f"        public const int {name} = {value};")
+    lines.append("    }")
+lines += [
+    "}",
+    "",
+    "public partial class Resource : ResourceConstant",
+    "{",
+    "}",
+    "",
+]
+output.parent.mkdir(parents=True, exist_ok=True)
+output.write_text("\n".join(lines))
