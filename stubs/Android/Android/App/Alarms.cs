@@ -31,6 +31,9 @@ public class NotificationManager : Java.Lang.Object
 
     public IReadOnlyDictionary<int, Notification> Notifications => notifications;
 
+    // The person allowed notifications when the app holds the permission to post them.
+    public bool AreNotificationsEnabled() => ActivityThread.IsGranted(Android.Manifest.Permission.PostNotifications);
+
     public NotificationChannel GetNotificationChannel(string channelId) => channels.GetValueOrDefault(channelId);
 
     public void CreateNotificationChannel(NotificationChannel channel) => channels[channel.Id] = channel;

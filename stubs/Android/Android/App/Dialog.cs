@@ -29,10 +29,9 @@ public class Dialog : Java.Lang.Object, IDialogInterface
     {
     }
 
-    // Raised for the DialogFragment that owns the dialog.
-    internal event Action Canceled;
+    public event EventHandler CancelEvent;
 
-    internal event Action Dismissed;
+    public event EventHandler DismissEvent;
 
     public Context Context { get; }
 
@@ -42,14 +41,14 @@ public class Dialog : Java.Lang.Object, IDialogInterface
 
     public bool IsShowing { get; private set; }
 
-    internal bool Cancelable { get; set; } = true;
+    private bool Cancelable { get; set; } = true;
 
     // The activity it shows over.
     internal Activity Owner => Context as Activity;
 
     public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
 
-    public void SetContentView(View view)
+    public virtual void SetContentView(View view)
     {
         Window.DecorView.RemoveAllViews();
         Window.DecorView.AddView(view);
@@ -73,7 +72,7 @@ public class Dialog : Java.Lang.Object, IDialogInterface
         ActivityThread.Show(this);
     }
 
-    internal void Hide()
+    public void Hide()
     {
         IsShowing = false;
         ActivityThread.Hide(this);
@@ -82,7 +81,7 @@ public class Dialog : Java.Lang.Object, IDialogInterface
     // Back on a cancelable dialog.
     public void Cancel()
     {
-        Canceled?.Invoke();
+        CancelEvent?.Invoke(this, EventArgs.Empty);
         Dismiss();
     }
 
@@ -94,7 +93,7 @@ public class Dialog : Java.Lang.Object, IDialogInterface
         }
 
         Hide();
-        Dismissed?.Invoke();
+        DismissEvent?.Invoke(this, EventArgs.Empty);
     }
 
     // The host's back key: a cancelable dialog is cancelled.

@@ -31,6 +31,9 @@ public abstract class Context : Java.Lang.Object
 
     public Java.Lang.Object GetSystemService(string name) => ActivityThread.GetSystemService(name);
 
+    public Android.Content.PM.Permission CheckSelfPermission(string permission)
+        => ActivityThread.IsGranted(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
+
     public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => new(Resources, set, attrs);
 
     // Starts the activity the intent names, as the system does: after the current message.

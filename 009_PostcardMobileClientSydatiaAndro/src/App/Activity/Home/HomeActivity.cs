@@ -36,7 +36,7 @@ public class HomeActivity : TabBarActivity<HomeViewModel>,
     
     private IPostcardAnalyticsEventService AnalyticsEventService => ServiceLocator.Current.GetService<IPostcardAnalyticsEventService>()!;
 
-    protected override int GetSelectedItems() => Resource.Id.action_home;
+    protected override int GetSelectedItems() => Resource.Id.NavHome;
 
     private HomeCardsViewModel HomeCardsViewModel => ServiceLocator.Current.GetService<HomeCardsViewModel>()!;
     private RecentContactsViewModel RecentContactsViewModel => ServiceLocator.Current.GetService<RecentContactsViewModel>()!;

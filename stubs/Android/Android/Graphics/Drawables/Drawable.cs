@@ -3,6 +3,10 @@ namespace Android.Graphics.Drawables;
 
 public class Drawable : Java.Lang.Object
 {
+    protected Drawable()
+    {
+    }
+
     internal Drawable(string source)
     {
         Source = source;

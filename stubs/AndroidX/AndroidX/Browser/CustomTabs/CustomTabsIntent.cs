@@ -11,13 +11,10 @@ public class CustomTabsIntent : Java.Lang.Object
     {
     }
 
-    public Intent Intent { get; private set; }
+    // The intent the page opens with; its flags are the caller's to set.
+    public Intent Intent { get; } = new(Intent.ActionView, null);
 
-    public void LaunchUrl(Context context, Android.Net.Uri url)
-    {
-        Intent = new Intent(Intent.ActionView, url).SetFlags(Intent?.Flags ?? 0);
-        context.StartActivity(Intent);
-    }
+    public void LaunchUrl(Context context, Android.Net.Uri url) => context.StartActivity(new Intent(Intent.ActionView, url).SetFlags(Intent.Flags));
 
     public class Builder : Java.Lang.Object
     {
@@ -27,7 +24,7 @@ public class CustomTabsIntent : Java.Lang.Object
 
         public Builder SetShowTitle(bool showTitle) => this;
 
-        public CustomTabsIntent Build() => new() { Intent = new Intent(Intent.ActionView, null) };
+        public CustomTabsIntent Build() => new();
     }
 }
 

@@ -15,8 +15,7 @@ public class NotificationManagerCompat : Java.Lang.Object
 
     public static NotificationManagerCompat From(Context context) => new(context);
 
-    // The person allowed notifications when the app holds the permission to post them.
-    public bool AreNotificationsEnabled() => ActivityThread.IsGranted(Android.Manifest.Permission.PostNotifications);
+    public bool AreNotificationsEnabled() => manager.AreNotificationsEnabled();
 
     public void Notify(int id, Notification notification) => manager.Notify(id, notification);
 }

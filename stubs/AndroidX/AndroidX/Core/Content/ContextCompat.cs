@@ -1,5 +1,4 @@
 // Stand-in for AndroidX on this machine: resource and permission lookups that work on every Android version.
-using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -12,6 +11,5 @@ public static class ContextCompat
 
     public static ColorStateList GetColorStateList(Context context, int id) => new(context.Resources.GetColor(id));
 
-    public static Permission CheckSelfPermission(Context context, string permission)
-        => ActivityThread.IsGranted(permission) ? Permission.Granted : Permission.Denied;
+    public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
 }

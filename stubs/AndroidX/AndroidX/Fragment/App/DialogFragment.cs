@@ -45,9 +45,9 @@ public class DialogFragment : Fragment
     internal override void CreateView(ViewGroup container)
     {
         Dialog = OnCreateDialog(null);
-        Dialog.Cancelable = Cancelable;
-        Dialog.Canceled += () => OnCancel(Dialog);
-        Dialog.Dismissed += () =>
+        Dialog.SetCancelable(Cancelable);
+        Dialog.CancelEvent += (_, _) => OnCancel(Dialog);
+        Dialog.DismissEvent += (_, _) =>
         {
             OnDismiss(Dialog);
             if (IsAdded)
