@@ -54,6 +54,8 @@ public class Paint : Java.Lang.Object
         set => Font.Size = value;
     }
 
+    public bool UnderlineText { get; set; }
+
     public Typeface Typeface
     {
         get => typeface;

@@ -1,0 +1,6 @@
+namespace ReactiveMarbles.ObservableEvents
+{
+    internal class NullEvents
+    {
+    }
+}

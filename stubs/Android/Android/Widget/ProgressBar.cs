@@ -1,0 +1,17 @@
+// Stand-in for the Android platform on this machine: a spinning wheel telling the person to wait; shown or hidden through its visibility.
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget;
+
+public class ProgressBar : View
+{
+    public ProgressBar(Context context) : base(context)
+    {
+    }
+
+    public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs)
+    {
+    }
+}
