@@ -9,5 +9,7 @@ public static class OneSignal
 
     public static OneSignalUser User { get; } = new();
 
+    public static OneSignalNotifications Notifications { get; } = new();
+
     public static void Initialize(string appId) => AppId = appId;
 }

@@ -9,6 +9,7 @@ using Postcard.Mobile.Client.Sydatia.Core.Analytics;
 using Postcard.Mobile.Client.Sydatia.Core.Analytics.FBAppEvent.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Analytics.Google.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Handler;
+using Postcard.Mobile.Client.Sydatia.Core.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Platform;
 using Postcard.Mobile.Client.Sydatia.Core.Server;

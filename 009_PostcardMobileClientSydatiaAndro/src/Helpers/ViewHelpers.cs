@@ -11,7 +11,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.Helpers;
 
 public static class ViewHelpers
 {
-    public static void ToggleVisibility(View view, bool visible)
+    public static void ToggleVisibility(this View view, bool visible)
     {
         ArgumentNullException.ThrowIfNull(view);
 

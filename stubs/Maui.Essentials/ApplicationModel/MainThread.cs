@@ -1,7 +1,21 @@
-// Stand-in for Microsoft.Maui.Essentials on this machine: the host has no UI thread of its own, so the caller's thread runs the action.
+// Stand-in for Microsoft.Maui.Essentials on this machine: the main thread is the Android stand-in's main looper when the host runs one; otherwise the caller's thread runs the action.
+using Android.OS;
+
 namespace Microsoft.Maui.ApplicationModel;
 
 public static class MainThread
 {
-    public static void BeginInvokeOnMainThread(Action action) => action();
+    public static bool IsMainThread => Looper.MainLooper == null || Looper.MyLooper() == Looper.MainLooper;
+
+    public static void BeginInvokeOnMainThread(Action action)
+    {
+        if (IsMainThread)
+        {
+            action();
+        }
+        else
+        {
+            new Handler(Looper.MainLooper).Post(action);
+        }
+    }
 }

@@ -4,5 +4,6 @@ namespace Microsoft.Maui.ApplicationModel;
 public enum PermissionStatus
 {
     Unknown,
+    Denied,
     Granted
 }

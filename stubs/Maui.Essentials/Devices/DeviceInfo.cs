@@ -8,4 +8,10 @@ public static class DeviceInfo
     public static DeviceType DeviceType => DeviceType.Physical;
 
     public static Version Version => Environment.OSVersion.Version;
+
+    public static string VersionString => Version.ToString();
+
+    public static string Model => "Linux host";
+
+    public static string Name => Environment.MachineName;
 }

@@ -16,14 +16,14 @@ public static class LinearLayoutExtensions
     /// The sequence is enumerated once, so a lazy Select creates its fragments at this point.
     /// Passing an empty sequence just leaves the layout empty.
     /// </summary>
-    public static void AddRange(this LinearLayout linearLayout, IEnumerable<ReactiveFragment> views, Fragment parentFragment)
+    public static void AddRange(this LinearLayout linearLayout, IEnumerable<ReactiveFragment> views, AndroidX.Fragment.App.Fragment fragmentStackLayout)
     {
         // this removes all columns from linear layout before rendering
         linearLayout!.RemoveAllViews();
 
         // fills columns starting from the top left field 
         foreach (var fragment in views)
-            linearLayout.AddFragment(fragment, parentFragment);
+            linearLayout.AddFragment(fragment, fragmentStackLayout);
 
         // tells the GUI that the displayed content of this view container has changed
         linearLayout.RequestLayout();

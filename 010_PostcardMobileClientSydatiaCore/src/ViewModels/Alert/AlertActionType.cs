@@ -3,6 +3,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert
     public enum AlertActionType
     {
         None,
+        Hidden = None,
         Ok,
         Continue,
         Consult,

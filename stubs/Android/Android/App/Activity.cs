@@ -189,6 +189,11 @@ public class Activity : Context
 
         OnResume();
         State = LifecycleState.Resumed;
+        if (!Window.DecorView.IsAttachedToWindow)
+        {
+            Window.DecorView.DispatchAttachedToWindow();
+        }
+
         if (optionsMenu == null)
         {
             optionsMenu = new Menu(this);
@@ -223,6 +228,7 @@ public class Activity : Context
         IsFinishing = true;
         OnDestroy();
         State = LifecycleState.Destroyed;
+        Window.DecorView.DispatchDetachedFromWindow();
     }
 
     internal void PerformNewIntent(Intent intent)

@@ -70,12 +70,17 @@ public class Dialog : Java.Lang.Object, IDialogInterface
 
         IsShowing = true;
         ActivityThread.Show(this);
+        if (!Window.DecorView.IsAttachedToWindow)
+        {
+            Window.DecorView.DispatchAttachedToWindow();
+        }
     }
 
     public void Hide()
     {
         IsShowing = false;
         ActivityThread.Hide(this);
+        Window.DecorView.DispatchDetachedFromWindow();
     }
 
     // Back on a cancelable dialog.

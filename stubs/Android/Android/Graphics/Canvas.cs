@@ -59,6 +59,8 @@ public class Canvas : Java.Lang.Object
     // Draws text with its left end at x and its baseline at y.
     public void DrawText(string text, float x, float y, Paint paint) => Native.DrawText(text, x, y, paint.Font, paint.Native);
 
+    public void DrawCircle(float cx, float cy, float radius, Paint paint) => Native.DrawCircle(cx, cy, radius, paint.Native);
+
     public void DrawPoint(float x, float y, Paint paint) => Native.DrawPoint(x, y, paint.Native);
 
     public void DrawPath(Path path, Paint paint) => Native.DrawPath(path.Native, paint.Native);

@@ -35,6 +35,8 @@ public readonly struct Color
 
     public static implicit operator int(Color color) => color.argb;
 
+    public static implicit operator Color(int argb) => new(argb);
+
     // "#RRGGBB" (opaque) or "#AARRGGBB".
     public static Color ParseColor(string colorString)
     {

@@ -30,6 +30,8 @@ public class Paint : Java.Lang.Object
         set => Native.Color = new SKColor((uint)value.ToArgb());
     }
 
+    public int Alpha => Color.A;
+
     public bool AntiAlias
     {
         get => Native.IsAntialias;

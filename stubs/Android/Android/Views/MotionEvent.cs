@@ -36,6 +36,11 @@ public sealed class MotionEvent : Java.Lang.Object
 
     public int PointerCount => xs.Length;
 
+    // Pointers keep their index as their id here.
+    public int GetPointerId(int pointerIndex) => pointerIndex;
+
+    public int FindPointerIndex(int pointerId) => pointerId < PointerCount ? pointerId : -1;
+
     public float GetX() => xs[0];
 
     public float GetY() => ys[0];

@@ -74,6 +74,17 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
 
     public ColorStateList BackgroundTintList { get; set; }
 
+    // A layout editor previews views; the host never does.
+    public bool IsInEditMode => false;
+
+    public int PaddingLeft { get; private set; }
+
+    public int PaddingTop { get; private set; }
+
+    public int PaddingRight { get; private set; }
+
+    public int PaddingBottom { get; private set; }
+
     public ViewStates Visibility
     {
         get => visibility;
@@ -115,6 +126,8 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
 
     public int MeasuredHeight { get; private set; }
 
+    public void StartAnimation(Animations.Animation animation) => animation.Run();
+
     // Inflates the layout into root (attached to it when given).
     public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
 
@@ -134,8 +147,10 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
         }
 
         field = value;
-        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        OnPropertyChanged(propertyName);
     }
+
+    protected void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
     // Ids from 1 up, for views made in code.
     public static int GenerateViewId() => Interlocked.Increment(ref lastGeneratedId);
@@ -228,6 +243,13 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
         DispatchDraw(canvas);
     }
 
+    // The host keeps no state across a recreation, so nothing asks a view to save or restore it.
+    protected virtual OS.IParcelable OnSaveInstanceState() => AbsSavedState.EmptyState;
+
+    protected virtual void OnRestoreInstanceState(OS.IParcelable state)
+    {
+    }
+
     protected virtual void OnDraw(Canvas canvas)
     {
     }
@@ -270,6 +292,17 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
 
     private static int DefaultSize(int measureSpec)
         => MeasureSpec.GetMode(measureSpec) == MeasureSpecMode.Unspecified ? 0 : MeasureSpec.GetSize(measureSpec);
+
+    public class BaseSavedState : AbsSavedState
+    {
+        public BaseSavedState(OS.IParcelable superState) : base(superState)
+        {
+        }
+
+        public BaseSavedState(OS.Parcel source) : base(source)
+        {
+        }
+    }
 
     public class TouchEventArgs : EventArgs
     {

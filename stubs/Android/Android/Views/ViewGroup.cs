@@ -49,6 +49,7 @@ public abstract partial class ViewGroup : View, IViewParent
         children.Add(child);
         child.Parent = this;
         RequestLayout();
+        NotifyChildViewAdded(child);
     }
 
     public void AddView(View child, LayoutParams layoutParameters)
@@ -83,6 +84,7 @@ public abstract partial class ViewGroup : View, IViewParent
         }
 
         RequestLayout();
+        NotifyChildViewRemoved(view);
     }
 
     // The layout parameters a layout's XML gives a child of this group: its size ("match_parent", "wrap_content" or a dimension).
@@ -228,6 +230,14 @@ public abstract partial class ViewGroup : View, IViewParent
     {
         public MarginLayoutParams(int width, int height) : base(width, height)
         {
+        }
+
+        public void SetMargins(int left, int top, int right, int bottom)
+        {
+            LeftMargin = left;
+            TopMargin = top;
+            RightMargin = right;
+            BottomMargin = bottom;
         }
 
         public int LeftMargin { get; set; }

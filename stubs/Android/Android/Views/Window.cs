@@ -15,4 +15,8 @@ public class Window : Java.Lang.Object
     public FrameLayout DecorView { get; }
 
     public void SetLayout(int width, int height) => DecorView.LayoutParameters = new ViewGroup.LayoutParams(width, height);
+
+    public void SetGravity(GravityFlags gravity)
+    {
+    }
 }

@@ -32,6 +32,7 @@ public abstract class CompoundButton : Button
 
             isChecked = value;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+            OnPropertyChanged(nameof(Checked));
         }
     }
 

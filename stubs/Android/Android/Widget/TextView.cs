@@ -53,6 +53,10 @@ public partial class TextView : View
     // The style resource whose text attributes (size, colour, font) the text takes.
     internal int TextAppearance { get; private set; }
 
+    public Android.Content.Res.ColorStateList TextColors { get; private set; }
+
+    public void SetTextColor(Android.Content.Res.ColorStateList colors) => TextColors = colors;
+
     public void SetTextAppearance(int resId) => TextAppearance = resId;
 
     // As on Android, every set notifies, even of the same text: the whole old text is replaced by the whole new one.
@@ -64,6 +68,7 @@ public partial class TextView : View
         text = value;
         TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, oldLength, newLength));
         AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
+        OnPropertyChanged(nameof(Text));
     }
 
     public class EditorActionEventArgs : EventArgs

@@ -20,7 +20,6 @@ using Android.Net;
 using Android.Graphics;
 using Android.Text.Style;
 using Android.Text;
-using Postcard.Mobile.Client.Localization;
 using Uri = Android.Net.Uri;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;

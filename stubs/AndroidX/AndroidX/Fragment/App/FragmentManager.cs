@@ -27,6 +27,9 @@ public class FragmentManager : Java.Lang.Object
 
     internal Fragment Parent { get; }
 
+    // Once its host is destroyed.
+    public bool IsDestroyed { get; private set; }
+
     public FragmentTransaction BeginTransaction() => new(this);
 
     public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
@@ -93,6 +96,7 @@ public class FragmentManager : Java.Lang.Object
     internal void MoveHostTo(FragmentState state)
     {
         hostState = state;
+        IsDestroyed = state == FragmentState.Initializing && (Parent?.IsRemoving ?? HostActivity?.IsFinishing ?? false);
         if (state >= FragmentState.Created)
         {
             ExecutePendingTransactions();

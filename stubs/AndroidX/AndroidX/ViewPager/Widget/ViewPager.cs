@@ -69,6 +69,8 @@ public class ViewPager : ViewGroup
 
     public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
+    public void ClearOnPageChangeListeners() => listeners.Clear();
+
     public bool BeginFakeDrag()
     {
         IsFakeDragging = true;

@@ -83,6 +83,6 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.CustomView.CustomFont.Compo
 
     private void SetTitle(TextView textView)
     {
-        textView.Text = Localization.L.custom_font_menu_font_color_title;
+        textView.Text = L.custom_font_menu_font_color_title;
     }
 }

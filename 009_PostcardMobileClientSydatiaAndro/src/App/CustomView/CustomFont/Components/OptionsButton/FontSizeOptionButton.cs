@@ -34,6 +34,6 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.CustomView.CustomFont.Compo
 
     protected override void SetTitle(TextView textView)
     {
-        textView.Text = Localization.L.custom_font_menu_font_size_title;
+        textView.Text = L.custom_font_menu_font_size_title;
     }
 }
