@@ -1,4 +1,4 @@
-// Stand-in for ReactiveUI's Android scheduler on this machine: runs work on a looper through a Handler; the host makes the main looper's one RxApp.MainThreadScheduler, as ReactiveUI does on Android.
+// Stand-in for ReactiveUI's Android scheduler on this machine: runs work on a looper through a Handler; the host makes one on the main looper RxApp.MainThreadScheduler, as ReactiveUI does on Android.
 using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using Android.OS;
@@ -13,8 +13,6 @@ public class HandlerScheduler : IScheduler
     {
         this.handler = handler;
     }
-
-    public static IScheduler MainThreadScheduler { get; } = new HandlerScheduler(new Handler(Looper.MainLooper));
 
     public DateTimeOffset Now => DateTimeOffset.Now;
 

@@ -33,6 +33,11 @@ public static class ActivityThread
     // Starts the app in appFolder (its AndroidManifest.xml and Resources): the Application, then the launcher activity. Call it on the main looper's thread.
     public static void Start(Assembly app, string appFolder)
     {
+        stack.Clear();
+        dialogs.Clear();
+        externalIntents.Clear();
+        grantedPermissions.Clear();
+        PendingIntent.Clear();
         Manifest = AppManifest.Read(Path.Combine(appFolder, "AndroidManifest.xml"), app);
         Resources.Load(Path.Combine(appFolder, "Resources"));
         services[Context.AlarmService] = new AlarmManager();

@@ -105,6 +105,9 @@ public sealed class PendingIntent : Java.Lang.Object
 
     public void Cancel() => live.Remove(this);
 
+    // A new app process starts with none.
+    internal static void Clear() => live.Clear();
+
     private static PendingIntent Get(bool broadcast, int requestCode, Intent intent, PendingIntentFlags flags)
     {
         var existing = live.FirstOrDefault(p => p.Broadcast == broadcast && p.RequestCode == requestCode && p.Intent.Component == intent.Component);

@@ -1,0 +1,359 @@
+// The phone the app runs on, here: it gives the app its own folders, starts it as Android does (the Application, then the launcher activity), runs its main looper until it is idle, shows the screen and does what a person's finger does.
+using System.Diagnostics;
+using Activity = Android.App.Activity;
+using System.Reflection;
+using System.Text;
+using Android.App;
+using Android.OS;
+using Android.Text.Style;
+using Android.Views;
+using Android.Widget;
+using AndroidX.AppCompat.Widget;
+using AndroidX.RecyclerView.Widget;
+using AndroidX.ViewPager.Widget;
+using Google.Android.Material.Navigation;
+using Microsoft.Maui.Storage;
+using ReactiveUI;
+
+namespace Device;
+
+public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+{
+    private const string AppAssembly = "Postcard.Mobile.Client.Sydatia.Android";
+
+    private readonly List<Exception> crashes = new();
+    private int requestsInFlight;
+
+    // The app's folders live under folder: home (its documents), data and cache; nothing of the person's own is touched.
+    public Phone(string folder)
+    {
+        Folder = Path.GetFullPath(folder);
+        var home = Path.Combine(Folder, "home");
+        Directory.CreateDirectory(Path.Combine(home, "Documents"));
+        Directory.CreateDirectory(Path.Combine(home, ".config"));
+        Directory.CreateDirectory(Path.Combine(home, ".local", "share"));
+        Directory.CreateDirectory(Path.Combine(Folder, "cache"));
+        Environment.SetEnvironmentVariable("HOME", home);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, ".local", "share"));
+        Environment.SetEnvironmentVariable("TMPDIR", Path.Combine(Folder, "cache"));
+        FileSystem.AppDataDirectory = Path.Combine(Folder, "data");
+    }
+
+    public string Folder { get; }
+
+    // What the app threw on its main thread: on a phone, each would have closed it.
+    public IReadOnlyList<Exception> Crashes => crashes;
+
+    public Activity Activity => ActivityThread.TopActivity;
+
+    public Dialog Dialog => ActivityThread.Dialogs.LastOrDefault(d => d.IsShowing);
+
+    // The window in front: the top dialog, or the activity's.
+    public View Window => Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
+
+    // Starts the app on this thread, which becomes its main thread, and runs it until it is idle.
+    public void Start()
+    {
+        Looper.PrepareMainLooper();
+        RxApp.MainThreadScheduler = new HandlerScheduler(new Handler(Looper.MainLooper));
+        DiagnosticListener.AllListeners.Subscribe(this);
+        ActivityThread.Start(Assembly.Load(AppAssembly), AppContext.BaseDirectory);
+        RunUntilIdle();
+    }
+
+    // Runs the main looper until nothing has run for a moment and no network request is waiting for its answer (at most the timeout).
+    public bool RunUntilIdle(int timeoutMilliseconds = 30000)
+    {
+        var clock = Stopwatch.StartNew();
+        var quietSince = clock.ElapsedMilliseconds;
+        while (clock.ElapsedMilliseconds < timeoutMilliseconds)
+        {
+            int ran;
+            try
+            {
+                ran = Looper.MainLooper.RunDueMessages();
+            }
+            catch (Exception e)
+            {
+                crashes.Add(e);
+                ran = 1;
+            }
+
+            var soon = Looper.MainLooper.NextDueIn is { } due && due < 1000;
+            if (ran > 0 || Volatile.Read(ref requestsInFlight) > 0 || soon)
+            {
+                quietSince = clock.ElapsedMilliseconds;
+            }
+            else if (clock.ElapsedMilliseconds - quietSince > 150)
+            {
+                return true;
+            }
+
+            if (ran == 0)
+            {
+                Thread.Sleep(5);
+            }
+        }
+
+        return false;
+    }
+
+    // The visible views of the front window, in order, with their depth.
+    public IEnumerable<(View View, int Depth)> VisibleViews() => Window == null ? Enumerable.Empty<(View, int)>() : Walk(Window, 0);
+
+    // A visible view by its id name (the nth one when several have it).
+    public View Find(string idName, int index = 1)
+        => VisibleViews().Select(v => v.View).Where(v => IdName(v) == idName).Skip(index - 1).FirstOrDefault();
+
+    public T Find<T>(string idName, int index = 1) where T : View => Find(idName, index) as T;
+
+    // A finger on the view: a menu item of the navigation bar or of the action bar is picked, any other view is clicked.
+    public void Tap(string idName, int index = 1)
+    {
+        var id = Resources().GetIdentifier(idName, "id", null);
+        if (VisibleViews().Select(v => v.View).OfType<NavigationBarView>().FirstOrDefault(b => b.Menu.FindItem(id) != null) is { } bar)
+        {
+            bar.SelectedItemId = id;
+        }
+        else if (Dialog == null && Activity?.OptionsMenu?.FindItem(id) is { } item)
+        {
+            Activity.OnOptionsItemSelected(item);
+        }
+        else
+        {
+            (Find(idName, index) ?? throw new InvalidOperationException($"No view {idName} on screen.")).PerformClick();
+        }
+
+        RunUntilIdle();
+    }
+
+    // The up arrow of the action bar (android.R.id.home).
+    public void Up()
+    {
+        Activity.OnOptionsItemSelected(new Menu(Activity).Add(Android.Resource.Id.Home, null));
+        RunUntilIdle();
+    }
+
+    // A finger on item n (from 1) of a list.
+    public void TapItem(string listIdName, int n)
+    {
+        var list = Find<RecyclerView>(listIdName) ?? throw new InvalidOperationException($"No list {listIdName} on screen.");
+        (list.GetChildAt(n - 1) ?? throw new InvalidOperationException($"The list has no item {n}.")).PerformClick();
+        RunUntilIdle();
+    }
+
+    // Clicks the nth link of a text.
+    public void TapLink(string idName, int n = 1)
+    {
+        var text = Find<TextView>(idName) ?? throw new InvalidOperationException($"No text {idName} on screen.");
+        var link = (text.TextFormatted as Android.Text.SpannableString)?.Spans.Select(s => s.What).OfType<ClickableSpan>().Skip(n - 1).FirstOrDefault()
+            ?? throw new InvalidOperationException($"{idName} has no link {n}.");
+        link.OnClick(text);
+        RunUntilIdle();
+    }
+
+    public void Type(string idName, string text)
+    {
+        (Find<EditText>(idName) ?? throw new InvalidOperationException($"No text field {idName} on screen.")).Text = text;
+        RunUntilIdle();
+    }
+
+    // A finger swiping a pager: left shows the next page, right the previous one.
+    public void Swipe(string direction, string pagerIdName = null)
+    {
+        var pager = (pagerIdName == null ? VisibleViews().Select(v => v.View).OfType<ViewPager>().FirstOrDefault() : Find<ViewPager>(pagerIdName))
+            ?? throw new InvalidOperationException("No pager on screen.");
+        var width = pager.Width > 0 ? pager.Width : pager.Resources.DisplayMetrics.WidthPixels;
+        pager.BeginFakeDrag();
+        pager.FakeDragBy(direction == "left" ? -width : width);
+        pager.EndFakeDrag();
+        RunUntilIdle();
+    }
+
+    // The back key: a dialog in front is cancelled, else the activity hears it.
+    public void Back()
+    {
+        if (Dialog is { } dialog)
+        {
+            dialog.OnBackPressed();
+        }
+        else
+        {
+            Activity?.OnBackPressed();
+        }
+
+        RunUntilIdle();
+    }
+
+    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs.
+    public string Screen()
+    {
+        var screen = new StringBuilder();
+        if (Activity == null)
+        {
+            screen.AppendLine("(the app is closed)");
+        }
+        else
+        {
+            screen.AppendLine($"== {Activity.GetType().Name} ==");
+            if (Dialog != null)
+            {
+                screen.AppendLine($"-- dialog {Dialog.GetType().Name} --");
+            }
+
+            foreach (var (view, depth) in VisibleViews())
+            {
+                if (Describe(view) is { } line)
+                {
+                    screen.Append(' ', 2 * depth).AppendLine(line);
+                }
+            }
+        }
+
+        foreach (var intent in ActivityThread.ExternalIntents)
+        {
+            screen.AppendLine($"(opened outside the app: {intent.Action} {intent.Data})");
+        }
+
+        foreach (var crash in crashes)
+        {
+            screen.AppendLine(Environment.GetEnvironmentVariable("POSTCARD_LOG") == null ? $"(the app crashed: {crash.GetType().Name}: {crash.Message})" : $"(the app crashed: {crash})");
+        }
+
+        return screen.ToString();
+    }
+
+    private static Android.Content.Res.Resources Resources() => Android.Content.Res.Resources.System;
+
+    private static string IdName(View view)
+        => view.Id > 0 && Resources().GetResourceName(view.Id) is { } name ? name[(name.IndexOf('/') + 1)..] : null;
+
+    private string Describe(View view)
+    {
+        var parts = new List<string> { view.GetType().Name };
+        var id = IdName(view);
+        if (id != null)
+        {
+            parts.Add(id);
+        }
+
+        switch (view)
+        {
+            case Toolbar toolbar when toolbar.Activity != null:
+                parts.Add($"\"{toolbar.Title}\"");
+                if (toolbar.ShowsHomeAsUp)
+                {
+                    parts.Add("(up)");
+                }
+
+                if (toolbar.Activity.OptionsMenu is { } options && options.Size() > 0)
+                {
+                    parts.Add("menu: " + string.Join(", ", Enumerable.Range(0, options.Size()).Select(i => options.GetItem(i)).Select(i => $"{IdName(i.ItemId)} \"{i.Title}\"")));
+                }
+
+                break;
+            case NavigationBarView bar:
+                parts.Add(string.Join(" | ", Enumerable.Range(0, bar.Menu.Size()).Select(i => bar.Menu.GetItem(i)).Select(i =>
+                    $"{(i.ItemId == bar.SelectedItemId ? "*" : string.Empty)}{IdName(i.ItemId)} \"{i.Title}\"{(bar.GetBadge(i.ItemId) is { IsVisible: true } badge ? $" ({badge.Number})" : string.Empty)}")));
+                break;
+            case CompoundButton check:
+                parts.Add($"[{(check.Checked ? "x" : " ")}] \"{check.Text}\"");
+                break;
+            case TextView text when !string.IsNullOrEmpty(text.Text) || id != null:
+                parts.Add($"\"{text.Text}\"");
+                break;
+            case ImageView image when image.ImageResource != 0:
+                parts.Add($"<{Resources().GetResourceEntryName(image.ImageResource)}>");
+                break;
+            case RecyclerView list:
+                parts.Add($"{list.ChildCount} items");
+                break;
+            case ViewPager pager:
+                parts.Add($"page {pager.CurrentItem + 1} of {pager.Adapter?.Count ?? 0}");
+                break;
+            case ProgressBar:
+                parts.Add("(busy)");
+                break;
+            default:
+                if (parts.Count == 1)
+                {
+                    return null;
+                }
+
+                break;
+        }
+
+        if (!view.Enabled)
+        {
+            parts.Add("(disabled)");
+        }
+
+        return string.Join(' ', parts);
+    }
+
+    private static string IdName(int id) => id > 0 && Resources().GetResourceName(id) is { } name ? name[(name.IndexOf('/') + 1)..] : id.ToString();
+
+    // A view shows when it and its parents are visible; a pager shows its current page only, a list numbers its items.
+    private static IEnumerable<(View, int)> Walk(View view, int depth)
+    {
+        if (view.Visibility != ViewStates.Visible)
+        {
+            yield break;
+        }
+
+        yield return (view, depth);
+        if (view is not ViewGroup group)
+        {
+            yield break;
+        }
+
+        var children = view is ViewPager pager
+            ? new[] { pager.CurrentPageView }.Where(c => c != null)
+            : Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt);
+        foreach (var child in children)
+        {
+            foreach (var visible in Walk(child, depth + 1))
+            {
+                yield return visible;
+            }
+        }
+    }
+
+    // Network requests in flight, from the HTTP stack's diagnostic events.
+    void IObserver<DiagnosticListener>.OnNext(DiagnosticListener listener)
+    {
+        if (listener.Name == "HttpHandlerDiagnosticListener")
+        {
+            listener.Subscribe(this);
+        }
+    }
+
+    void IObserver<KeyValuePair<string, object>>.OnNext(KeyValuePair<string, object> value)
+    {
+        if (value.Key == "System.Net.Http.HttpRequestOut.Start")
+        {
+            Interlocked.Increment(ref requestsInFlight);
+        }
+        else if (value.Key == "System.Net.Http.HttpRequestOut.Stop")
+        {
+            Interlocked.Decrement(ref requestsInFlight);
+        }
+    }
+
+    void IObserver<DiagnosticListener>.OnCompleted()
+    {
+    }
+
+    void IObserver<DiagnosticListener>.OnError(Exception error)
+    {
+    }
+
+    void IObserver<KeyValuePair<string, object>>.OnCompleted()
+    {
+    }
+
+    void IObserver<KeyValuePair<string, object>>.OnError(Exception error)
+    {
+    }
+}

@@ -1,0 +1,71 @@
+// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
+using Android.App;
+using Device;
+
+if (args.Length == 0 || args[0].StartsWith("--"))
+{
+    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions]");
+    return 2;
+}
+
+var phone = new Phone(args[0]);
+ActivityThread.GrantsPermissions = !args.Contains("--refuse-permissions");
+phone.Start();
+Console.Write(phone.Screen());
+const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | link <id> [n] | back | up | wait | screen | quit";
+Console.WriteLine(Help);
+while (Console.ReadLine() is { } line)
+{
+    var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    if (words.Length == 0)
+    {
+        continue;
+    }
+
+    Console.WriteLine($"> {line.Trim()}");
+    try
+    {
+        switch (words[0])
+        {
+            case "tap" when words.Length >= 2:
+                phone.Tap(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                break;
+            case "item" when words.Length == 3:
+                phone.TapItem(words[1], int.Parse(words[2]));
+                break;
+            case "type" when words.Length >= 2:
+                phone.Type(words[1], string.Join(' ', words.Skip(2)));
+                break;
+            case "swipe" when words.Length >= 2 && words[1] is "left" or "right":
+                phone.Swipe(words[1], words.ElementAtOrDefault(2));
+                break;
+            case "link" when words.Length >= 2:
+                phone.TapLink(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                break;
+            case "back":
+                phone.Back();
+                break;
+            case "up":
+                phone.Up();
+                break;
+            case "wait":
+            case "screen":
+                phone.RunUntilIdle();
+                break;
+            case "quit":
+            case "exit":
+                return 0;
+            default:
+                Console.WriteLine(Help);
+                continue;
+        }
+    }
+    catch (Exception e) when (e is InvalidOperationException or FormatException)
+    {
+        Console.WriteLine(e.Message);
+    }
+
+    Console.Write(phone.Screen());
+}
+
+return 0;
