@@ -92,7 +92,12 @@ public static class ActivityThread
             return;
         }
 
-        var flags = intent.Flags | (intent.Component.GetCustomAttribute<ActivityAttribute>()?.LaunchMode == Android.Content.PM.LaunchMode.SingleTop ? ActivityFlags.SingleTop : 0);
+        if (!Manifest.Activities.TryGetValue(intent.Component, out var declared))
+        {
+            throw new ActivityNotFoundException($"Unable to find explicit activity class {intent.Component.FullName}; have you declared this activity in your AndroidManifest.xml?");
+        }
+
+        var flags = intent.Flags | (declared.SingleTop ? ActivityFlags.SingleTop : 0);
         if (flags.HasFlag(ActivityFlags.NewTask) && flags.HasFlag(ActivityFlags.ClearTask))
         {
             foreach (var activity in stack.ToList())
@@ -121,7 +126,7 @@ public static class ActivityThread
         var previous = TopActivity;
         previous?.PerformPause();
         var created = (Activity)Activator.CreateInstance(intent.Component)!;
-        created.Attach(intent, caller, requestCode, flags.HasFlag(ActivityFlags.NoHistory) || intent.Component.GetCustomAttribute<ActivityAttribute>()?.NoHistory == true);
+        created.Attach(intent, caller, requestCode, flags.HasFlag(ActivityFlags.NoHistory) || declared.NoHistory);
         stack.Add(created);
         created.PerformCreate();
         if (created.IsFinishing)

@@ -15,7 +15,8 @@ public sealed class AppManifest
         VersionCode = (int?)root.Attribute(Android + "versionCode") ?? 0;
         var application = root.Element("application");
         ApplicationType = TypeOf((string)application?.Attribute(Android + "name"), assembly) ?? typeof(Application);
-        Activities = application?.Elements("activity").Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).Where(t => t != null).ToList() ?? new();
+        Activities = application?.Elements("activity").Select(e => (Type: TypeOf((string)e.Attribute(Android + "name"), assembly), Element: e)).Where(a => a.Type != null)
+            .ToDictionary(a => a.Type, a => new ActivityInfo((bool?)a.Element.Attribute(Android + "noHistory") == true, (string)a.Element.Attribute(Android + "launchMode") == "singleTop")) ?? new();
         Launcher = application?.Elements("activity")
             .Where(e => e.Descendants("category").Any(c => (string)c.Attribute(Android + "name") == "android.intent.category.LAUNCHER"))
             .Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).FirstOrDefault();
@@ -29,10 +30,13 @@ public sealed class AppManifest
 
     public Type ApplicationType { get; }
 
-    public IReadOnlyList<Type> Activities { get; }
+    // The activities the app declares, with how each starts.
+    public IReadOnlyDictionary<Type, ActivityInfo> Activities { get; }
 
     // The activity of the MAIN/LAUNCHER intent filter.
     public Type Launcher { get; }
+
+    public sealed record ActivityInfo(bool NoHistory, bool SingleTop);
 
     public static AppManifest Read(string path, Assembly assembly) => new(XDocument.Load(path).Root!, assembly);
 

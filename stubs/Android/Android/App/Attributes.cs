@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the attributes .NET for Android turns into manifest entries; here the host reads NoHistory and LaunchMode from them.
+// Stand-in for the Android platform on this machine: the attributes .NET for Android turns into manifest entries; here the AndroidManifest.xml is written by hand from them.
 using Android.Content.PM;
 
 namespace Android.App;
@@ -13,8 +13,6 @@ public sealed class ActivityAttribute : Attribute
     public bool NoHistory { get; set; }
 
     public bool MainLauncher { get; set; }
-
-    public LaunchMode LaunchMode { get; set; }
 }
 
 [AttributeUsage(AttributeTargets.Class)]

@@ -13,14 +13,5 @@ public static class Build
 
 public enum BuildVersionCodes
 {
-    JellyBeanMr1 = 17,
-    M = 23,
-    N = 24,
-    O = 26,
-    P = 28,
-    Q = 29,
-    R = 30,
-    S = 31,
-    Tiramisu = 33,
     UpsideDownCake = 34,
 }

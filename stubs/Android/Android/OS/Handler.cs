@@ -19,17 +19,13 @@ public class Handler : Java.Lang.Object
 
     public bool Post(Action action)
     {
-        looper.Enqueue(action, 0, this);
+        looper.Enqueue(action, 0);
         return true;
     }
 
     public bool PostDelayed(Action action, long delayMillis)
     {
-        looper.Enqueue(action, delayMillis, this);
+        looper.Enqueue(action, delayMillis);
         return true;
     }
-
-    public void RemoveCallbacks(Action action) => looper.Remove(this, action);
-
-    public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(this, null);
 }

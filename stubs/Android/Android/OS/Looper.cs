@@ -7,7 +7,7 @@ public sealed class Looper : Java.Lang.Object
     private static Looper current;
 
     private readonly object gate = new();
-    private readonly List<(long Due, long Order, Action Action, object Token)> queue = new();
+    private readonly List<(long Due, long Order, Action Action)> queue = new();
     private long order;
 
     private Looper(Thread thread)
@@ -29,19 +29,11 @@ public sealed class Looper : Java.Lang.Object
     }
 
     // Messages due at or after the given uptime (Environment.TickCount64), kept in due then posting order.
-    internal void Enqueue(Action action, long delayMillis, object token)
+    internal void Enqueue(Action action, long delayMillis)
     {
         lock (gate)
         {
-            queue.Add((Environment.TickCount64 + System.Math.Max(0, delayMillis), order++, action, token));
-        }
-    }
-
-    internal void Remove(object token, Action action)
-    {
-        lock (gate)
-        {
-            queue.RemoveAll(m => m.Token == token && (action == null || m.Action == action));
+            queue.Add((Environment.TickCount64 + System.Math.Max(0, delayMillis), order++, action));
         }
     }
 
@@ -99,7 +91,7 @@ public sealed class Looper : Java.Lang.Object
             this.looper = looper;
         }
 
-        public override void Post(SendOrPostCallback d, object state) => looper.Enqueue(() => d(state), 0, null);
+        public override void Post(SendOrPostCallback d, object state) => looper.Enqueue(() => d(state), 0);
 
         public override void Send(SendOrPostCallback d, object state)
         {
@@ -120,7 +112,7 @@ public sealed class Looper : Java.Lang.Object
                 {
                     done.Set();
                 }
-            }, 0, null);
+            }, 0);
             done.Wait();
         }
 

@@ -32,9 +32,3 @@ public enum ScreenOrientation
     Unspecified = -1,
     Portrait = 1,
 }
-
-public enum LaunchMode
-{
-    Multiple = 0,
-    SingleTop = 1,
-}

@@ -26,10 +26,6 @@ public class DialogFragment : Fragment
     {
     }
 
-    public virtual void OnDismiss(IDialogInterface dialog)
-    {
-    }
-
     public override void OnStart()
     {
         base.OnStart();
@@ -49,7 +45,6 @@ public class DialogFragment : Fragment
         Dialog.CancelEvent += (_, _) => OnCancel(Dialog);
         Dialog.DismissEvent += (_, _) =>
         {
-            OnDismiss(Dialog);
             if (IsAdded)
             {
                 Remove(false);

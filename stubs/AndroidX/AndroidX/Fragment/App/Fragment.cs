@@ -27,8 +27,6 @@ public class Fragment : Java.Lang.Object
 
     public FragmentManager FragmentManager { get; internal set; }
 
-    public FragmentManager ParentFragmentManager => FragmentManager;
-
     public FragmentManager ChildFragmentManager => childFragmentManager ??= new FragmentManager(this);
 
     public bool IsAdded => FragmentManager != null && !IsRemoving;

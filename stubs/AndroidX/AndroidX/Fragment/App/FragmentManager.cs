@@ -21,8 +21,6 @@ public class FragmentManager : Java.Lang.Object
         Parent = parent;
     }
 
-    public IList<Fragment> Fragments => fragments.ToList();
-
     internal FragmentActivity HostActivity => Parent?.Activity ?? hostActivity;
 
     internal Fragment Parent { get; }
@@ -151,8 +149,6 @@ public class FragmentTransaction : Java.Lang.Object
         manager.Enqueue(Run, false);
         return 0;
     }
-
-    public int CommitAllowingStateLoss() => Commit();
 
     public void CommitNow() => manager.Enqueue(Run, true);
 

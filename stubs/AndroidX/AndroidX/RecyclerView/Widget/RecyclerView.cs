@@ -18,8 +18,6 @@ public class RecyclerView : ViewGroup
     {
     }
 
-    public Adapter GetAdapter() => adapter;
-
     public void SetAdapter(Adapter value)
     {
         if (adapter != null)
@@ -78,8 +76,6 @@ public class RecyclerView : ViewGroup
         }
 
         public View ItemView { get; }
-
-        public int AdapterPosition => Position;
 
         internal int Position { get; set; } = -1;
     }
