@@ -17,12 +17,14 @@ using ReactiveUI;
 
 namespace Device;
 
-public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>, IDisposable
 {
     private const string AppAssembly = "Postcard.Mobile.Client.Sydatia.Android";
 
     private readonly List<Exception> crashes = new();
     private int requestsInFlight;
+    private IDisposable listening;
+    private System.Reactive.Concurrency.IScheduler previousMainThreadScheduler;
 
     // The app's folders live under folder: home (its documents), data and cache; nothing of the person's own is touched.
     public Phone(string folder)
@@ -56,10 +58,23 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
     public void Start()
     {
         Looper.PrepareMainLooper();
+        previousMainThreadScheduler = RxApp.MainThreadScheduler;
         RxApp.MainThreadScheduler = new HandlerScheduler(new Handler(Looper.MainLooper));
-        DiagnosticListener.AllListeners.Subscribe(this);
+        listening = DiagnosticListener.AllListeners.Subscribe(this);
         ActivityThread.Start(Assembly.Load(AppAssembly), AppContext.BaseDirectory);
         RunUntilIdle();
+    }
+
+    // The phone turns off: the app's process and its main thread end.
+    public void Dispose()
+    {
+        listening?.Dispose();
+        ActivityThread.Stop();
+        Looper.MainLooper?.Quit();
+        if (previousMainThreadScheduler != null)
+        {
+            RxApp.MainThreadScheduler = previousMainThreadScheduler;
+        }
     }
 
     // Runs the main looper until nothing has run for a moment and no network request is waiting for its answer (at most the timeout).

@@ -34,12 +34,16 @@ public class AppStartTests : IDisposable
     private static readonly string[] Variables = { "HOME", "XDG_CONFIG_HOME", "XDG_DATA_HOME", "TMPDIR" };
     private readonly Dictionary<string, string> environment = Variables.ToDictionary(v => v, Environment.GetEnvironmentVariable);
     private readonly SynchronizationContext context = SynchronizationContext.Current;
+    private readonly string appData = Microsoft.Maui.Storage.FileSystem.AppDataDirectory;
     private readonly string folder = Directory.CreateTempSubdirectory("phone-").FullName;
+    private readonly List<Phone> phones = new();
 
     public void Dispose()
     {
+        phones.ForEach(phone => phone.Dispose());
         SqliteConnection.ClearAllPools();
         SynchronizationContext.SetSynchronizationContext(context);
+        Microsoft.Maui.Storage.FileSystem.AppDataDirectory = appData;
         foreach (var (name, value) in environment)
         {
             Environment.SetEnvironmentVariable(name, value);
@@ -50,7 +54,9 @@ public class AppStartTests : IDisposable
 
     private Phone Launch()
     {
+        phones.ForEach(phone => phone.Dispose());
         var phone = new Phone(folder);
+        phones.Add(phone);
         phone.Start();
         Assert.Empty(phone.Crashes);
         return phone;

@@ -65,6 +65,15 @@ public static class ActivityThread
         activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(_ => granted ? Content.PM.Permission.Granted : Content.PM.Permission.Denied).ToArray());
     });
 
+    // The app's process ends: its activities, dialogs and manifest are gone.
+    internal static void Stop()
+    {
+        stack.Clear();
+        dialogs.Clear();
+        externalIntents.Clear();
+        Manifest = null;
+    }
+
     internal static Java.Lang.Object GetSystemService(string name) => services.TryGetValue(name, out var service) ? service : null;
 
     // As on Android, the start happens after the current message: the caller goes on first.

@@ -28,6 +28,30 @@ public sealed class Looper : Java.Lang.Object
         SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(MainLooper));
     }
 
+    // Stops the looper: its waiting messages are dropped; the main looper's end is the end of the app's process.
+    public void Quit()
+    {
+        lock (gate)
+        {
+            queue.Clear();
+        }
+
+        if (SynchronizationContext.Current is LooperSynchronizationContext context && context.Looper == this)
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
+        if (current == this)
+        {
+            current = null;
+        }
+
+        if (MainLooper == this)
+        {
+            MainLooper = null;
+        }
+    }
+
     // Messages due at or after the given uptime (Environment.TickCount64), kept in due then posting order.
     internal void Enqueue(Action action, long delayMillis)
     {
@@ -90,6 +114,8 @@ public sealed class Looper : Java.Lang.Object
         {
             this.looper = looper;
         }
+
+        public Looper Looper => looper;
 
         public override void Post(SendOrPostCallback d, object state) => looper.Enqueue(() => d(state), 0);
 
