@@ -8,7 +8,8 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms
         ScaleToFill,
         AspectFit,
         AspectFill,
-        MinimumSize
+        MinimumSize,
+        AspectFitOrSmaller = AspectFit
     }
 
 }

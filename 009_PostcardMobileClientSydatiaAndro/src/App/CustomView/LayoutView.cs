@@ -15,7 +15,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
-using TextAlignment = Postcard.Mobile.Client.Sydatia.Android.App.Enums.TextAlignment;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.CustomView;
 

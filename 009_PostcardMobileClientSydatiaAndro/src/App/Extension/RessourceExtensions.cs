@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Java.Lang;
-using Microsoft.Maui.Controls;
 using Color = Android.Graphics.Color;
 using Exception = System.Exception;
 using ResourceString = _Microsoft.Android.Resource.Designer.ResourceConstant.String;

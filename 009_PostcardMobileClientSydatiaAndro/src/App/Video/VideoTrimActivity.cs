@@ -10,7 +10,6 @@ using Postcard.Mobile.Client.Sydatia.Android.Helpers.Dialog;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using System.Threading.Tasks;
 using Android.Views;
-using Localization;
 using Android.App;
 using Quaritro.Xamarin.Localize;
 using System.Threading;

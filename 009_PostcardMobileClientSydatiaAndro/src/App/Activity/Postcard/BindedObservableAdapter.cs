@@ -2,7 +2,6 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using ReactiveUI;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media;
-using Postcard.Mobile.Client.Sydatia.Android.App.Delegate;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
 

@@ -16,8 +16,6 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.RecyclerView.Widget;
 using AsyncAwaitBestPractices;
 using Quaritro.Image.Transformations.Maui.Platforms.Android.Foundations.Work;
-using Quaritro.Xamarin.CrossPlatform.Extensions.Enum;
-using Quaritro.Xamarin.LocalizeAbstractions;
 using Quaritro.Xamarin.PhotoEditor;
 using Quaritro.Xamarin.PhotoEditor.Helpers;
 using Quaritro.Xamarin.PhotoEditor.Image;

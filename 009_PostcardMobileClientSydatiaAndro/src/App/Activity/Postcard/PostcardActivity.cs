@@ -23,10 +23,7 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Fragment.Dialog;
 using Postcard.Mobile.Client.Sydatia.Android.App.Dialogs;
 using Postcard.Mobile.Client.Sydatia.Android.App.Navigation;
-using Postcard.Mobile.Client.Sydatia.Android.App.Card;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Filter;
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Overlay;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Sticker;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Text;
 using Postcard.Mobile.Client.Sydatia.Android.App.Picker.Message;
@@ -35,18 +32,15 @@ using Postcard.Mobile.Client.Sydatia.Android.Helpers;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.Dialog;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.TextViews;
 using Postcard.Mobile.Client.Sydatia.Core;
-using Postcard.Mobile.Client.Sydatia.Core.Controllers;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Postcard;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate.Postcard;
 using Postcard.Mobile.Client.Sydatia.Core.Helpers;
-using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Dialog;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Postcard;
 using Postcard.Mobile.Client.Sydatia.Core.Serialization;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Recipients;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Upload;
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Video;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
@@ -348,7 +342,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
             base.OnDestroy();
         }
 
-        public override void OnAttachFragment(Fragment fragment)
+        public override void OnAttachFragment(AndroidX.Fragment.App.Fragment fragment)
         {
             base.OnAttachFragment(fragment);
 

@@ -25,7 +25,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 
         #region Methods
 
-        public virtual async void ActivityResultReceived(Object result)
+        public virtual async void ActivityResultReceived(Java.Lang.Object result)
         {
         }
 

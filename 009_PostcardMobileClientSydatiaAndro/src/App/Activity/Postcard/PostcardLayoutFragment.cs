@@ -7,18 +7,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content.PM;
-using Android.Gms.Tasks;
 using Android.Runtime;
 using Android.Widget;
-using Postcard.Mobile.Api.Client.SydatiaPostcard;
 using Postcard.Mobile.Client.Sydatia.Core.Helpers;
-using Postcard.Mobile.Client.Sydatia.Android.App.Dialog;
 using Postcard.Mobile.Client.Sydatia.Android.App.Fragment;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 using Postcard.Mobile.Tools;
-using Postcard.Mobile.Client.Sydatia.Android.Widget;
 using Postcard.Mobile.Client.Sydatia.Core.Resources;
-using Postcard.Mobile.Client.Sydatia.Core.Helpers.Commands;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media.Item;
 

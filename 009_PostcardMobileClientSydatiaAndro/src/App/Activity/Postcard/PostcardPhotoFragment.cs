@@ -33,10 +33,8 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Gallery;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media.Item;
 using Postcard.Mobile.Client.Sydatia.Android.App.Picker;
-using Postcard.Mobile.Client.Sydatia.Android.Helpers.Extensions;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.Permission;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Postcard;
-using Postcard.Mobile.Client.Sydatia.Core.Events.Customisation;
 using Postcard.Mobile.Client.Sydatia.Core.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Postcard;
@@ -47,7 +45,6 @@ using IOPath = System.IO.Path;
 using IOFile = System.IO.File;
 using IOStream = System.IO.Stream;
 using IOMemoryStream = System.IO.MemoryStream;
-using Postcard.Mobile.Model.Shop.Models;
 using ReactiveMarbles.ObservableEvents;
 using ReactiveUI;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
@@ -87,7 +84,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
             ChildFragmentManager.RemoveFragmentOnAttachListener(this);
         }
 
-        public void OnAttachFragment(FragmentManager fragmentManager, Fragment fragment)
+        public void OnAttachFragment(FragmentManager fragmentManager, AndroidX.Fragment.App.Fragment fragment)
         {
             if (fragment is MenuBottomSheetDialogFragment menuBottomSheetDialogFragment)
                 menuBottomSheetDialogFragment.Delegate = this;

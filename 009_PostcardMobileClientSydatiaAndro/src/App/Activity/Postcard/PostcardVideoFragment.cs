@@ -220,7 +220,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			return PermissionsRequestHelper.CheckPermissions(Activity!, PermissionsRequestHelper.MediaType.Videos);
 		}
 
-		public void OnAttachFragment(FragmentManager fragmentManager, Fragment fragment)
+		public void OnAttachFragment(FragmentManager fragmentManager, AndroidX.Fragment.App.Fragment fragment)
 		{
 		    if (fragment is MenuBottomSheetDialogFragment mbsdf)
 		    {

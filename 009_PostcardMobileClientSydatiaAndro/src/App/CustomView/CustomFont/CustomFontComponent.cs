@@ -67,10 +67,10 @@ public class CustomFontComponent : ConstraintLayout, IViewFor<CustomizationBarVi
     private CustomFontMenuFragment MenuFragment { get; set; }
     public void InitComponent(
         Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontFamily fontFamily =
-            Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontFamily.Roboto,
+            Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontFamily.IndieFlower,
         int fontColor = 0x000000,
         Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontSize fontSize =
-            Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontSize.Regular)
+            Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models.FontSize.M)
     {
         // Attaching the inflated layout to this view is what lets FindViewById locate
         // fragment_container below.

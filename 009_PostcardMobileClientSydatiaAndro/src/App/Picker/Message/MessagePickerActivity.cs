@@ -10,17 +10,14 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using QUARITRO.Xamarin.Localize.Abstractions;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.CustomView.CustomFont;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.Dialog;
-using Postcard.Mobile.Client.Sydatia.Android.Helpers.Localization;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.TextViews;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Helpers;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Models;
-using Postcard.Mobile.Client.Localization;
 using Postcard.Mobile.Data.Entities.Owned;
 using ReactiveUI;
 using Activity = Android.App.Activity;
@@ -108,7 +105,7 @@ public class MessagePickerActivity : ToolbarActivity<Core.ViewModels.Postcard.Ve
         }
         else
         {
-            _customFontComponent.InitComponent(FontFamily.Calibri, 0, FontSize.Medium); // need this to force calculateValidity
+            _customFontComponent.InitComponent(FontFamily.IndieFlower, 0, FontSize.M); // need this to force calculateValidity
         }
 
         SupportActionBar.Title = L.message_title;

@@ -9,9 +9,7 @@ using Math = System.Math;
 using AndroidX.Fragment.App;
 using ReactiveUI;
 using ReactiveUI.AndroidX;
-using Postcard.Mobile.Client.Sydatia.Android.App.Utilities.Constants.Enums.Options.Fonts;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers;
-using Postcard.Mobile.Client.Sydatia.Android.Translations;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Options.Children;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customization.Menu.Options;
 
