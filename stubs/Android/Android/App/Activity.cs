@@ -6,7 +6,7 @@ using Android.Widget;
 
 namespace Android.App;
 
-public class Activity : Context
+public partial class Activity : Context
 {
 
     private Menu optionsMenu;

@@ -7,7 +7,7 @@ using Android.Runtime;
 
 namespace Android.App;
 
-public static class ActivityThread
+public static partial class ActivityThread
 {
     private static readonly List<Activity> stack = new();
     private static readonly List<Dialog> dialogs = new();

@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace Android.App;
 
-public class Dialog : Java.Lang.Object, IDialogInterface
+public partial class Dialog : Java.Lang.Object, IDialogInterface
 {
     private bool created;
 

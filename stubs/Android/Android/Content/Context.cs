@@ -6,7 +6,7 @@ using Android.Util;
 
 namespace Android.Content;
 
-public abstract class Context : Java.Lang.Object
+public abstract partial class Context : Java.Lang.Object
 {
     public const string AlarmService = "alarm";
     public const string NotificationService = "notification";

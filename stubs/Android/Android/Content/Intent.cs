@@ -3,7 +3,7 @@ using Android.OS;
 
 namespace Android.Content;
 
-public class Intent : Java.Lang.Object
+public partial class Intent : Java.Lang.Object
 {
     public const string ActionView = "android.intent.action.VIEW";
 

@@ -4,7 +4,7 @@ using Android.Util;
 
 namespace Android.Widget;
 
-public class EditText : TextView
+public partial class EditText : TextView
 {
     public EditText(Context context) : base(context)
     {

@@ -113,9 +113,9 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
             _rotatePictureTextview = view.FindViewById<TextView>(Resource.Id.rotatePictureTextView);
             _filterTextview = view.FindViewById<TextView>(Resource.Id.filterTextview);
 
-            _changePictureTextView.Text = global::Quaritro.Xamarin.Localize.L.customization_change_picture;
-            _rotatePictureTextview.Text = global::Quaritro.Xamarin.Localize.L.customization_rotate_picture;
-            _filterTextview.Text = global::Quaritro.Xamarin.Localize.L.customization_filter;
+            _changePictureTextView.Text = L.customization_change_picture;
+            _rotatePictureTextview.Text = L.customization_rotate_picture;
+            _filterTextview.Text = L.customization_filter;
 
             this.WhenActivated(disposeBag =>
             {

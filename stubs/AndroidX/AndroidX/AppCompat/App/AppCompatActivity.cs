@@ -3,7 +3,7 @@ using AndroidX.Fragment.App;
 
 namespace AndroidX.AppCompat.App;
 
-public class AppCompatActivity : FragmentActivity
+public partial class AppCompatActivity : FragmentActivity
 {
     public ActionBar SupportActionBar { get; private set; }
 

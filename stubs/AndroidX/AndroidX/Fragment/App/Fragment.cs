@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace AndroidX.Fragment.App;
 
-public class Fragment : Java.Lang.Object
+public partial class Fragment : Java.Lang.Object
 {
     private FragmentManager childFragmentManager;
 

@@ -3,7 +3,7 @@ using Android.OS;
 
 namespace AndroidX.Fragment.App;
 
-public class FragmentActivity : Android.App.Activity
+public partial class FragmentActivity : Android.App.Activity
 {
     private FragmentManager supportFragmentManager;
 

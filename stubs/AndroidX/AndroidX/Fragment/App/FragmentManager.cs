@@ -4,7 +4,7 @@ using Android.Views;
 
 namespace AndroidX.Fragment.App;
 
-public class FragmentManager : Java.Lang.Object
+public partial class FragmentManager : Java.Lang.Object
 {
     private readonly List<Fragment> fragments = new();
     private readonly List<Action> pending = new();

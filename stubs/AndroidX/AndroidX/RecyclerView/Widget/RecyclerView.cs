@@ -5,7 +5,7 @@ using Android.Views;
 
 namespace AndroidX.RecyclerView.Widget;
 
-public class RecyclerView : ViewGroup
+public partial class RecyclerView : ViewGroup
 {
     private readonly List<ViewHolder> holders = new();
     private Adapter adapter;
