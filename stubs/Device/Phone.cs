@@ -88,6 +88,10 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             try
             {
                 ran = Looper.MainLooper.RunDueMessages();
+                if (ran > 0)
+                {
+                    LayOutWindows();
+                }
             }
             catch (Exception e)
             {
@@ -112,6 +116,35 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
 
         return false;
+    }
+
+    // As the phone's screen does after messages: each window that asks for it is measured on the screen (a dialog at most the screen) and laid out.
+    private void LayOutWindows()
+    {
+        var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+        var windows = ActivityThread.Activities.Select(a => (a.Window.DecorView, true)).Concat(ActivityThread.Dialogs.Select(d => (d.Window.DecorView, false)));
+        foreach (var (decor, fullScreen) in windows.ToList())
+        {
+            var mode = fullScreen ? MeasureSpecMode.Exactly : MeasureSpecMode.AtMost;
+            decor.Measure(View.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, mode), View.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, mode));
+            decor.Layout(0, 0, decor.MeasuredWidth, decor.MeasuredHeight);
+        }
+    }
+
+    // A finger dragging across a view from one point to another along its middle, in percents of its width.
+    public void Drag(string idName, float fromPercent, float toPercent)
+    {
+        var view = Find(idName) ?? throw new InvalidOperationException($"No view {idName} on screen.");
+        var (y, start) = (view.Height / 2f, Environment.TickCount64);
+        var points = Enumerable.Range(0, 11).Select(i => view.Width * (fromPercent + (toPercent - fromPercent) * i / 10f) / 100f).ToList();
+        view.DispatchTouchEvent(MotionEvent.Obtain(start, start, MotionEventActions.Down, points[0], y, MetaState.None));
+        foreach (var x in points.Skip(1))
+        {
+            view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Move, x, y, MetaState.None));
+        }
+
+        view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Up, points[^1], y, MetaState.None));
+        RunUntilIdle();
     }
 
     // The visible views of the front window, in order, with their depth.

@@ -12,7 +12,7 @@ var phone = new Phone(args[0]);
 ActivityThread.GrantsPermissions = !args.Contains("--refuse-permissions");
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | link <id> [n] | back | up | wait | screen | quit";
+const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | link <id> [n] | back | up | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -38,6 +38,9 @@ while (Console.ReadLine() is { } line)
                 break;
             case "swipe" when words.Length >= 2 && words[1] is "left" or "right":
                 phone.Swipe(words[1], words.ElementAtOrDefault(2));
+                break;
+            case "drag" when words.Length == 4:
+                phone.Drag(words[1], float.Parse(words[2]), float.Parse(words[3]));
                 break;
             case "link" when words.Length >= 2:
                 phone.TapLink(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
