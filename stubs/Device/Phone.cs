@@ -137,13 +137,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         var view = Find(idName) ?? throw new InvalidOperationException($"No view {idName} on screen.");
         var (y, start) = (view.Height / 2f, Environment.TickCount64);
         var points = Enumerable.Range(0, 11).Select(i => view.Width * (fromPercent + (toPercent - fromPercent) * i / 10f) / 100f).ToList();
-        view.DispatchTouchEvent(MotionEvent.Obtain(start, start, MotionEventActions.Down, points[0], y, MetaState.None));
+        view.DispatchTouchEvent(MotionEvent.Obtain(start, start, MotionEventActions.Down, points[0], y, (MetaState)0));
         foreach (var x in points.Skip(1))
         {
-            view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Move, x, y, MetaState.None));
+            view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Move, x, y, (MetaState)0));
         }
 
-        view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Up, points[^1], y, MetaState.None));
+        view.DispatchTouchEvent(MotionEvent.Obtain(start, Environment.TickCount64, MotionEventActions.Up, points[^1], y, (MetaState)0));
         RunUntilIdle();
     }
 
