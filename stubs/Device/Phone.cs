@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.OS;
+using Android.Provider;
 using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
@@ -44,6 +45,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public string Folder { get; }
 
+    // The folder of the phone's photos and videos (its media store, which the camera roll and the photo picker show); none, an empty store.
+    public string MediaFolder
+    {
+        get => MediaStore.Folder;
+        set => MediaStore.Folder = value == null ? null : Path.GetFullPath(value);
+    }
+
     // What the app threw on its main thread: on a phone, each would have closed it.
     public IReadOnlyList<Exception> Crashes => crashes;
 
@@ -51,8 +59,8 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public Dialog Dialog => ActivityThread.Dialogs.LastOrDefault(d => d.IsShowing);
 
-    // The window in front: the top dialog, or the activity's.
-    public View Window => Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
+    // The window in front: the top dialog, or the activity's; none of the app's while the camera or the photo picker is open over it.
+    public View Window => ActivityThread.PendingRequest != null ? null : Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
 
     // Starts the app on this thread, which becomes its main thread, and runs it until it is idle.
     public void Start()
@@ -186,9 +194,15 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The back key: a dialog in front is cancelled, else the activity hears it.
+    // The back key: an open camera or photo picker is cancelled, a dialog in front too, else the activity hears it.
     public void Back()
     {
+        if (ActivityThread.PendingRequest != null)
+        {
+            Cancel();
+            return;
+        }
+
         if (Dialog is { } dialog)
         {
             dialog.OnBackPressed();
@@ -201,11 +215,69 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs.
+    // The person takes a picture or a video with the open camera: the file stands for it, copied where the app asked the camera to write (its ExtraOutput).
+    public void Camera(string file)
+    {
+        var request = ActivityThread.PendingRequest;
+        if (request?.Action is not (MediaStore.ActionImageCapture or MediaStore.ActionVideoCapture))
+        {
+            throw new InvalidOperationException("The camera is not open.");
+        }
+
+        if (!File.Exists(file))
+        {
+            throw new InvalidOperationException($"No file {file}.");
+        }
+
+        var output = request.GetUriExtra(MediaStore.ExtraOutput) ?? throw new InvalidOperationException("The app gave the camera no place to write (ExtraOutput).");
+        File.Copy(file, Android.Content.ContentResolver.FileOf(output), true);
+
+        // As Android's camera does: a video's result names it, a picture's has no data.
+        ActivityThread.Answer(Result.Ok, request.Action == MediaStore.ActionVideoCapture ? new Android.Content.Intent((string)null, output) : null);
+        RunUntilIdle();
+    }
+
+    // The person picks item n (from 1, as the screen lists them) of the open photo picker: the app gets its content URI.
+    public void Pick(int n)
+    {
+        if (ActivityThread.PendingRequest?.Action != MediaStore.ActionPickImages)
+        {
+            throw new InvalidOperationException("The photo picker is not open.");
+        }
+
+        var item = MediaStore.Items().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The photo picker has no item {n}.");
+        ActivityThread.Answer(Result.Ok, new Android.Content.Intent((string)null, item.ContentUri));
+        RunUntilIdle();
+    }
+
+    // The person leaves the open camera or photo picker without taking or picking anything.
+    public void Cancel()
+    {
+        if (ActivityThread.PendingRequest == null)
+        {
+            throw new InvalidOperationException("Neither the camera nor the photo picker is open.");
+        }
+
+        ActivityThread.Answer(Result.Canceled, null);
+        RunUntilIdle();
+    }
+
+    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera or photo picker open over the app.
     public string Screen()
     {
         var screen = new StringBuilder();
-        if (Activity == null)
+        if (ActivityThread.PendingRequest is { } request)
+        {
+            screen.AppendLine(request.Action == MediaStore.ActionPickImages ? "(the photo picker is open: pick <n>, cancel)" : $"(the {(request.Action == MediaStore.ActionVideoCapture ? "video " : string.Empty)}camera is open: camera <file>, cancel)");
+            if (request.Action == MediaStore.ActionPickImages)
+            {
+                foreach (var (item, n) in MediaStore.Items().Select((item, i) => (item, i + 1)))
+                {
+                    screen.AppendLine($"  {n} {Path.GetRelativePath(MediaFolder, item.Path)}");
+                }
+            }
+        }
+        else if (Activity == null)
         {
             screen.AppendLine("(the app is closed)");
         }

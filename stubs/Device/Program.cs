@@ -1,18 +1,23 @@
-// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
+// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions] [--media <folder of photos and videos>]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
 using Android.App;
 using Device;
 
 if (args.Length == 0 || args[0].StartsWith("--"))
 {
-    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions]");
+    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions] [--media <folder of the phone's photos and videos>]");
     return 2;
 }
 
 var phone = new Phone(args[0]);
 ActivityThread.GrantsPermissions = !args.Contains("--refuse-permissions");
+if (Array.IndexOf(args, "--media") is var media and > 0 && media + 1 < args.Length)
+{
+    phone.MediaFolder = args[media + 1];
+}
+
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | link <id> [n] | back | up | wait | screen | quit";
+const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -41,6 +46,15 @@ while (Console.ReadLine() is { } line)
                 break;
             case "link" when words.Length >= 2:
                 phone.TapLink(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                break;
+            case "camera" when words.Length >= 2:
+                phone.Camera(line.Trim()["camera".Length..].Trim());
+                break;
+            case "pick" when words.Length == 2:
+                phone.Pick(int.Parse(words[1]));
+                break;
+            case "cancel":
+                phone.Cancel();
                 break;
             case "back":
                 phone.Back();

@@ -97,7 +97,11 @@ public static partial class ActivityThread
     {
         if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component))
         {
-            externalIntents.Add(intent);
+            if (!KeepRequest(intent, caller, requestCode))
+            {
+                externalIntents.Add(intent);
+            }
+
             return;
         }
 
