@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace AndroidX.ConstraintLayout.Widget;
 
-public class ConstraintLayout : ViewGroup
+public partial class ConstraintLayout : ViewGroup
 {
     protected ConstraintLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
     {
@@ -31,7 +31,7 @@ public class ConstraintLayout : ViewGroup
     protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
     // Each constraint is the id of the view an edge is tied to, or -1 when unset.
-    public new class LayoutParams : MarginLayoutParams
+    public new partial class LayoutParams : MarginLayoutParams
     {
         private const int Unset = -1;
 

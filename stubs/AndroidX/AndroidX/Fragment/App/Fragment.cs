@@ -116,6 +116,7 @@ public partial class Fragment : Java.Lang.Object
             {
                 case FragmentState.Initializing:
                     OnAttach(Context);
+                    FragmentManager.DispatchOnAttachFragment(this);
                     break;
                 case FragmentState.Attached:
                     OnCreate(null);

@@ -16,9 +16,11 @@ public partial class FragmentManager : Java.Lang.Object
         hostActivity = activity;
     }
 
+    // Made when first asked for: its fragments start at the parent's state.
     internal FragmentManager(Fragment parent)
     {
         Parent = parent;
+        hostState = parent.State;
     }
 
     internal FragmentActivity HostActivity => Parent?.Activity ?? hostActivity;
@@ -110,7 +112,7 @@ public partial class FragmentManager : Java.Lang.Object
         => containerId == 0 ? null : (Parent != null ? Parent.View?.FindViewById(containerId) : HostActivity?.FindViewById(containerId)) as ViewGroup;
 }
 
-public class FragmentTransaction : Java.Lang.Object
+public partial class FragmentTransaction : Java.Lang.Object
 {
     private readonly FragmentManager manager;
     private readonly List<Action> operations = new();
@@ -154,9 +156,15 @@ public class FragmentTransaction : Java.Lang.Object
 
     private void Run()
     {
+        var before = manager.Added();
         foreach (var operation in operations)
         {
             operation();
+        }
+
+        if (addToBackStack)
+        {
+            manager.PushBackStack(before);
         }
     }
 }

@@ -23,12 +23,14 @@ public partial class RecyclerView : ViewGroup
         if (adapter != null)
         {
             adapter.DataSetChanged -= Populate;
+            adapter.ItemChanged -= Rebind;
         }
 
         adapter = value;
         if (adapter != null)
         {
             adapter.DataSetChanged += Populate;
+            adapter.ItemChanged += Rebind;
         }
 
         Populate();
@@ -53,7 +55,7 @@ public partial class RecyclerView : ViewGroup
         }
     }
 
-    public abstract class Adapter : Java.Lang.Object
+    public abstract partial class Adapter : Java.Lang.Object
     {
         internal event Action DataSetChanged;
 
@@ -68,7 +70,7 @@ public partial class RecyclerView : ViewGroup
         public void NotifyDataSetChanged() => DataSetChanged?.Invoke();
     }
 
-    public abstract class ViewHolder : Java.Lang.Object
+    public abstract partial class ViewHolder : Java.Lang.Object
     {
         protected ViewHolder(View itemView)
         {

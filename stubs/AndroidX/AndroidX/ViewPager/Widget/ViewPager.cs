@@ -5,7 +5,7 @@ using Android.Views;
 
 namespace AndroidX.ViewPager.Widget;
 
-public class ViewPager : ViewGroup
+public partial class ViewPager : ViewGroup
 {
     public const int ScrollStateIdle = 0;
     public const int ScrollStateDragging = 1;
@@ -134,19 +134,19 @@ public class ViewPager : ViewGroup
         }
     }
 
-    // Keeps the current page and the ones beside it, made by the adapter; the others are destroyed.
+    // Keeps the current page and the OffscreenPageLimit pages on each side of it, made by the adapter; the others are destroyed.
     private void Populate()
     {
         var count = adapter.Count;
         currentItem = Math.Clamp(currentItem, 0, Math.Max(0, count - 1));
         adapter.StartUpdate(this);
-        foreach (var position in pages.Keys.Where(p => p >= count || Math.Abs(p - currentItem) > 1).ToList())
+        foreach (var position in pages.Keys.Where(p => p >= count || Math.Abs(p - currentItem) > OffscreenPageLimit).ToList())
         {
             adapter.DestroyItem(this, position, pages[position]);
             pages.Remove(position);
         }
 
-        for (var position = Math.Max(0, currentItem - 1); position <= Math.Min(count - 1, currentItem + 1); position++)
+        for (var position = Math.Max(0, currentItem - OffscreenPageLimit); position <= Math.Min(count - 1, currentItem + OffscreenPageLimit); position++)
         {
             if (!pages.ContainsKey(position))
             {
