@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: intents by action alone (the camera's), a URI extra (where the camera writes), and whether something on the phone takes an intent.
+// Stand-in for the Android platform on this machine: intents by action alone (the camera's), the URI extra where the camera writes, and whether something on the phone takes an intent.
 using Android.App;
 using Android.Content.PM;
 
@@ -9,13 +9,6 @@ public partial class Intent
     public Intent(string action)
         : this(action, null)
     {
-    }
-
-    // A URI extra (Android's Uri is Parcelable); kept as its text.
-    public Intent PutExtra(string name, Android.Net.Uri value)
-    {
-        (extras ??= new OS.Bundle()).PutString(name, value?.ToString());
-        return this;
     }
 
     // The component that would take the intent: an activity of the app, or the phone's camera or photo picker; null when nothing here does.
@@ -29,5 +22,5 @@ public partial class Intent
         return ActivityThread.Answers(Action) ? new ComponentName("android", Action) : null;
     }
 
-    internal Android.Net.Uri GetUriExtra(string name) => GetStringExtra(name) is { } text ? Android.Net.Uri.Parse(text) : null;
+    internal Android.Net.Uri GetUriExtra(string name) => GetParcelableExtra(name) as Android.Net.Uri;
 }
