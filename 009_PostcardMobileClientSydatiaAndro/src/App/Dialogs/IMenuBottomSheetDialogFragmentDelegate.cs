@@ -1,4 +1,3 @@
-using BaseBottomSheetDialogFragment = Quaritro.Xamarin.Android.StickyHeaders.BottomSheetDialogFragment;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Dialogs;
 

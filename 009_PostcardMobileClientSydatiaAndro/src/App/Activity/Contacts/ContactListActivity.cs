@@ -27,7 +27,6 @@ using Postcard.Mobile.Client.Sydatia.Android.Helpers.Dialog;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.Permission;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.ViewModelHelper;
 using Postcard.Mobile.Client.Sydatia.Android.Listeners;
-using Postcard.Mobile.Client.Sydatia.Core.Enum;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Contact;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Recipients;
@@ -39,7 +38,6 @@ using DynamicData.Binding;
 using DynamicData.Kernel;
 using LinearLayoutManager = AndroidX.RecyclerView.Widget.LinearLayoutManager;
 using Os = Android.OS;
-using static Xamarin.Essentials.Permissions;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts
 {

@@ -50,8 +50,8 @@ public partial class RecyclerView : ViewGroup
             var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
             holder.Position = position;
             holders.Add(holder);
-            AddView(holder.ItemView);
             adapter.OnBindViewHolder(holder, position);
+            AddView(holder.ItemView);
         }
     }
 
