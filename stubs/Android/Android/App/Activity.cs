@@ -186,6 +186,7 @@ public partial class Activity : Context
         {
             optionsMenu = new Menu(this);
             OnCreateOptionsMenu(optionsMenu);
+            OnPrepareOptionsMenu(optionsMenu);
         }
     }
 

@@ -13,6 +13,8 @@ public sealed class ActivityAttribute : Attribute
     public bool NoHistory { get; set; }
 
     public bool MainLauncher { get; set; }
+
+    public Android.Views.SoftInput WindowSoftInputMode { get; set; }
 }
 
 [AttributeUsage(AttributeTargets.Class)]

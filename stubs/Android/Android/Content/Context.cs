@@ -29,7 +29,8 @@ public abstract partial class Context : Java.Lang.Object
 
     public virtual Resources Resources => Resources.System;
 
-    public Java.Lang.Object GetSystemService(string name) => ActivityThread.GetSystemService(name);
+    // The layout inflater is this context's own; the other services are the app's.
+    public Java.Lang.Object GetSystemService(string name) => name == LayoutInflaterService ? Android.Views.LayoutInflater.From(this) : ActivityThread.GetSystemService(name);
 
     public Android.Content.PM.Permission CheckSelfPermission(string permission)
         => ActivityThread.IsGranted(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;

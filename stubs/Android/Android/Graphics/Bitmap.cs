@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace Android.Graphics;
 
-public sealed class Bitmap : Java.Lang.Object
+public sealed partial class Bitmap : Java.Lang.Object
 {
     private readonly Config config;
     private SKBitmap native;

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: decodes JPEG, PNG, WebP... into ARGB_8888 bitmaps with SkiaSharp; null when the data cannot be decoded.
+// Stand-in for the Android platform on this machine: decodes JPEG, PNG, WebP... into ARGB_8888 bitmaps with SkiaSharp; null when the data cannot be decoded, or when only the image's size is asked for (the options' out size tells it).
 using SkiaSharp;
 
 namespace Android.Graphics;
@@ -35,6 +35,13 @@ public class BitmapFactory : Java.Lang.Object
             return null;
         }
 
+        if (opts is { InJustDecodeBounds: true })
+        {
+            opts.OutWidth = codec.Info.Width;
+            opts.OutHeight = codec.Info.Height;
+            return null;
+        }
+
         var config = Bitmap.Config.Argb8888;
         var native = SKBitmap.Decode(codec, new SKImageInfo(codec.Info.Width, codec.Info.Height, config.ColorType, config.AlphaType));
         if (native == null)
@@ -57,8 +64,19 @@ public class BitmapFactory : Java.Lang.Object
             native = sampled;
         }
 
+        if (opts != null)
+        {
+            opts.OutWidth = native.Width;
+            opts.OutHeight = native.Height;
+        }
+
         return new Bitmap(native, config, opts?.InMutable ?? false);
     }
+
+    // The decoding runs on the thread pool.
+    public static Task<Bitmap> DecodeFileAsync(string pathName, Options opts) => Task.Run(() => DecodeFile(pathName, opts));
+
+    public static Task<Bitmap> DecodeStreamAsync(Stream @is, Rect outPadding, Options opts) => Task.Run(() => DecodeStream(@is, outPadding, opts));
 
     public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
         => DecodeStream(new MemoryStream(data, offset, length), null, null);
@@ -68,5 +86,13 @@ public class BitmapFactory : Java.Lang.Object
         public int InSampleSize { get; set; }
 
         public bool InMutable { get; set; }
+
+        // Only the image's size is read: the decoding gives no bitmap.
+        public bool InJustDecodeBounds { get; set; }
+
+        // The size of the image read, or of the bitmap decoded (after sampling).
+        public int OutWidth { get; set; }
+
+        public int OutHeight { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace Android.Graphics;
 
-public class Canvas : Java.Lang.Object
+public partial class Canvas : Java.Lang.Object
 {
     private readonly Bitmap bitmap;
 

@@ -1,7 +1,7 @@
 // Stand-in for the Android platform on this machine: a 32-bit ARGB colour.
 namespace Android.Graphics;
 
-public readonly struct Color
+public readonly partial struct Color
 {
     private readonly int argb;
 

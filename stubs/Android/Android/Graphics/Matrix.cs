@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace Android.Graphics;
 
-public class Matrix : Java.Lang.Object
+public partial class Matrix : Java.Lang.Object
 {
     internal SKMatrix Native { get; private set; } = SKMatrix.Identity;
 

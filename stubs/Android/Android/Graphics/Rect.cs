@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace Android.Graphics;
 
-public class Rect : Java.Lang.Object
+public partial class Rect : Java.Lang.Object
 {
     public Rect(int left, int top, int right, int bottom)
     {

@@ -3,7 +3,7 @@ using SkiaSharp;
 
 namespace Android.Graphics;
 
-public class Typeface : Java.Lang.Object
+public partial class Typeface : Java.Lang.Object
 {
     private Typeface(SKTypeface native)
     {

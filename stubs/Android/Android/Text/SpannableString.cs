@@ -4,7 +4,7 @@ using Java.Lang;
 
 namespace Android.Text;
 
-public class SpannableString : Java.Lang.Object, ICharSequence
+public class SpannableString : Java.Lang.Object, ISpanned
 {
     private readonly string text;
     private readonly List<Span> spans = new();

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: a menu of items (options menu, navigation bar) that the host shows and picks from.
+// Stand-in for the Android platform on this machine: a menu of items (options menu, navigation bar), each shown or hidden, that the host shows and picks from.
 using System.Xml.Linq;
 using Android.Content;
 using Android.Content.Res;
@@ -20,7 +20,12 @@ public interface IMenuItem
 
     string Title { get; }
 
+    // Whether the item shows in its menu.
+    bool IsVisible { get; }
+
     IMenuItem SetTitle(string title);
+
+    IMenuItem SetVisible(bool visible);
 }
 
 public class Menu : Java.Lang.Object, IMenu
@@ -63,6 +68,14 @@ public class MenuItem : Java.Lang.Object, IMenuItem
     public IMenuItem SetTitle(string title)
     {
         Title = title;
+        return this;
+    }
+
+    public bool IsVisible { get; private set; } = true;
+
+    public IMenuItem SetVisible(bool visible)
+    {
+        IsVisible = visible;
         return this;
     }
 }

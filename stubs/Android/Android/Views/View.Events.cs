@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the events of a view: attached to and detached from the window (raised when the host shows or takes down the view's tree), and the input events the host never produces (declared only).
+// Stand-in for the Android platform on this machine: the events of a view: attached to and detached from the window (raised when the host shows or takes down the view's tree, after OnAttachedToWindow and OnDetachedFromWindow; attaching asks for the window's first traversal), and the input events the host never produces (declared only).
 namespace Android.Views;
 
 public partial class View
@@ -49,6 +49,8 @@ public partial class View
         }
 
         IsAttachedToWindow = true;
+        AttachTreeObserver();
+        OnAttachedToWindow();
         ViewAttachedToWindow?.Invoke(this, new ViewAttachedToWindowEventArgs(this));
     }
 
@@ -61,6 +63,7 @@ public partial class View
         }
 
         IsAttachedToWindow = false;
+        OnDetachedFromWindow();
         ViewDetachedFromWindow?.Invoke(this, new ViewDetachedFromWindowEventArgs(this));
     }
 

@@ -126,7 +126,7 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
 
     public int MeasuredHeight { get; private set; }
 
-    public void StartAnimation(Animations.Animation animation) => animation.Run();
+    public void StartAnimation(Animations.Animation animation) => animation.Run(this);
 
     // Inflates the layout into root (attached to it when given).
     public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);

@@ -1,6 +1,4 @@
 // Stand-in for the Android platform on this machine: the events of a view group: a child added or removed (raised as it happens, the child attached to or detached from the window with its group), and the layout animation's start, repeat and end (declared only: no animation runs here).
-using Android.Views.Animations;
-
 namespace Android.Views;
 
 public abstract partial class ViewGroup
@@ -9,11 +7,11 @@ public abstract partial class ViewGroup
 
     public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
 
-    public event EventHandler<Animation.AnimationEndEventArgs> AnimationEnd;
+    public event EventHandler<Animations.Animation.AnimationEndEventArgs> AnimationEnd;
 
-    public event EventHandler<Animation.AnimationRepeatEventArgs> AnimationRepeat;
+    public event EventHandler<Animations.Animation.AnimationRepeatEventArgs> AnimationRepeat;
 
-    public event EventHandler<Animation.AnimationStartEventArgs> AnimationStart;
+    public event EventHandler<Animations.Animation.AnimationStartEventArgs> AnimationStart;
 
     // AddView calls this once the child is in: a group on the window attaches the child too, then ChildViewAdded is raised.
     internal void NotifyChildViewAdded(View child)

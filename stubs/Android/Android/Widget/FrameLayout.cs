@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace Android.Widget;
 
-public class FrameLayout : ViewGroup
+public partial class FrameLayout : ViewGroup
 {
     protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
     {

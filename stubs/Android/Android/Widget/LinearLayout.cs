@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace Android.Widget;
 
-public class LinearLayout : ViewGroup
+public partial class LinearLayout : ViewGroup
 {
     protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
     {
@@ -58,7 +58,7 @@ public class LinearLayout : ViewGroup
         }
     }
 
-    public new class LayoutParams : MarginLayoutParams
+    public new partial class LayoutParams : MarginLayoutParams
     {
         public LayoutParams(int width, int height) : base(width, height)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: a layout placing each child at its top and left margins from the layout's top left (the relative placement rules are not used by the app's code).
+// Stand-in for the Android platform on this machine: a layout placing each child at its top and left margins from the layout's top left (the relative placement rules its children are given are kept, not applied).
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
@@ -6,7 +6,7 @@ using Android.Views;
 
 namespace Android.Widget;
 
-public class RelativeLayout : ViewGroup
+public partial class RelativeLayout : ViewGroup
 {
     protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
     {
@@ -36,7 +36,7 @@ public class RelativeLayout : ViewGroup
 
     protected override void OnLayout(bool changed, int left, int top, int right, int bottom) => LayoutChildrenAtMargins();
 
-    public new class LayoutParams : MarginLayoutParams
+    public new partial class LayoutParams : MarginLayoutParams
     {
         public LayoutParams(int width, int height) : base(width, height)
         {

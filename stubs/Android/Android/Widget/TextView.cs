@@ -62,6 +62,7 @@ public partial class TextView : View
     // As on Android, every set notifies, even of the same text: the whole old text is replaced by the whole new one.
     private void SetText(Java.Lang.ICharSequence value)
     {
+        value = Filter(value);
         var oldLength = text.ToString().Length;
         var newLength = value.ToString().Length;
         BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, oldLength, newLength));

@@ -1,7 +1,7 @@
 // Stand-in for the Android platform on this machine: a colour for each state of a view; here the one default colour of a colour resource.
 namespace Android.Content.Res;
 
-public class ColorStateList : Java.Lang.Object
+public partial class ColorStateList : Java.Lang.Object
 {
     public ColorStateList(int defaultColor)
     {

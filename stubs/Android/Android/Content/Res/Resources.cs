@@ -9,12 +9,12 @@ using Android.Util;
 
 namespace Android.Content.Res;
 
-public class Resources : Java.Lang.Object
+public partial class Resources : Java.Lang.Object
 {
     // The designer's class names for aapt's resource types.
     private static readonly Dictionary<string, string> TypeNames = new()
     {
-        ["Attribute"] = "attr", ["Boolean"] = "bool", ["Color"] = "color", ["Dimension"] = "dimen", ["Drawable"] = "drawable",
+        ["Attribute"] = "attr", ["Boolean"] = "bool", ["Color"] = "color", ["Dimension"] = "dimen", ["Drawable"] = "drawable", ["Font"] = "font",
         ["Id"] = "id", ["Integer"] = "integer", ["Layout"] = "layout", ["Menu"] = "menu", ["String"] = "string", ["Style"] = "style",
     };
 
@@ -67,7 +67,8 @@ public class Resources : Java.Lang.Object
     // Resets the table for an app whose resources are in the given folder.
     public static void Load(string folder) => system = new Resources(folder);
 
-    public int GetIdentifier(string name, string defType, string defPackage) => name != null && ids.TryGetValue((defType, name), out var id) ? id : 0;
+    public int GetIdentifier(string name, string defType, string defPackage)
+        => defPackage == "android" ? FrameworkIdentifier(name, defType) : name != null && ids.TryGetValue((defType, name), out var id) ? id : 0;
 
     // The "type/name" of an id, or null for an id the app does not define.
     public string GetResourceName(int id) => names.TryGetValue(id, out var entry) ? $"{ActivityThread.Manifest.Package}:{entry.Type}/{entry.Name}" : null;

@@ -5,7 +5,7 @@ using Android.Util;
 
 namespace Android.Content.Res;
 
-public class TypedArray : Java.Lang.Object
+public partial class TypedArray : Java.Lang.Object
 {
     private const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
     private const string AppNamespace = "http://schemas.android.com/apk/res-auto";

@@ -1,0 +1,12 @@
+// Stand-in for the Android platform on this machine: the units of a dimension.
+namespace Android.Util;
+
+public enum ComplexUnitType
+{
+    Px = 0,
+    Dip = 1,
+    Sp = 2,
+    Pt = 3,
+    In = 4,
+    Mm = 5,
+}
