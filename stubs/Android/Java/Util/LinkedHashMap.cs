@@ -1,17 +1,22 @@
-// Stand-in for the Android platform on this machine: a map of keys to values (the permissions answer of AndroidX's RequestMultiplePermissions).
+// Stand-in for the Android platform on this machine: a map that keeps its entries in the order they were put (a contract's result such as the permissions asked and whether each was granted).
 namespace Java.Util;
 
 public class LinkedHashMap : Java.Lang.Object
 {
-    private readonly Dictionary<object, object> values = new();
+    private readonly List<KeyValuePair<Java.Lang.Object, Java.Lang.Object>> entries = new();
 
-    // The value the key had, or null.
-    public object Put(object key, object value)
+    // Returns the value the key had, or null.
+    public Java.Lang.Object Put(Java.Lang.Object key, Java.Lang.Object value)
     {
-        var previous = Get(key);
-        values[key] = value;
+        var index = entries.FindIndex(entry => Equals(entry.Key, key));
+        if (index < 0)
+        {
+            entries.Add(new(key, value));
+            return null;
+        }
+
+        var previous = entries[index].Value;
+        entries[index] = new(key, value);
         return previous;
     }
-
-    public object Get(object key) => values.TryGetValue(key, out var value) ? value : null;
 }
