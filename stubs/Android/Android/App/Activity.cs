@@ -88,18 +88,6 @@ public partial class Activity : Context
         ActivityThread.Finish(this);
     }
 
-    public void RunOnUiThread(Action action)
-    {
-        if (Looper.MyLooper() == Looper.MainLooper)
-        {
-            action();
-        }
-        else
-        {
-            new Handler(Looper.MainLooper).Post(action);
-        }
-    }
-
     public virtual void OnBackPressed() => Finish();
 
     public virtual bool OnCreateOptionsMenu(IMenu menu) => true;

@@ -35,7 +35,7 @@ public static class ActivityResultContracts
             var map = new Java.Util.LinkedHashMap();
             for (var i = 0; i < permissions.Length; i++)
             {
-                map.Put(permissions[i], new Java.Lang.Boolean(grantResults[i] == Permission.Granted));
+                map.Put(new Java.Lang.String(permissions[i]), new Java.Lang.Boolean(grantResults[i] == Permission.Granted));
             }
 
             return map;
