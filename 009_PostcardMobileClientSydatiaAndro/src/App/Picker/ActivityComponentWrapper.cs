@@ -41,7 +41,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Picker
 
         #region
 
-        public static explicit operator ActivityComponentWrapper(Activity activity)
+        public static implicit operator ActivityComponentWrapper(Activity activity)
         {
             return new ActivityComponentWrapper(activity);
         }

@@ -40,7 +40,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Picker
 
         #region
 
-        public static explicit operator FragmentComponentWrapper(Fragment fragment)
+        public static implicit operator FragmentComponentWrapper(Fragment fragment)
         {
             return new FragmentComponentWrapper(fragment);
         }

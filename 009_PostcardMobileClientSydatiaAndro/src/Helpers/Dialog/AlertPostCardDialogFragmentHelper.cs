@@ -20,11 +20,11 @@ public static class AlertPostCardDialogFragmentHelper
     }
 
     public static void CreateAndDisplayDialog<T>(FragmentManager fragmentManager, T vm,
-        AlertPostcardDialogTags? id = null) where T : AlertViewModel
+        AlertPostcardDialogTags? fragmentDialogTag = null) where T : AlertViewModel
     {
-        if (id.HasValue)
+        if (fragmentDialogTag.HasValue)
         {
-            CreateAndDisplayDialog(vm, fragmentManager, id.ToString());
+            CreateAndDisplayDialog(vm, fragmentManager, fragmentDialogTag.ToString());
         }
         else
         {

@@ -5,9 +5,9 @@ namespace Postcard.Mobile.Client.Sydatia.Android.Helpers.TextViews;
 
 public static class FontHelper
 {
-    public static void SetTypeFace(TextView textview, string fontFamily, Resources resource, string PackageName)
+    public static void SetTypeFace(this TextView textview, string font, Resources resource, string PackageName)
     {
-        string fontFamily2 = fontFamily.ToLower();
+        string fontFamily2 = font.ToLower();
         int resource2 = resource.GetIdentifier(fontFamily2, "font", PackageName);
         global::Android.Graphics.Typeface? customFont = resource.GetFont(resource2);
         textview.SetTypeface(customFont, global::Android.Graphics.TypefaceStyle.Normal);

@@ -136,7 +136,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 
             Controller.DataSource = new CustomizationImagesDataSource
             {
-                CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Image,
+                CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Filter,
                 Transforms = listTransfromSerialized,
                 Delegate = this
             };

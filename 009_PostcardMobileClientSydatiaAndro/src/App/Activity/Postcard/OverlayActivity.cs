@@ -180,7 +180,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
             
             Controller.DataSource = new CustomizationImagesDataSource
                                     {
-                                        CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Overlay,
+                                        CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Others,
                                         Transforms = transforms,
                                         Delegate = this
                                     };

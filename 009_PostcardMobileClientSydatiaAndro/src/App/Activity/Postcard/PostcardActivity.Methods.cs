@@ -18,6 +18,9 @@ public partial class PostcardActivity
         return true;
     }
 
+    // The play button shows only on a card with a video.
+    private void OnHasVideo(bool hasVideo) => InvalidateOptionsMenu();
+
     public override bool OnPrepareOptionsMenu(IMenu menu)
     {
         menu.FindItem(Resource.Id.play_video).SetVisible(ViewModel.HasVideo);

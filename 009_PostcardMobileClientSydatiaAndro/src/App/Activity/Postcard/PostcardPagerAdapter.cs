@@ -39,7 +39,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                 case Step.Layout:
                     return new PostcardLayoutFragment();
 
-                case Step.Recto:
+                case Step.Photo:
                     var bundle = new global::Android.OS.Bundle();
                     bundle.PutInt("position", ViewModel.GetInnerChildIndex(position));
                     return new PostcardPhotoFragment { Arguments = bundle };

@@ -235,7 +235,7 @@ public class TextActivity
         Controller.TextTransform = items.OfType<DrawTextTransform>().FirstOrDefault();
         Controller.DataSource = new CustomizationImagesDataSource
         {
-            CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Standard,
+            CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Others,
             Transforms = items,
             Delegate = this
         };

@@ -152,7 +152,7 @@ public class MessagePickerActivity : ToolbarActivity<Core.ViewModels.Postcard.Ve
                          {
                              Title = L.mp_general_pay_attention,
                              Message = L.message_max_lignes_reached,
-                             AlertActionOneType = AlertActionType.Positive
+                             AlertActionOneType = AlertActionType.Ok
                          };
                          AlertPostCardDialogFragmentHelper.CreateAndDisplayDialog(SupportFragmentManager, item);
                      })
@@ -166,7 +166,7 @@ public class MessagePickerActivity : ToolbarActivity<Core.ViewModels.Postcard.Ve
                          {
                              Title = L.mp_general_pay_attention,
                              Message = L.message_max_lignes_reached,
-                             AlertActionOneType = AlertActionType.Positive
+                             AlertActionOneType = AlertActionType.Ok
                          };
                          AlertPostCardDialogFragmentHelper.CreateAndDisplayDialog(SupportFragmentManager, item);
                      })

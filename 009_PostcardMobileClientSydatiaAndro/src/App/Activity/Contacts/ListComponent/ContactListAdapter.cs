@@ -1,6 +1,5 @@
 using System;
 using Android.Content;
-using Android.Locations;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;

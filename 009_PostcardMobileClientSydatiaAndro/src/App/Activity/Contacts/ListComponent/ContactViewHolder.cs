@@ -4,7 +4,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Disposables.Fluent;
 using System.Reactive.Linq;
 using Android.Content;
-using Android.Locations;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;

@@ -192,7 +192,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Sticker
             
             Controller.DataSource = new CustomizationImagesDataSource
             {
-                CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Drawer,
+                CustomizationImagesDataSourceType = CustomizationImagesDataSourceType.Others,
                 Transforms = initialTransforms,
                 Delegate = this,
             };

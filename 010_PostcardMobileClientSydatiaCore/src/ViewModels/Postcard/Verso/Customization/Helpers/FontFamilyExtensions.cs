@@ -39,7 +39,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customiz
             throw new ArgumentOutOfRangeException(nameof(fontFamily), fontFamily, null);
         }
 
-        public static FontFamily ToFont(string name)
+        public static FontFamily ToFont(this string name)
         {
             // Matches the enum member's name, not the platform name, and returns the default
             // FontFamily value when nothing matches.

@@ -67,7 +67,7 @@ public static class FontSizeExtensions
     /// Only an exact match is found: 18 gives M, while 20 matches nothing, so FirstOrDefault yields
     /// the enum's default value instead of throwing.
     /// </summary>
-    public static FontSize GetFromPixels(int sizeInPixel)
+    public static FontSize GetFromPixels(this int sizeInPixel)
     {
         var closestSize = FontSizeMapping.FirstOrDefault(x => x.Value == sizeInPixel).Key;
         return closestSize;
