@@ -43,7 +43,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Picker
             // ResolveActivity will return null
             if (intent.ResolveActivity(ComponentWrapper.Context.PackageManager) != null)
             {
-                var photoFile = new File(prefilledData.Path);
+                var photoFile = new Java.IO.File(prefilledData.Path);
 
                 if (!photoFile.Exists())
                 {

@@ -10,4 +10,6 @@ public enum ActivityFlags
     NewTask = 0x10000000,
     ClearTop = 0x04000000,
     ClearTask = 0x00008000,
+    GrantReadUriPermission = 0x00000001,
+    GrantWriteUriPermission = 0x00000002,
 }

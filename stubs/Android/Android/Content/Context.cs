@@ -29,6 +29,13 @@ public abstract partial class Context : Java.Lang.Object
 
     public virtual Resources Resources => Resources.System;
 
+    // The app's cache folder (the device's, under its folder).
+    public Java.IO.File CacheDir => new(Path.GetTempPath());
+
+    public int GetColor(int id) => Resources.GetColor(id);
+
+    public string GetText(int resId) => Resources.GetString(resId);
+
     // The layout inflater is this context's own; the other services are the app's.
     public Java.Lang.Object GetSystemService(string name) => name == LayoutInflaterService ? Android.Views.LayoutInflater.From(this) : ActivityThread.GetSystemService(name);
 

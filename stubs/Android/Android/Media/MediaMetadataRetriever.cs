@@ -20,6 +20,16 @@ public class MediaMetadataRetriever : Java.Lang.Object
         return Task.CompletedTask;
     }
 
+    public void SetDataSource(string path)
+    {
+        if (!File.Exists(path))
+        {
+            throw new Java.Lang.IllegalArgumentException($"No file at {path}");
+        }
+
+        this.path = path;
+    }
+
     // The value of the key as text, null when the file has none.
     public string ExtractMetadata(MetadataKey keyCode) => keyCode switch
     {

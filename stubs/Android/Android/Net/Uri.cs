@@ -12,6 +12,9 @@ public sealed class Uri : Java.Lang.Object
 
     public static Uri Parse(string uriString) => new(uriString);
 
+    // An opaque URI such as package:be.example (fragment after #).
+    public static Uri FromParts(string scheme, string ssp, string fragment) => new($"{scheme}:{ssp}{(fragment == null ? string.Empty : "#" + fragment)}");
+
     public static Uri FromFile(Java.IO.File file) => new(new System.Uri(file.AbsolutePath).AbsoluteUri);
 
     // The decoded path: after the scheme and authority, before the query or fragment; null for an opaque URI such as mailto:.
@@ -41,4 +44,18 @@ public sealed class Uri : Java.Lang.Object
     }
 
     public override string ToString() => text;
+
+    // Builds a URI from its parts; here its path.
+    public sealed class Builder : Java.Lang.Object
+    {
+        private string path = string.Empty;
+
+        public Builder Path(string path)
+        {
+            this.path = path;
+            return this;
+        }
+
+        public Uri Build() => new(path);
+    }
 }

@@ -13,5 +13,9 @@ public static class Build
 
 public enum BuildVersionCodes
 {
+    JellyBeanMr2 = 18,
+    Q = 29,
+    R = 30,
+    Tiramisu = 33,
     UpsideDownCake = 34,
 }

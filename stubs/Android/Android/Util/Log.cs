@@ -3,6 +3,8 @@ namespace Android.Util;
 
 public static class Log
 {
+    public static int Debug(string tag, string msg) => Write("D", tag, msg);
+
     public static int Info(string tag, string msg) => Write("I", tag, msg);
 
     private static int Write(string level, string tag, string msg)

@@ -23,6 +23,8 @@ public class LayoutInflater : Java.Lang.Object
 
     public static LayoutInflater From(Context context) => new(context);
 
+    public static LayoutInflater FromContext(Context context) => new(context);
+
     public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
     // The layout's root view, attached to root when asked (then root is returned); with root given, the root view gets root's kind of layout parameters.

@@ -74,6 +74,8 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
 
     public ColorStateList BackgroundTintList { get; set; }
 
+    public bool FocusableInTouchMode { get; set; }
+
     // A layout editor previews views; the host never does.
     public bool IsInEditMode => false;
 

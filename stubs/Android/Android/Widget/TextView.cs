@@ -10,6 +10,8 @@ namespace Android.Widget;
 
 public partial class TextView : View
 {
+    private string error;
+
     private Java.Lang.ICharSequence text = new SpannableString(string.Empty);
 
     protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -52,6 +54,13 @@ public partial class TextView : View
 
     // The style resource whose text attributes (size, colour, font) the text takes.
     internal int TextAppearance { get; private set; }
+
+    // The error shown beside the text; null shows none.
+    public string Error
+    {
+        get => error;
+        set => SetAndNotify(ref error, value);
+    }
 
     public Android.Content.Res.ColorStateList TextColors { get; private set; }
 

@@ -11,4 +11,18 @@ public class File : Java.Lang.Object
     }
 
     public string AbsolutePath => System.IO.Path.GetFullPath(path);
+
+    public bool Exists() => System.IO.File.Exists(path) || Directory.Exists(path);
+
+    // Creates the empty file; false when it is there already.
+    public bool CreateNewFile()
+    {
+        if (Exists())
+        {
+            return false;
+        }
+
+        System.IO.File.Create(path).Dispose();
+        return true;
+    }
 }

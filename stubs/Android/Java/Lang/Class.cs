@@ -7,5 +7,15 @@ public sealed class Class : Object
     {
     }
 
+    private Class(Type type)
+    {
+        Name = type.FullName;
+    }
+
+    // The class's name (here the .NET type's full name).
+    public string Name { get; }
+
+    public static Class FromType(Type type) => new(type);
+
     public ClassLoader ClassLoader => new();
 }

@@ -53,8 +53,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts
         private ContactAddressPicker _contactAddressPicker;
         private ContactPhonebookPicker _contactPhonebookPicker;
 
-        private ContactPhonebookPicker ContactPhonebookPicker => _contactPhonebookPicker ?? (_contactPhonebookPicker = new ContactPhonebookPicker(this));
-        private ContactAddressPicker ContactAddressPicker => _contactAddressPicker ?? (_contactAddressPicker = new ContactAddressPicker(this));
+        private ContactPhonebookPicker ContactPhonebookPicker => _contactPhonebookPicker ?? (_contactPhonebookPicker = new ContactPhonebookPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this));
+        private ContactAddressPicker ContactAddressPicker => _contactAddressPicker ?? (_contactAddressPicker = new ContactAddressPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this));
         private IMapper _mapper => ServiceLocator.Current.GetService<IMapper>();
 
         private string LastContactId { get; set; }

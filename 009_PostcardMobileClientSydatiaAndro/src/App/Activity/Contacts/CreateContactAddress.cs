@@ -24,7 +24,6 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Picker;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers;
 using Postcard.Mobile.Client.Sydatia.Android.Helpers.Dialog;
 using Postcard.Mobile.Client.Sydatia.Core;
-using Postcard.Mobile.Client.Sydatia.Core.Controllers.Address;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Contact;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.AddressValidation;
@@ -44,10 +43,10 @@ public class CreateContactAddress : ToolbarActivity<CreateOrEditContactViewModel
     private const int addressValidationActivityResult = 1;
 
     private CityPicker? _cityPicker;
-    protected CityPicker CityPicker => _cityPicker ??= new CityPicker(this);
+    protected CityPicker CityPicker => _cityPicker ??= new CityPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this);
 
     private CountryPicker? _countryPicker;
-    protected CountryPicker CountryPicker => _countryPicker ??= new CountryPicker(this);
+    protected CountryPicker CountryPicker => _countryPicker ??= new CountryPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this);
 
     public async void ClickActionOneButton(IAlertPostcardDialogFragment sender, string? id = default)
     {
@@ -109,7 +108,7 @@ public class CreateContactAddress : ToolbarActivity<CreateOrEditContactViewModel
 
     public FluentValidation.AbstractValidator<CreateOrEditContactViewModel> GetValidator()
     {        
-        return new Postcard.Mobile.Client.Sydatia.Core.Validators.CreateContactValidator();
+        return new global::Postcard.Mobile.Client.Sydatia.Core.Validators.CreateContactValidator();
     }
 
     protected override void OnCreate(Bundle? savedInstanceState)
@@ -192,7 +191,7 @@ public class CreateContactAddress : ToolbarActivity<CreateOrEditContactViewModel
 
     void ConfigureView()
     {
-        SetContentView(Postcard.Mobile.Client.Sydatia.Android.Resource.Layout.activity_create_contact_address);
+        SetContentView(global::Postcard.Mobile.Client.Sydatia.Android.Resource.Layout.activity_create_contact_address);
         _subtitle = FindViewById<TextView>(Resource.Id.txt_subtitle)!;
         _firstname = FindViewById<TextInputLayout>(Resource.Id.input_firstname)!;
         _lastname = FindViewById<TextInputLayout>(Resource.Id.input_lastname)!;

@@ -823,14 +823,14 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                 photoEditorView.Transforms.ToList().OfType<IViewableTransform>());
         }
 
-        protected MessagePicker MessagePicker => _messagePicker ??= new MessagePicker(this)
+        protected MessagePicker MessagePicker => _messagePicker ??= new MessagePicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this)
         {
             FontSettings = ViewModel.FontSettings
         };
 
 
 
-        protected ContactPicker ContactPicker => _contactPicker ??= new ContactPicker(this);
+        protected ContactPicker ContactPicker => _contactPicker ??= new ContactPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this);
 
         private void ConfigureRecipientPicker()
         {

@@ -539,7 +539,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
         #region Camera
 
         protected PhotoCameraPicker PhotoCameraPicker =>
-            _photoCameraPicker ?? (_photoCameraPicker = new PhotoCameraPicker(this));
+            _photoCameraPicker ?? (_photoCameraPicker = new PhotoCameraPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.FragmentComponentWrapper)this));
 
         private PhotoCameraPicker _photoCameraPicker;
 

@@ -428,7 +428,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			VideoTrimPicker.Pick(path);
 		}
 
-		protected VideoCameraPicker VideoCameraPicker => _videoCameraPicker ??= new VideoCameraPicker(this);
+		protected VideoCameraPicker VideoCameraPicker => _videoCameraPicker ??= new VideoCameraPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.FragmentComponentWrapper)this);
 
 		private void ConfigureVideoCameraPicker()
 		{
@@ -446,7 +446,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			VideoTrimPicker.Pick(pickerEventArgs.Data!.Path!);
 		}
 
-		protected VideoTrimPicker VideoTrimPicker => _videoTrimPicker ??= new VideoTrimPicker(this);
+		protected VideoTrimPicker VideoTrimPicker => _videoTrimPicker ??= new VideoTrimPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.FragmentComponentWrapper)this);
 
 		private void ConfigureVideoTrimPicker()
 		{

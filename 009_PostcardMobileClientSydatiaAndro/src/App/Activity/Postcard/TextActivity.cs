@@ -57,7 +57,7 @@ public class TextActivity
 
     private PhotoEditorTextPicker _photoEditorTextPicker;
 
-    protected PhotoEditorTextPicker PhotoEditorTextPicker => _photoEditorTextPicker ??= new PhotoEditorTextPicker(this);
+    protected PhotoEditorTextPicker PhotoEditorTextPicker => _photoEditorTextPicker ??= new PhotoEditorTextPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this);
 
     #endregion
 

@@ -7,6 +7,9 @@ public partial class AppCompatActivity : FragmentActivity
 {
     public ActionBar SupportActionBar { get; private set; }
 
+    // Finishes the activity; with no shared-element transition here, at once.
+    public void SupportFinishAfterTransition() => Finish();
+
     // The toolbar shows the action bar's title and the activity's options menu.
     public void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar)
     {

@@ -35,6 +35,8 @@ public partial class Fragment : Java.Lang.Object
 
     internal FragmentState State { get; private set; }
 
+    public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
+
     public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
 
     public Context RequireContext() => RequireActivity();
@@ -88,7 +90,7 @@ public partial class Fragment : Java.Lang.Object
     // The view is made as the fragment reaches ViewCreated; a DialogFragment puts it in its dialog instead of a container.
     internal virtual void CreateView(ViewGroup container)
     {
-        View = OnCreateView(LayoutInflater.From(Context), container, null);
+        View = OnCreateView(LayoutInflater, container, null);
         if (View != null)
         {
             container?.AddView(View);

@@ -55,6 +55,13 @@ public partial class RecyclerView : ViewGroup
         }
     }
 
+    public new class LayoutParams : MarginLayoutParams
+    {
+        public LayoutParams(int width, int height) : base(width, height)
+        {
+        }
+    }
+
     public abstract partial class Adapter : Java.Lang.Object
     {
         internal event Action DataSetChanged;

@@ -4,7 +4,6 @@ using Android.Net;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Quaritro.Xamarin.Android.Extension.GlideExtensions;
 using ReactiveUI;
 using System;
 using System.Reactive.Disposables;

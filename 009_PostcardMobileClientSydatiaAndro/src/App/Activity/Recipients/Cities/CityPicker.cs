@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using Quaritro.Xamarin.Android.Extension.GlideExtensions;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Recipients.Cities;
 using Postcard.Mobile.Client.Sydatia.Android.App.Picker;

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
-using Quaritro.Xamarin.Android.Extension.GlideExtensions;
 using DynamicData;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
