@@ -369,7 +369,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
                 if (toolbar.Activity.OptionsMenu is { } options && options.Size() > 0)
                 {
-                    parts.Add("menu: " + string.Join(", ", Enumerable.Range(0, options.Size()).Select(i => options.GetItem(i)).Select(i => $"{IdName(i.ItemId)} \"{i.Title}\"")));
+                    parts.Add("menu: " + string.Join(", ", Enumerable.Range(0, options.Size()).Select(i => options.GetItem(i)).Where(i => i.IsVisible).Select(i => $"{IdName(i.ItemId)} \"{i.Title}\"")));
                 }
 
                 break;

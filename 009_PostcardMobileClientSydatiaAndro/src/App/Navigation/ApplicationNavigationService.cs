@@ -4,7 +4,9 @@ using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Birthday;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Startup;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels;
@@ -79,7 +81,17 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenSendCard(Context context, ParametersModel? parametersModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+    {
+        var intent = new Intent(context, typeof(PostcardActivity));
+        if (parametersModel != null)
+        {
+            // The parameter model is abstract: its JSON names its type, which the activity base restores.
+            intent.PutExtra("parametermodel", JsonConvert.SerializeObject(parametersModel, typeof(ParametersModel), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto }));
+        }
+
+        intent.SetFlags(activityFlags);
+        context.StartActivity(intent);
+    }
 
     public void OpenWebview(Context context, WebviewViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => NotYetInTheApp();
@@ -91,7 +103,7 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenContactAddress(Context context, CreateOrEditContactViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<CreateContactAddress>(context, viewModel, activityFlags);
 
     public NotificationBirthdayDialogFragment OpenDialogNotificationBirthday(
         Context context,
@@ -103,12 +115,12 @@ public class ApplicationNavigationService : IApplicationNavigationService
         return dialogFragment;
     }
 
-    private static void Open<TActivity>(Context context, object? viewModel, ActivityFlags activityFlags, string extraName = "viewmodel")
+    private static void Open<TActivity>(Context context, object? viewModel, ActivityFlags activityFlags)
     {
         var intent = new Intent(context, typeof(TActivity));
         if (viewModel != null)
         {
-            intent.PutExtra(extraName, JsonConvert.SerializeObject(viewModel));
+            intent.PutExtra("viewmodel", JsonConvert.SerializeObject(viewModel));
         }
 
         intent.SetFlags(activityFlags);

@@ -38,7 +38,7 @@ public partial class PostcardActivity
         return base.OnOptionsItemSelected(item);
     }
 
-    private void ShowVerso()
+    private void ShowRecto()
     {
         if (_card.DisplayedChild == _card.IndexOfChild(_postcardVerso))
         {
@@ -49,7 +49,7 @@ public partial class PostcardActivity
         _card.DisplayedChild = _card.IndexOfChild(_postcardRecto);
     }
 
-    private void ShowRecto()
+    private void ShowVerso()
     {
         if (_card.DisplayedChild == _card.IndexOfChild(_postcardRecto))
         {

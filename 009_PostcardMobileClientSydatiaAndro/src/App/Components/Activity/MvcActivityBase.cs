@@ -106,7 +106,7 @@ public abstract class MvcActivityBase<TParameterModel, TViewModel, TController> 
         var parameterValue = Intent?.GetStringExtra("parametermodel");
         TParameterModel parameterModel = null;
         if (parameterValue != null) {
-            parameterModel = JsonConvert.DeserializeObject<TParameterModel>(parameterValue, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            parameterModel = JsonConvert.DeserializeObject<TParameterModel>(parameterValue, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
             Controller.ParameterModel = parameterModel;
         }
         base.OnCreate(savedInstanceState);
@@ -135,7 +135,7 @@ public abstract class MvcActivityBase<TParameterModel, TViewModel, TLocalizeMode
         var parameterValue = Intent?.GetStringExtra("parametermodel");
         TParameterModel parameterModel = null;
         if (parameterValue != null) {
-            parameterModel = JsonConvert.DeserializeObject<TParameterModel>(parameterValue, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None });
+            parameterModel = JsonConvert.DeserializeObject<TParameterModel>(parameterValue, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
             Controller.ParameterModel = parameterModel;
         }
         base.OnCreate(savedInstanceState);

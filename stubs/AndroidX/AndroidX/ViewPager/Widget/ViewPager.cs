@@ -1,4 +1,4 @@
-// Stand-in for AndroidX on this machine: shows one page of its adapter at a time, keeping the pages beside it ready; a drag (the host's swipe is a fake drag) scrolls to the next or previous page.
+// Stand-in for AndroidX on this machine: shows one page of its adapter at a time, keeping the pages beside it ready (made from its first layout on); a drag (the host's swipe is a fake drag) scrolls to the next or previous page.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -15,6 +15,7 @@ public partial class ViewPager : ViewGroup
     private PagerAdapter adapter;
     private int currentItem;
     private float dragged;
+    private bool laidOut;
 
     public ViewPager(Context context) : base(context)
     {
@@ -111,7 +112,20 @@ public partial class ViewPager : ViewGroup
         }
     }
 
-    protected override void OnLayout(bool changed, int l, int t, int r, int b) => LayoutChildrenAtMargins();
+    // As on Android, the pages are made at the first layout, around the page chosen by then.
+    protected override void OnLayout(bool changed, int l, int t, int r, int b)
+    {
+        if (!laidOut)
+        {
+            laidOut = true;
+            if (adapter != null)
+            {
+                Populate();
+            }
+        }
+
+        LayoutChildrenAtMargins();
+    }
 
     private void SetCurrentItem(int item)
     {
@@ -124,7 +138,11 @@ public partial class ViewPager : ViewGroup
         var selected = item != currentItem;
         currentItem = item;
         Populate();
-        RaiseScrolled(item, 0, 0);
+        if (laidOut)
+        {
+            RaiseScrolled(item, 0, 0);
+        }
+
         if (selected)
         {
             foreach (var listener in listeners.ToList())
@@ -137,6 +155,12 @@ public partial class ViewPager : ViewGroup
     // Keeps the current page and the OffscreenPageLimit pages on each side of it, made by the adapter; the others are destroyed.
     private void Populate()
     {
+        if (!laidOut)
+        {
+            RequestLayout();
+            return;
+        }
+
         var count = adapter.Count;
         currentItem = Math.Clamp(currentItem, 0, Math.Max(0, count - 1));
         adapter.StartUpdate(this);
