@@ -98,7 +98,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
                 ran = Looper.MainLooper.RunDueMessages();
                 if (ran > 0)
                 {
-                    LayOutWindows();
+                    ActivityThread.LayOutWindows();
                 }
             }
             catch (Exception e)
@@ -126,19 +126,6 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         return false;
     }
 
-    // As the phone's screen does after messages: each window that asks for it is measured on the screen (a dialog at most the screen) and laid out.
-    private void LayOutWindows()
-    {
-        var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
-        var windows = ActivityThread.Activities.Select(a => (a.Window.DecorView, true)).Concat(ActivityThread.Dialogs.Select(d => (d.Window.DecorView, false)));
-        foreach (var (decor, fullScreen) in windows.ToList())
-        {
-            var mode = fullScreen ? MeasureSpecMode.Exactly : MeasureSpecMode.AtMost;
-            decor.Measure(View.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, mode), View.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, mode));
-            decor.Layout(0, 0, decor.MeasuredWidth, decor.MeasuredHeight);
-        }
-    }
-
     // A finger dragging across a view from one point to another along its middle, in percents of its width.
     public void Drag(string idName, float fromPercent, float toPercent)
     {
@@ -155,6 +142,16 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
+    // A finger tapping a view at a point given in percents of its width and height: the view found there takes the touch.
+    public void Touch(string idName, float xPercent, float yPercent)
+    {
+        var view = Find(idName) ?? throw new InvalidOperationException($"No view {idName} on screen.");
+        var (x, y, time) = (view.Width * xPercent / 100f, view.Height * yPercent / 100f, Environment.TickCount64);
+        view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, (MetaState)0));
+        view.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Up, x, y, (MetaState)0));
+        RunUntilIdle();
+    }
+
     // The visible views of the front window, in order, with their depth.
     public IEnumerable<(View View, int Depth)> VisibleViews() => Window == null ? Enumerable.Empty<(View, int)>() : Walk(Window, 0);
 
@@ -164,7 +161,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public T Find<T>(string idName, int index = 1) where T : View => Find(idName, index) as T;
 
-    // A finger on the view: a menu item of the navigation bar or of the action bar is picked, any other view is clicked.
+    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked, or the nearest of its parents that takes clicks.
     public void Tap(string idName, int index = 1)
     {
         var id = Resources().GetIdentifier(idName, "id", null);
@@ -178,7 +175,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
         else
         {
-            (Find(idName, index) ?? throw new InvalidOperationException($"No view {idName} on screen.")).PerformClick();
+            var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault();
+            while (view != null && !view.PerformClick())
+            {
+                view = view.Parent as View;
+            }
+
+            _ = view ?? throw new InvalidOperationException($"No view {idName} on screen.");
         }
 
         RunUntilIdle();
@@ -191,11 +194,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // A finger on item n (from 1) of a list.
+    // A finger on item n (from 1) of a list: the item takes the click, or else the first of its views that does.
     public void TapItem(string listIdName, int n)
     {
         var list = Find<RecyclerView>(listIdName) ?? throw new InvalidOperationException($"No list {listIdName} on screen.");
-        (list.GetChildAt(n - 1) ?? throw new InvalidOperationException($"The list has no item {n}.")).PerformClick();
+        var item = list.GetChildAt(n - 1) ?? throw new InvalidOperationException($"The list has no item {n}.");
+        _ = Walk(item, 0).Select(v => v.Item1).FirstOrDefault(v => v.PerformClick());
         RunUntilIdle();
     }
 
@@ -209,9 +213,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
+    // Types into the text field, or the field inside the view (a text input layout).
     public void Type(string idName, string text)
     {
-        (Find<EditText>(idName) ?? throw new InvalidOperationException($"No text field {idName} on screen.")).Text = text;
+        var field = Find(idName) is ViewGroup group ? Walk(group, 0).Select(v => v.Item1).OfType<EditText>().FirstOrDefault() : Find<EditText>(idName);
+        (field ?? throw new InvalidOperationException($"No text field {idName} on screen.")).Text = text;
         RunUntilIdle();
     }
 
@@ -278,10 +284,14 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             throw new InvalidOperationException("The photo picker is not open.");
         }
 
-        var item = MediaStore.Items().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The photo picker has no item {n}.");
+        var item = PickerItems().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The photo picker has no item {n}.");
         ActivityThread.Answer(Result.Ok, new Android.Content.Intent((string)null, item.ContentUri));
         RunUntilIdle();
     }
+
+    // The media store's items the open photo picker shows: those of the type it was asked for (images, videos), or all.
+    private static IEnumerable<MediaStore.Item> PickerItems()
+        => MediaStore.Items().Where(i => ActivityThread.PendingRequest?.Type switch { "image/*" => !i.IsVideo, "video/*" => i.IsVideo, _ => true });
 
     // The person leaves the open camera or photo picker without taking or picking anything.
     public void Cancel()
@@ -304,7 +314,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             screen.AppendLine(request.Action == MediaStore.ActionPickImages ? "(the photo picker is open: pick <n>, cancel)" : $"(the {(request.Action == MediaStore.ActionVideoCapture ? "video " : string.Empty)}camera is open: camera <file>, cancel)");
             if (request.Action == MediaStore.ActionPickImages)
             {
-                foreach (var (item, n) in MediaStore.Items().Select((item, i) => (item, i + 1)))
+                foreach (var (item, n) in PickerItems().Select((item, i) => (item, i + 1)))
                 {
                     screen.AppendLine($"  {n} {Path.GetRelativePath(MediaFolder, item.Path)}");
                 }

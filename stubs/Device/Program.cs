@@ -17,7 +17,7 @@ if (Array.IndexOf(args, "--media") is var media and > 0 && media + 1 < args.Leng
 
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
+const string Help = "commands: tap <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -33,7 +33,8 @@ while (Console.ReadLine() is { } line)
         switch (words[0])
         {
             case "tap" when words.Length >= 2:
-                phone.Tap(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                var counted = words.Length == 3 && int.TryParse(words[2], out _);
+                phone.Tap(counted ? words[1] : string.Join(' ', words.Skip(1)), counted ? int.Parse(words[2]) : 1);
                 break;
             case "item" when words.Length == 3:
                 phone.TapItem(words[1], int.Parse(words[2]));
@@ -46,6 +47,9 @@ while (Console.ReadLine() is { } line)
                 break;
             case "drag" when words.Length == 4:
                 phone.Drag(words[1], float.Parse(words[2]), float.Parse(words[3]));
+                break;
+            case "touch" when words.Length == 4:
+                phone.Touch(words[1], float.Parse(words[2]), float.Parse(words[3]));
                 break;
             case "link" when words.Length >= 2:
                 phone.TapLink(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);

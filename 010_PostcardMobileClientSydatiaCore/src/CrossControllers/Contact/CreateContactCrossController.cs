@@ -240,6 +240,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
             {
                 var contact = new global::Postcard.Mobile.Data.Entities.Contact
                 {
+                    Id = Guid.NewGuid().ToString(),
                     FirstName = ViewModel.FirstName,
                     LastName = ViewModel.LastName,
                     Street = ViewModel.Street,

@@ -30,6 +30,19 @@ public static partial class ActivityThread
     // Intents no activity of the app takes (a web page to view...), as another app would get them.
     public static IReadOnlyList<Intent> ExternalIntents => externalIntents;
 
+    // As the phone's screen does before a frame: each window is measured on the screen (a dialog at most the screen) and laid out.
+    public static void LayOutWindows()
+    {
+        var metrics = Resources.System.DisplayMetrics;
+        var windows = stack.Select(a => (a.Window.DecorView, true)).Concat(dialogs.Select(d => (d.Window.DecorView, false)));
+        foreach (var (decor, fullScreen) in windows.ToList())
+        {
+            var mode = fullScreen ? Views.MeasureSpecMode.Exactly : Views.MeasureSpecMode.AtMost;
+            decor.Measure(Views.View.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, mode), Views.View.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, mode));
+            decor.Layout(0, 0, decor.MeasuredWidth, decor.MeasuredHeight);
+        }
+    }
+
     // Starts the app in appFolder (its AndroidManifest.xml and Resources): the Application, then the launcher activity. Call it on the main looper's thread.
     public static void Start(Assembly app, string appFolder)
     {

@@ -71,6 +71,11 @@ public class LayoutInflater : Java.Lang.Object
             view.Visibility = Enum.Parse<ViewStates>(visibility, true);
         }
 
+        if (attributes.GetAttributeValue(AndroidNamespace, "background") is { } background)
+        {
+            view.Background = resources.GetDrawable(background);
+        }
+
         if (view is TextView textView && attributes.GetAttributeValue(AndroidNamespace, "text") is { } text)
         {
             textView.Text = resources.Resolve(text);

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the listeners of a window's view tree, told of its traversals. The host lays out and draws no frames of its own, so a traversal (global layout, then pre-draw) runs after the current message whenever a view is attached to the window, as Android's traversal after an attach would.
+// Stand-in for the Android platform on this machine: the listeners of a window's view tree, told of its traversals. The host lays out and draws no frames of its own, so a traversal (the windows laid out, global layout, then pre-draw) runs after the current message whenever a view is attached to the window, as Android's traversal after an attach would.
 using Android.OS;
 
 namespace Android.Views;
@@ -57,6 +57,7 @@ public sealed class ViewTreeObserver : Java.Lang.Object
         new Handler(Looper.MainLooper).Post(() =>
         {
             traversalScheduled = false;
+            App.ActivityThread.LayOutWindows();
             DispatchOnGlobalLayout();
             DispatchOnPreDraw();
         });

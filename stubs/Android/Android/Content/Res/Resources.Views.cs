@@ -29,7 +29,14 @@ public partial class Resources
             return Typeface.FromFile(file);
         }
 
-        var font = XDocument.Load(file).Root!.Elements().FirstOrDefault(e => e.Name.LocalName == "font");
+        var family = XDocument.Load(file).Root!;
+        if ((string)family.Attribute(XName.Get("fontProviderQuery", Views.LayoutInflater.AndroidNamespace)) is { } query)
+        {
+            // A downloadable font: with no font provider on this host, the system's font of that family (or the default).
+            return Typeface.Create(query, TypefaceStyle.Normal);
+        }
+
+        var font = family.Elements().FirstOrDefault(e => e.Name.LocalName == "font");
         var source = (string)font?.Attribute(XName.Get("font", Views.LayoutInflater.AndroidNamespace)) ?? (string)font?.Attribute(XName.Get("font", AppNamespace));
         return source == null ? throw new NotFoundException(id) : GetFont(IdOf("font", source[(source.IndexOf('/') + 1)..]));
     }

@@ -28,5 +28,12 @@ public class Toolbar : ViewGroup
     // The activity whose action bar this is.
     public Android.App.Activity Activity { get; internal set; }
 
+    // Unless its layout fixes it, an app bar is the action bar's height (56dp).
+    protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+    {
+        var height = MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Exactly ? MeasureSpec.GetSize(heightMeasureSpec) : (int)(56 * Resources.DisplayMetrics.Density);
+        base.OnMeasure(widthMeasureSpec, MeasureSpec.MakeMeasureSpec(height, MeasureSpecMode.Exactly));
+    }
+
     protected override void OnLayout(bool changed, int l, int t, int r, int b) => LayoutChildrenAtMargins();
 }

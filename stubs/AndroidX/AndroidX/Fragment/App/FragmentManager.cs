@@ -10,6 +10,7 @@ public partial class FragmentManager : Java.Lang.Object
     private readonly List<Action> pending = new();
     private readonly FragmentActivity hostActivity;
     private FragmentState hostState;
+    private bool executing;
 
     internal FragmentManager(FragmentActivity activity)
     {
@@ -34,14 +35,28 @@ public partial class FragmentManager : Java.Lang.Object
 
     public Fragment FindFragmentByTag(string tag) => fragments.LastOrDefault(f => f.Tag == tag);
 
+    // A transaction committed while another runs (from a fragment's lifecycle) runs right after it.
     public bool ExecutePendingTransactions()
     {
         var ran = pending.Count > 0;
-        while (pending.Count > 0)
+        if (executing)
         {
-            var next = pending[0];
-            pending.RemoveAt(0);
-            next();
+            return ran;
+        }
+
+        executing = true;
+        try
+        {
+            while (pending.Count > 0)
+            {
+                var next = pending[0];
+                pending.RemoveAt(0);
+                next();
+            }
+        }
+        finally
+        {
+            executing = false;
         }
 
         return ran;

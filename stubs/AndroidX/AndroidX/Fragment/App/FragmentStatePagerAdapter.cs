@@ -44,8 +44,9 @@ public abstract class FragmentStatePagerAdapter : PagerAdapter
 
     public override void FinishUpdate(ViewGroup container)
     {
-        transaction?.CommitNow();
+        var committing = transaction;
         transaction = null;
+        committing?.CommitNow();
     }
 
     public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;

@@ -34,7 +34,7 @@ public partial class ViewPager : ViewGroup
         {
             if (adapter != null)
             {
-                adapter.DataSetChanged -= Populate;
+                adapter.DataSetChanged -= OnDataSetChanged;
                 foreach (var (position, page) in pages)
                 {
                     adapter.DestroyItem(this, position, page);
@@ -48,7 +48,7 @@ public partial class ViewPager : ViewGroup
             currentItem = 0;
             if (adapter != null)
             {
-                adapter.DataSetChanged += Populate;
+                adapter.DataSetChanged += OnDataSetChanged;
                 Populate();
             }
         }
@@ -152,6 +152,15 @@ public partial class ViewPager : ViewGroup
         }
     }
 
+    // As on Android with an adapter whose pages keep their positions: the pages stay; when fewer are made than the pager keeps, the current item is set again (within the new count, telling of a change) and the pages made.
+    private void OnDataSetChanged()
+    {
+        if (laidOut && pages.Count < Math.Min(OffscreenPageLimit * 2 + 1, adapter.Count))
+        {
+            SetCurrentItem(currentItem);
+        }
+    }
+
     // Keeps the current page and the OffscreenPageLimit pages on each side of it, made by the adapter; the others are destroyed.
     private void Populate()
     {
@@ -162,7 +171,6 @@ public partial class ViewPager : ViewGroup
         }
 
         var count = adapter.Count;
-        currentItem = Math.Clamp(currentItem, 0, Math.Max(0, count - 1));
         adapter.StartUpdate(this);
         foreach (var position in pages.Keys.Where(p => p >= count || Math.Abs(p - currentItem) > OffscreenPageLimit).ToList())
         {

@@ -20,6 +20,7 @@ public class SubsamplingScaleImageView : View
     private int orientation;
     private float lastX;
     private float lastY;
+    private bool moved;
 
     public SubsamplingScaleImageView(Context context) : base(context)
     {
@@ -130,8 +131,15 @@ public class SubsamplingScaleImageView : View
         canvas.Restore();
     }
 
+    // A tap (no move between the finger's down and up) clicks the view, as its gesture detector confirms a single tap whether or not the view is enabled.
     public override bool OnTouchEvent(MotionEvent e)
     {
+        moved = e.ActionMasked == MotionEventActions.Move || (moved && e.ActionMasked != MotionEventActions.Down);
+        if (e.ActionMasked == MotionEventActions.Up && !moved && PerformClick())
+        {
+            return true;
+        }
+
         if (!editionEnabled || !IsReady || !Enabled)
         {
             return base.OnTouchEvent(e);
