@@ -85,7 +85,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
     }
 
-    // Runs the main looper until nothing has run for a moment and no network request is waiting for its answer (at most the timeout).
+    // Runs the main looper until nothing has run for a moment, no network request is waiting for its answer and the app shows no progress dialog (work of its own in the background), at most the timeout.
     public bool RunUntilIdle(int timeoutMilliseconds = 30000)
     {
         var clock = Stopwatch.StartNew();
@@ -108,7 +108,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             }
 
             var soon = Looper.MainLooper.NextDueIn is { } due && due < 1000;
-            if (ran > 0 || Volatile.Read(ref requestsInFlight) > 0 || soon)
+            if (ran > 0 || Volatile.Read(ref requestsInFlight) > 0 || soon || Dialog is ProgressDialog)
             {
                 quietSince = clock.ElapsedMilliseconds;
             }

@@ -28,19 +28,23 @@ public class AppCollection : ICollectionFixture<AppServerFixture>
 {
 }
 
+/// <summary>Each test starts the app as the device program does, on a phone with a folder of its own (and, when given, the phone's photos and videos).</summary>
 [Collection("app")]
-public class AppStartTests : IDisposable
+public abstract class PhoneTests : IDisposable
 {
     private static readonly string[] Variables = { "HOME", "XDG_CONFIG_HOME", "XDG_DATA_HOME", "TMPDIR" };
     private readonly Dictionary<string, string> environment = Variables.ToDictionary(v => v, Environment.GetEnvironmentVariable);
     private readonly SynchronizationContext context = SynchronizationContext.Current;
     private readonly string appData = Microsoft.Maui.Storage.FileSystem.AppDataDirectory;
-    private readonly string folder = Directory.CreateTempSubdirectory("phone-").FullName;
     private readonly List<Phone> phones = new();
+
+    protected string Folder { get; } = Directory.CreateTempSubdirectory("phone-").FullName;
 
     public void Dispose()
     {
+        phones.ForEach(phone => phone.MediaFolder = null);
         phones.ForEach(phone => phone.Dispose());
+        ActivityThread.GrantsPermissions = true;
         SqliteConnection.ClearAllPools();
         SynchronizationContext.SetSynchronizationContext(context);
         Microsoft.Maui.Storage.FileSystem.AppDataDirectory = appData;
@@ -49,19 +53,24 @@ public class AppStartTests : IDisposable
             Environment.SetEnvironmentVariable(name, value);
         }
 
-        Directory.Delete(folder, true);
+        Directory.Delete(Folder, true);
     }
 
-    private Phone Launch()
+    protected Phone Launch(string media = null)
     {
         phones.ForEach(phone => phone.Dispose());
-        var phone = new Phone(folder);
+        var phone = new Phone(Folder) { MediaFolder = media };
         phones.Add(phone);
         phone.Start();
         Assert.Empty(phone.Crashes);
         return phone;
     }
 
+    protected static int Resource(string idName) => Android.Content.Res.Resources.System.GetIdentifier(idName, "id", null);
+}
+
+public class AppStartTests : PhoneTests
+{
     [Fact]
     public void FirstLaunch_UpdatesCitiesThenShowsTheTutorial()
     {
@@ -134,6 +143,4 @@ public class AppStartTests : IDisposable
         phone.Back();
         Assert.Null(phone.Dialog);
     }
-
-    private static int Resource(string idName) => Android.Content.Res.Resources.System.GetIdentifier(idName, "id", null);
 }

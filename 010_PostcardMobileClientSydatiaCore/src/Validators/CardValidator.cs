@@ -13,7 +13,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Validators
         private void ValidatorRules()
         {
             RuleFor(c => c.CardAddresses).NotEmpty();
-            RuleFor(c => c.Photo.Transforms).NotEmpty();
+            RuleFor(c => c.Photo).NotNull().DependentRules(() => RuleFor(c => c.Photo.Transforms).NotEmpty());
         }
     }
 }
