@@ -15,6 +15,9 @@ public static class WebAuthenticator
     /// <summary>What a person does on a page the sign-in shows (its address and links): the link they follow, or null to give up.</summary>
     public static Func<Uri, IReadOnlyList<Uri>, Task<Uri>> OnPage { get; set; }
 
+    // Called by the callback activity with the intent of the redirect to the app.
+    public static bool OnResume(Android.Content.Intent intent) => false;
+
     public static Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions webAuthenticatorOptions) =>
         Default.AuthenticateAsync(webAuthenticatorOptions);
 

@@ -7,6 +7,9 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Startup;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels;
@@ -66,10 +69,10 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenSettings(Context context, SettingsViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<SettingsActivity>(context, viewModel, activityFlags);
 
     public void OpenSignInWelcome(Context context, SingleSignOnViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<SignInWelcomeActivity>(context, viewModel, activityFlags);
 
     public void OpenAccount(Context context, AccountViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => NotYetInTheApp();
@@ -78,7 +81,7 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenReturnAddress(Context context, ReturnAddressViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<ReturnAddressActivity>(context, viewModel, activityFlags);
 
     public void OpenSendCard(Context context, ParametersModel? parametersModel = null, ActivityFlags activityFlags = ActivityFlags.None)
     {

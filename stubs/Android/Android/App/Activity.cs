@@ -22,6 +22,9 @@ public partial class Activity : Context
 
     public bool IsFinishing { get; private set; }
 
+    // Whether this is the first activity of its task.
+    public bool IsTaskRoot => ActivityThread.Activities.FirstOrDefault() == this;
+
     public Application Application => App.Application.Context as Application;
 
     public LayoutInflater LayoutInflater => LayoutInflater.From(this);

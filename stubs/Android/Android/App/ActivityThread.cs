@@ -108,6 +108,12 @@ public static partial class ActivityThread
 
     private static void Launch(Intent intent, Activity caller, int requestCode)
     {
+        // An address one of the app's activities takes (its VIEW intent filter) opens that activity.
+        if (intent.Component == null && intent.Action == Intent.ActionView && Manifest.ActivityFor(intent.Data) is { } linked)
+        {
+            intent.Component = linked;
+        }
+
         if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component))
         {
             if (!KeepRequest(intent, caller, requestCode))

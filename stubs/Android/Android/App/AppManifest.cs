@@ -17,6 +17,10 @@ public sealed class AppManifest
         ApplicationType = TypeOf((string)application?.Attribute(Android + "name"), assembly) ?? typeof(Application);
         Activities = application?.Elements("activity").Select(e => (Type: TypeOf((string)e.Attribute(Android + "name"), assembly), Element: e)).Where(a => a.Type != null)
             .ToDictionary(a => a.Type, a => new ActivityInfo((bool?)a.Element.Attribute(Android + "noHistory") == true, (string)a.Element.Attribute(Android + "launchMode") == "singleTop")) ?? new();
+        Links = application?.Elements("activity")
+            .SelectMany(e => e.Elements("intent-filter").Where(f => f.Elements("action").Any(a => (string)a.Attribute(Android + "name") == "android.intent.action.VIEW"))
+                .SelectMany(f => f.Elements("data").Select(d => (Scheme: (string)d.Attribute(Android + "scheme"), Host: (string)d.Attribute(Android + "host"), Type: TypeOf((string)e.Attribute(Android + "name"), assembly)))))
+            .Where(l => l.Type != null).ToList() ?? new();
         Launcher = application?.Elements("activity")
             .Where(e => e.Descendants("category").Any(c => (string)c.Attribute(Android + "name") == "android.intent.category.LAUNCHER"))
             .Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).FirstOrDefault();
@@ -32,6 +36,13 @@ public sealed class AppManifest
 
     // The activities the app declares, with how each starts.
     public IReadOnlyDictionary<Type, ActivityInfo> Activities { get; }
+
+    // The addresses the activities' VIEW intent filters take (a scheme, with or without a host).
+    private List<(string Scheme, string Host, Type Type)> Links { get; }
+
+    // The activity whose VIEW intent filter takes the address, or null.
+    public Type ActivityFor(Android.Net.Uri data)
+        => data == null ? null : Links.FirstOrDefault(l => string.Equals(l.Scheme, data.Scheme, StringComparison.OrdinalIgnoreCase) && (l.Host == null || string.Equals(l.Host, data.Host, StringComparison.OrdinalIgnoreCase))).Type;
 
     // The activity of the MAIN/LAUNCHER intent filter.
     public Type Launcher { get; }

@@ -15,6 +15,27 @@ public sealed class ActivityAttribute : Attribute
     public bool MainLauncher { get; set; }
 
     public Android.Views.SoftInput WindowSoftInputMode { get; set; }
+
+    public LaunchMode LaunchMode { get; set; }
+
+    public bool Exported { get; set; }
+}
+
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public sealed class IntentFilterAttribute : Attribute
+{
+    public IntentFilterAttribute(string[] actions)
+    {
+        Actions = actions;
+    }
+
+    public string[] Actions { get; }
+
+    public string[] Categories { get; set; }
+
+    public string DataScheme { get; set; }
+
+    public string[] DataHosts { get; set; }
 }
 
 [AttributeUsage(AttributeTargets.Class)]

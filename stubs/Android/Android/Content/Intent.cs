@@ -31,7 +31,7 @@ public partial class Intent : Java.Lang.Object
     }
 
     // The class to start (an Activity or a BroadcastReceiver); null for an intent by action.
-    public Type Component { get; }
+    public Type Component { get; internal set; }
 
     public string Action { get; private set; }
 
@@ -107,6 +107,8 @@ public partial class Intent : Java.Lang.Object
     public bool HasExtra(string name) => extras?.ContainsKey(name) == true || GetParcelableExtra(name) != null;
 
     public string GetStringExtra(string name) => extras?.GetString(name);
+
+    public Bundle GetBundleExtra(string name) => extras?.GetBundle(name);
 
     public int GetIntExtra(string name, int defaultValue) => extras?.GetInt(name, defaultValue) ?? defaultValue;
 

@@ -43,6 +43,19 @@ public sealed class Uri : Java.Lang.Object
         }
     }
 
+    // The host of a hierarchical URI (scheme://host/...), null for none.
+    public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var uri) && text.Contains("://") && uri.Host.Length > 0 ? uri.Host : null;
+
+    public string Scheme
+    {
+        get
+        {
+            var colon = text.IndexOf(':');
+            var mark = text.IndexOfAny(new[] { '/', '?', '#' });
+            return colon > 0 && (mark < 0 || colon < mark) ? text[..colon] : null;
+        }
+    }
+
     public override string ToString() => text;
 
     // Builds a URI from its parts; here its path.

@@ -23,5 +23,7 @@ public sealed class Bundle : Java.Lang.Object
 
     public long GetLong(string key, long defaultValue = 0) => values.TryGetValue(key, out var value) && value is long l ? l : defaultValue;
 
+    public Bundle GetBundle(string key) => values.TryGetValue(key, out var value) ? value as Bundle : null;
+
     public bool GetBoolean(string key, bool defaultValue = false) => values.TryGetValue(key, out var value) && value is bool b ? b : defaultValue;
 }

@@ -7,6 +7,8 @@ public static class Log
 
     public static int Info(string tag, string msg) => Write("I", tag, msg);
 
+    public static int WriteLine(LogPriority priority, string tag, string msg) => Write(priority.ToString()[..1], tag, msg);
+
     private static int Write(string level, string tag, string msg)
     {
         if (Environment.GetEnvironmentVariable("POSTCARD_LOG") != null)
@@ -16,4 +18,14 @@ public static class Log
 
         return 0;
     }
+}
+
+public enum LogPriority
+{
+    Verbose = 2,
+    Debug = 3,
+    Info = 4,
+    Warn = 5,
+    Error = 6,
+    Assert = 7,
 }

@@ -19,4 +19,9 @@ public partial class ImageView : View
     internal int ImageResource { get; private set; }
 
     public void SetImageResource(int resId) => ImageResource = resId;
+
+    // The colour the image is tinted with.
+    public void SetColorFilter(Graphics.Color color) => ColorFilter = color;
+
+    internal Graphics.Color? ColorFilter { get; private set; }
 }

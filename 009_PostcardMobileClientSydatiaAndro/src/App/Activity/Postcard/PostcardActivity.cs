@@ -155,7 +155,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                     ViewModel.WantAddVideoCommand.Execute().Subscribe();
                     break;
                 case AlertPostcardDialogTags.RedirectToSettings:
-                    StartActivity(new Intent(Settings.ActionApplicationDetailsSettings, global::Android.Net.Uri.Parse($"package:{Application.Context.PackageName}")));
+                    StartActivity(new Intent(global::Android.Provider.Settings.ActionApplicationDetailsSettings, global::Android.Net.Uri.Parse($"package:{Application.Context.PackageName}")));
                     break;
                 case AlertPostcardDialogTags.NoImageSource:
                     break;

@@ -8,20 +8,14 @@ using Android.Widget;
 using Google.Android.Material.TextField;
 using FluentValidation;
 using Newtonsoft.Json;
-using Postcard.Mobile.Client.Sydatia.Android.Internal;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
-using Postcard.Mobile.Client.Sydatia.Android.App.Controls.LoadingButton;
 using Postcard.Mobile.Client.Sydatia.Android.App.Picker;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Recipients.Cities;
-using Postcard.Mobile.Client.Sydatia.Core.Constants;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Register;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Core.Validators;
-using Postcard.Mobile.Client.Sydatia.Core.Repository;
-using Postcard.Mobile.Client.Core.Data.Core.Toolbox;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.City;
-using Quaritro.Image.Transformations.Maui.Effects.BorderShadow;
 using AsyncAwaitBestPractices;
 using static Android.Views.View;
 using Postcard.Mobile.Client.Sydatia.Core.Helpers;
@@ -56,7 +50,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress
 
         private CityPicker _cityPicker;
         protected CityPicker CityPicker =>
-                _cityPicker ?? (_cityPicker = new CityPicker(this));
+                _cityPicker ?? (_cityPicker = new CityPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this));
 
 
         protected override void OnCreate(Bundle savedInstanceState)

@@ -160,7 +160,7 @@ public class SettingsActivity : TabBarActivity<SettingsViewModel, SettingsLocali
     
     protected override int GetSelectedItems()
     {
-        return Resource.Id.settings;
+        return Resource.Id.NavMenu;
     }
 
     private void OpenChromeCustomTabs(string url)

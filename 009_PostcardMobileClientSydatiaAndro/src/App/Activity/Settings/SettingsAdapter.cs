@@ -62,16 +62,16 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings
             string iconName = "setting_menu_icon_";
             switch (item.Type)
             {
-                case SettingsItemViewModel.SettingsItemType.Profile:
+                case SettingsItemViewModel.SettingsItemType.MyAccount:
                     iconName += "profile";
                     break;
-                case SettingsItemViewModel.SettingsItemType.ContactList:
+                case SettingsItemViewModel.SettingsItemType.Contact:
                     iconName += "contacts";
                     break;
                 case SettingsItemViewModel.SettingsItemType.Video:
                     iconName += "video";
                     break;
-                case SettingsItemViewModel.SettingsItemType.Login:
+                case SettingsItemViewModel.SettingsItemType.LogIn:
                     iconName += "login";
                     break;
                 case SettingsItemViewModel.SettingsItemType.Cgu:
@@ -89,7 +89,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings
                 case SettingsItemViewModel.SettingsItemType.Tutorial:
                     iconName += "tuto";
                     break;
-                case SettingsItemViewModel.SettingsItemType.DeleteAccount:
+                case SettingsItemViewModel.SettingsItemType.DeleteMyAccount:
                     iconName += "delete_account";
                     break;
                 default:

@@ -5,7 +5,12 @@ namespace Android.Content.PM;
 
 public class PackageManager : Java.Lang.Object
 {
+    public const string FeatureTelephony = "android.hardware.telephony";
+
     public PackageInfo GetPackageInfo(string packageName, int flags) => new(ActivityThread.Manifest.VersionName, ActivityThread.Manifest.VersionCode);
+
+    // The phone here has a screen and a camera but no telephony.
+    public bool HasSystemFeature(string name) => name != FeatureTelephony;
 }
 
 public class PackageInfo : Java.Lang.Object
@@ -31,4 +36,12 @@ public enum ScreenOrientation
 {
     Unspecified = -1,
     Portrait = 1,
+}
+
+public enum LaunchMode
+{
+    Multiple = 0,
+    SingleTop = 1,
+    SingleTask = 2,
+    SingleInstance = 3,
 }

@@ -24,6 +24,10 @@ public class CustomTabsIntent : Java.Lang.Object
 
         public Builder SetShowTitle(bool showTitle) => this;
 
+        public Builder AddDefaultShareMenuItem() => this;
+
+        public Builder SetToolbarColor(int color) => this;
+
         public CustomTabsIntent Build() => new();
     }
 }
