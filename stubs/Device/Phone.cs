@@ -24,6 +24,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     private readonly List<Exception> crashes = new();
     private int requestsInFlight;
+
+    // The app's work off its main thread: what the app starts carries this phone in its execution context, so each work item is seen to begin and end.
+    private static readonly AsyncLocal<Phone> appWork = new(OnAppWorkChanged);
+    private int backgroundRunning;
+    private int backgroundDone;
     private IDisposable listening;
     private System.Reactive.Concurrency.IScheduler previousMainThreadScheduler;
 
@@ -69,6 +74,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         previousMainThreadScheduler = RxApp.MainThreadScheduler;
         RxApp.MainThreadScheduler = new HandlerScheduler(new Handler(Looper.MainLooper));
         listening = DiagnosticListener.AllListeners.Subscribe(this);
+        appWork.Value = this;
         ActivityThread.Start(Assembly.Load(AppAssembly), AppContext.BaseDirectory);
         RunUntilIdle();
     }
@@ -85,11 +91,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
     }
 
-    // Runs the main looper until nothing has run for a moment, no network request is waiting for its answer and the app shows no progress dialog (work of its own in the background), at most the timeout.
+    // Runs the main looper until nothing has run there or in the app's background work for a moment (longer than the app's quarter-second throttles), no network request is waiting for its answer and the app shows no progress dialog, at most the timeout.
     public bool RunUntilIdle(int timeoutMilliseconds = 30000)
     {
         var clock = Stopwatch.StartNew();
         var quietSince = clock.ElapsedMilliseconds;
+        var done = Volatile.Read(ref backgroundDone);
         while (clock.ElapsedMilliseconds < timeoutMilliseconds)
         {
             int ran;
@@ -108,11 +115,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             }
 
             var soon = Looper.MainLooper.NextDueIn is { } due && due < 1000;
-            if (ran > 0 || Volatile.Read(ref requestsInFlight) > 0 || soon || Dialog is ProgressDialog)
+            var worked = Volatile.Read(ref backgroundRunning) > 0 || done != (done = Volatile.Read(ref backgroundDone));
+            if (ran > 0 || worked || Volatile.Read(ref requestsInFlight) > 0 || soon || Dialog is ProgressDialog)
             {
                 quietSince = clock.ElapsedMilliseconds;
             }
-            else if (clock.ElapsedMilliseconds - quietSince > 150)
+            else if (clock.ElapsedMilliseconds - quietSince > 300)
             {
                 return true;
             }
@@ -124,6 +132,20 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
 
         return false;
+    }
+
+    private static void OnAppWorkChanged(AsyncLocalValueChangedArgs<Phone> change)
+    {
+        if (change.ThreadContextChanged && change.CurrentValue != null)
+        {
+            Interlocked.Increment(ref change.CurrentValue.backgroundRunning);
+        }
+
+        if (change.ThreadContextChanged && change.PreviousValue != null)
+        {
+            Interlocked.Decrement(ref change.PreviousValue.backgroundRunning);
+            Interlocked.Increment(ref change.PreviousValue.backgroundDone);
+        }
     }
 
     // A finger dragging across a view from one point to another along its middle, in percents of its width.
@@ -161,7 +183,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public T Find<T>(string idName, int index = 1) where T : View => Find(idName, index) as T;
 
-    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked, or the nearest of its parents that takes clicks.
+    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked (or the first of its views that takes clicks, such as a text input layout's field, or else the nearest of its parents that does).
     public void Tap(string idName, int index = 1)
     {
         var id = Resources().GetIdentifier(idName, "id", null);
@@ -175,13 +197,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
         else
         {
-            var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault();
-            while (view != null && !view.PerformClick())
+            var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault()
+                ?? throw new InvalidOperationException($"No view {idName} on screen.");
+            var clicked = Walk(view, 0).Select(v => v.Item1).FirstOrDefault(v => v.PerformClick());
+            for (var parent = view.Parent as View; clicked == null && parent != null; parent = parent.Parent as View)
             {
-                view = view.Parent as View;
+                clicked = parent.PerformClick() ? parent : null;
             }
-
-            _ = view ?? throw new InvalidOperationException($"No view {idName} on screen.");
         }
 
         RunUntilIdle();
@@ -191,6 +213,20 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
     public void Up()
     {
         Activity.OnOptionsItemSelected(new Menu(Activity).Add(Android.Resource.Id.Home, null));
+        RunUntilIdle();
+    }
+
+    // A finger held on the view (by id name, or else by its text): the view, the first of its views, or else the nearest of its parents that takes a long click.
+    public void Hold(string idName, int index = 1)
+    {
+        var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault()
+            ?? throw new InvalidOperationException($"No view {idName} on screen.");
+        var held = Walk(view, 0).Select(v => v.Item1).FirstOrDefault(v => v.PerformLongClick());
+        for (var parent = view.Parent as View; held == null && parent != null; parent = parent.Parent as View)
+        {
+            held = parent.PerformLongClick() ? parent : null;
+        }
+
         RunUntilIdle();
     }
 
@@ -213,11 +249,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // Types into the text field, or the field inside the view (a text input layout).
+    // Types into the text field, or the field inside the view (a text input layout), when it takes the finger's focus.
     public void Type(string idName, string text)
     {
         var field = Find(idName) is ViewGroup group ? Walk(group, 0).Select(v => v.Item1).OfType<EditText>().FirstOrDefault() : Find<EditText>(idName);
-        (field ?? throw new InvalidOperationException($"No text field {idName} on screen.")).Text = text;
+        field = field ?? throw new InvalidOperationException($"No text field {idName} on screen.");
+        field.Text = field.FocusableInTouchMode ? text : throw new InvalidOperationException($"The field {idName} takes no typing.");
         RunUntilIdle();
     }
 
@@ -363,6 +400,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
     {
         var parts = new List<string> { view.GetType().Name };
         var id = IdName(view);
+        var error = (view as Google.Android.Material.TextField.TextInputLayout)?.Error ?? (view as TextView)?.Error;
         if (id != null)
         {
             parts.Add(id);
@@ -406,12 +444,17 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
                 parts.Add("(busy)");
                 break;
             default:
-                if (parts.Count == 1)
+                if (parts.Count == 1 && error == null)
                 {
                     return null;
                 }
 
                 break;
+        }
+
+        if (error != null)
+        {
+            parts.Add($"! {error}");
         }
 
         if (!view.Enabled)

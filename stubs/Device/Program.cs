@@ -17,7 +17,7 @@ if (Array.IndexOf(args, "--media") is var media and > 0 && media + 1 < args.Leng
 
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
+const string Help = "commands: tap <id or text> [n] | hold <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -35,6 +35,10 @@ while (Console.ReadLine() is { } line)
             case "tap" when words.Length >= 2:
                 var counted = words.Length == 3 && int.TryParse(words[2], out _);
                 phone.Tap(counted ? words[1] : string.Join(' ', words.Skip(1)), counted ? int.Parse(words[2]) : 1);
+                break;
+            case "hold" when words.Length >= 2:
+                var heldCount = words.Length == 3 && int.TryParse(words[2], out _);
+                phone.Hold(heldCount ? words[1] : string.Join(' ', words.Skip(1)), heldCount ? int.Parse(words[2]) : 1);
                 break;
             case "item" when words.Length == 3:
                 phone.TapItem(words[1], int.Parse(words[2]));

@@ -6,7 +6,7 @@ namespace PostcardServer;
 /// <summary>
 /// The address-validation API. Its rules: the postal code must be in Data/cities.json, else not_recognized
 /// (error) on PostalCode; the municipality must be one that code holds, else not_recognized (error) on
-/// MunicipalityName; the street name is required, else missing_field (error) on StreetName; the street
+/// MunicipalityName, and with the accents the data gives it, else misspelled (warning); the street name is required, else missing_field (error) on StreetName; the street
 /// number is expected, else missing_field (warning) on StreetNumber. A valid address has no errors; every
 /// answer proposes the address with the municipality as the data spells it.
 /// </summary>
@@ -39,6 +39,10 @@ public static class AddressValidationApi
             else if (known == null)
             {
                 Error("MunicipalityName", "not_recognized", "error");
+            }
+            else if (string.Compare(known.Name, city, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase) != 0)
+            {
+                Error("MunicipalityName", "misspelled", "warning");
             }
             if (street.Length == 0)
             {

@@ -31,7 +31,7 @@ public class AddressValidationClientTests(ServerFixture server)
     [Fact]
     public async Task AnAddressIsValidated()
     {
-        var valid = await Validate("Rue Neuve", "1", "4000", "LIEGE");
+        var valid = await Validate("Rue Neuve", "1", "4000", "LIÈGE");
         var noNumber = await Validate("Rue Neuve", "", "1000", "Bruxelles");
         var unknown = await Validate("", "1", "1999", "Nowhere");
 

@@ -212,7 +212,7 @@ public class CoreTests : IDisposable
         var configuration = new HttpSydatiaAddressValidationClientConfiguration(_server.Url + "/roa", true);
         configuration.HttpClient.DefaultRequestHeaders.Add("x-api-key", "key");
         var service = new AddressValidationService(new HttpSydatiaAddressValidationClient(configuration), Mapper(), new AddressValidationLocalizedModel());
-        var contact = new CreateOrEditContactViewModel { FirstName = "Ann", Street = "Rue Neuve", Number = "", CityName = "LIEGE", PostalCode = "4000" };
+        var contact = new CreateOrEditContactViewModel { FirstName = "Ann", Street = "Rue Neuve", Number = "", CityName = "LIÈGE", PostalCode = "4000" };
 
         var proposal = await service.ValidateAsync(contact);
         contact.Number = "1";

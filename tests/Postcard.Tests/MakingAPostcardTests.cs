@@ -260,10 +260,14 @@ public class MakingAPostcardTests : PhoneTests
         phone.Tap("recipients");
         phone.Tap("addContact");
         phone.Tap("Enter manually");
-        foreach (var (field, value) in new[] { ("input_firstname", "John"), ("input_lastname", "Doe"), ("input_street", "Rue Neuve"), ("input_number", "1"), ("input_postal_code", "1000"), ("input_city", "Bruxelles") })
+        foreach (var (field, value) in new[] { ("input_firstname", "John"), ("input_lastname", "Doe"), ("input_street", "Rue Neuve"), ("input_number", "1") })
         {
             phone.Type(field, value);
         }
+
+        phone.Tap("input_city");
+        phone.Type("city_search", "1000");
+        phone.Tap("BRUXELLES");
 
         phone.Tap("btn_confirm");
         Assert.Equal("John Doe", phone.Find<TextView>("contact_name").Text);

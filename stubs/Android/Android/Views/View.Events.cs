@@ -35,6 +35,18 @@ public partial class View
 
     internal bool IsAttachedToWindow { get; private set; }
 
+    // A finger held on the view: its long-click handlers run; false when it has none.
+    public bool PerformLongClick()
+    {
+        if (LongClick == null)
+        {
+            return false;
+        }
+
+        LongClick(this, new LongClickEventArgs());
+        return true;
+    }
+
     // Clicks run at once when the finger lifts, so no click is ever waiting: there is nothing to cancel.
     public void CancelPendingInputEvents()
     {

@@ -6,11 +6,14 @@ namespace Android.Widget;
 
 public partial class EditText : TextView
 {
+    // As on Android, a field takes the finger's focus (and so typing) unless the app says otherwise.
     public EditText(Context context) : base(context)
     {
+        FocusableInTouchMode = true;
     }
 
     public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
     {
+        FocusableInTouchMode = true;
     }
 }

@@ -9,6 +9,7 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using DynamicData;
+using DynamicData.Binding;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Postcard;
@@ -48,7 +49,7 @@ public class CountryListActivity : ToolbarActivity<CountryViewModel, Core.Locali
 
     private void RefreshRecyclerView()
     {
-        RecyclerView.SetAdapter(new CountryAdapter(ViewModel.Countries.ToObservable().ToObservableChangeSet()));
+        RecyclerView.SetAdapter(new CountryAdapter(ViewModel.Countries.ToObservableChangeSet()));
     }
 
     private void ConfigureView()
