@@ -10,7 +10,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android;
 [Activity(NoHistory = true, LaunchMode = LaunchMode.SingleTop, Exported = true)]
 [IntentFilter(new[] { "android.intent.action.VIEW" },
     Categories = new[] { "android.intent.category.DEFAULT", "android.intent.category.BROWSABLE" },
-    DataScheme = "be.sydatia.mobilecard")]
+    DataScheme = "be.sydatia.mobilepostcard", DataHosts = new[] { "oauth" })]
 public class OidcCallbackActivity : Microsoft.Maui.Authentication.WebAuthenticatorCallbackActivity
 {
 }

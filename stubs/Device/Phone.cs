@@ -59,8 +59,8 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public Dialog Dialog => ActivityThread.Dialogs.LastOrDefault(d => d.IsShowing);
 
-    // The window in front: the top dialog, or the activity's; none of the app's while the camera or the photo picker is open over it.
-    public View Window => ActivityThread.PendingRequest != null ? null : Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
+    // The window in front: the top dialog, or the activity's; none of the app's while the camera, the photo picker or the browser is open over it.
+    public View Window => ActivityThread.PendingRequest != null || ActivityThread.Browser != null ? null : Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
 
     // Starts the app on this thread, which becomes its main thread, and runs it until it is idle.
     public void Start()
@@ -161,9 +161,16 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public T Find<T>(string idName, int index = 1) where T : View => Find(idName, index) as T;
 
-    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked, or the nearest of its parents that takes clicks.
+    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked, or the nearest of its parents that takes clicks. In the browser, the page's link with that text (the nth one) is followed.
     public void Tap(string idName, int index = 1)
     {
+        if (ActivityThread.Browser is { } page)
+        {
+            ActivityThread.FollowLink(page.Links.Where(l => l.Text == idName).Skip(index - 1).FirstOrDefault() ?? throw new InvalidOperationException($"No link {idName} on the page."));
+            RunUntilIdle();
+            return;
+        }
+
         var id = Resources().GetIdentifier(idName, "id", null);
         if (VisibleViews().Select(v => v.View).OfType<NavigationBarView>().FirstOrDefault(b => b.Menu.FindItem(id) != null) is { } bar)
         {
@@ -233,12 +240,19 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The back key: an open camera or photo picker is cancelled, a dialog in front too, else the activity hears it.
+    // The back key: an open camera or photo picker is cancelled, the browser left, a dialog in front closed, else the activity hears it.
     public void Back()
     {
         if (ActivityThread.PendingRequest != null)
         {
             Cancel();
+            return;
+        }
+
+        if (ActivityThread.Browser != null)
+        {
+            ActivityThread.LeaveBrowser();
+            RunUntilIdle();
             return;
         }
 
@@ -305,7 +319,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera or photo picker open over the app.
+    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera, the photo picker or the browser (its page's heading and links) open over the app.
     public string Screen()
     {
         var screen = new StringBuilder();
@@ -318,6 +332,15 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
                 {
                     screen.AppendLine($"  {n} {Path.GetRelativePath(MediaFolder, item.Path)}");
                 }
+            }
+        }
+        else if (ActivityThread.Browser is { } page)
+        {
+            screen.AppendLine($"(the browser is open over the app: {page.Address.AbsoluteUri}; tap <link text> follows a link, back leaves)");
+            screen.AppendLine(page.Loading ? "  (loading)" : page.Error != null ? $"  (the page did not load: {page.Error})" : $"  {page.Heading}");
+            foreach (var link in page.Links)
+            {
+                screen.AppendLine($"  link \"{link.Text}\"");
             }
         }
         else if (Activity == null)

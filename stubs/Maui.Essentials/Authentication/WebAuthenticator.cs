@@ -1,63 +1,95 @@
-// Stand-in for Microsoft.Maui.Essentials on this machine: no browser; an HttpClient opens the sign-in address and follows its redirects to the callback address.
-using System.Net;
-using System.Text.RegularExpressions;
+// Stand-in for Microsoft.Maui.Essentials on this machine: opens the sign-in address in the phone's browser (a VIEW intent from the current activity) and waits for the app's callback activity to hand back the address the sign-in ends at; the app coming back to the front without it (the person left the browser) cancels.
 using System.Web;
+using Android.App;
+using Android.Content;
+using Microsoft.Maui.ApplicationModel;
 
 namespace Microsoft.Maui.Authentication;
 
 public static class WebAuthenticator
 {
-    public static IWebAuthenticator Default { get; } = new HttpWebAuthenticator();
+    private static Request pending;
 
-    /// <summary>Who signs in (the provider's login_hint), as a person would on its page; POSTCARD_LOGIN_HINT by default.</summary>
+    public static IWebAuthenticator Default { get; } = new BrowserWebAuthenticator();
+
+    /// <summary>Who signs in (the provider's login_hint, added to the sign-in address), as a person would on its page; POSTCARD_LOGIN_HINT by default.</summary>
     public static string LoginHint { get; set; } = Environment.GetEnvironmentVariable("POSTCARD_LOGIN_HINT");
 
-    /// <summary>What a person does on a page the sign-in shows (its address and links): the link they follow, or null to give up.</summary>
-    public static Func<Uri, IReadOnlyList<Uri>, Task<Uri>> OnPage { get; set; }
+    // Called by the callback activity with the intent of the redirect to the app: the waiting sign-in ends with the address's query and fragment.
+    public static bool OnResume(Intent intent)
+    {
+        var request = pending;
+        if (request == null || intent?.Data == null || !Uri.TryCreate(intent.Data.ToString(), UriKind.Absolute, out var address)
+            || !address.GetLeftPart(UriPartial.Path).Equals(request.Callback, StringComparison.OrdinalIgnoreCase))
+        {
+            return false;
+        }
 
-    // Called by the callback activity with the intent of the redirect to the app.
-    public static bool OnResume(Android.Content.Intent intent) => false;
+        var properties = new Dictionary<string, string>();
+        foreach (var part in new[] { address.Query, address.Fragment })
+        {
+            var values = HttpUtility.ParseQueryString(part.TrimStart('?', '#'));
+            foreach (var key in values.AllKeys.Where(k => k != null))
+            {
+                properties[key] = values[key];
+            }
+        }
+
+        request.End(() => request.Result.TrySetResult(new WebAuthenticatorResult(properties)));
+        return true;
+    }
 
     public static Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions webAuthenticatorOptions) =>
         Default.AuthenticateAsync(webAuthenticatorOptions);
 
-    private sealed class HttpWebAuthenticator : IWebAuthenticator
+    private sealed class BrowserWebAuthenticator : IWebAuthenticator
     {
-        private static readonly Regex Link = new("<a\\s[^>]*href=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-
-        public async Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions webAuthenticatorOptions)
+        public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions webAuthenticatorOptions)
         {
-            using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() });
-            var callback = webAuthenticatorOptions.CallbackUrl.GetLeftPart(UriPartial.Path);
             var address = webAuthenticatorOptions.Url;
             if (!string.IsNullOrEmpty(LoginHint))
             {
                 address = new Uri(address.AbsoluteUri + (address.Query.Length > 0 ? "&" : "?") + "login_hint=" + Uri.EscapeDataString(LoginHint));
             }
-            while (!address.GetLeftPart(UriPartial.Path).Equals(callback, StringComparison.OrdinalIgnoreCase))
+
+            var request = new Request(webAuthenticatorOptions.CallbackUrl.GetLeftPart(UriPartial.Path));
+            MainThread.BeginInvokeOnMainThread(() =>
             {
-                using var response = await client.GetAsync(address);
-                if (response.Headers.Location != null && (int)response.StatusCode is >= 300 and < 400)
+                var previous = pending;
+                previous?.End(() => previous.Result.TrySetCanceled());
+                var activity = Platform.CurrentActivity;
+                if (activity == null)
                 {
-                    address = new Uri(address, response.Headers.Location);
-                    continue;
+                    request.Result.TrySetException(new InvalidOperationException("No activity to open the sign-in from."));
+                    return;
                 }
-                response.EnsureSuccessStatusCode();
-                var links = Link.Matches(await response.Content.ReadAsStringAsync())
-                    .Select(m => new Uri(address, WebUtility.HtmlDecode(m.Groups[1].Value)))
-                    .ToList();
-                address = (OnPage == null ? null : await OnPage(address, links)) ?? throw new TaskCanceledException("The sign-in was left on its page.");
-            }
-            var properties = new Dictionary<string, string>();
-            foreach (var part in new[] { address.Query, address.Fragment })
+
+                pending = request;
+                ActivityThread.Application.RegisterActivityLifecycleCallbacks(request);
+                activity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(address.AbsoluteUri)));
+            });
+            return request.Result.Task;
+        }
+    }
+
+    // A sign-in waiting for its callback; an activity resuming before it comes means the person left the browser.
+    private sealed class Request(string callback) : Application.IActivityLifecycleCallbacks
+    {
+        public string Callback { get; } = callback;
+
+        public TaskCompletionSource<WebAuthenticatorResult> Result { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
+
+        public void OnActivityResumed(Activity activity) => End(() => Result.TrySetCanceled());
+
+        public void End(Action outcome)
+        {
+            ActivityThread.Application?.UnregisterActivityLifecycleCallbacks(this);
+            if (pending == this)
             {
-                var values = HttpUtility.ParseQueryString(part.TrimStart('#'));
-                foreach (var key in values.AllKeys.Where(k => k != null))
-                {
-                    properties[key] = values[key];
-                }
+                pending = null;
             }
-            return new WebAuthenticatorResult(properties);
+
+            outcome();
         }
     }
 }

@@ -180,6 +180,7 @@ public partial class Activity : Context
 
         OnResume();
         State = LifecycleState.Resumed;
+        ActivityThread.Application?.DispatchActivityResumed(this);
         if (!Window.DecorView.IsAttachedToWindow)
         {
             Window.DecorView.DispatchAttachedToWindow();

@@ -27,7 +27,7 @@ public static partial class ActivityThread
     // The dialogs on screen, the last on top.
     public static IReadOnlyList<Dialog> Dialogs => dialogs;
 
-    // Intents no activity of the app takes (a web page to view...), as another app would get them.
+    // Intents nothing on the phone takes (the store, a phone call...), as another app would get them.
     public static IReadOnlyList<Intent> ExternalIntents => externalIntents;
 
     // As the phone's screen does before a frame: each window is measured on the screen (a dialog at most the screen) and laid out.
@@ -51,6 +51,7 @@ public static partial class ActivityThread
         externalIntents.Clear();
         grantedPermissions.Clear();
         PendingIntent.Clear();
+        ResetBrowser();
         Manifest = AppManifest.Read(Path.Combine(appFolder, "AndroidManifest.xml"), app);
         Resources.Load(Path.Combine(appFolder, "Resources"));
         services[Context.AlarmService] = new AlarmManager();
@@ -84,6 +85,7 @@ public static partial class ActivityThread
         stack.Clear();
         dialogs.Clear();
         externalIntents.Clear();
+        ResetBrowser();
         Manifest = null;
     }
 
@@ -116,7 +118,7 @@ public static partial class ActivityThread
 
         if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component))
         {
-            if (!KeepRequest(intent, caller, requestCode))
+            if (!KeepRequest(intent, caller, requestCode) && !OpenBrowser(intent))
             {
                 externalIntents.Add(intent);
             }
@@ -163,6 +165,7 @@ public static partial class ActivityThread
         created.PerformCreate();
         if (created.IsFinishing)
         {
+            previous?.PerformRestartIfStopped();
             previous?.PerformResume();
             return;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the app's application object, whose context the app reaches from anywhere.
+// Stand-in for the Android platform on this machine: the app's application object, whose context the app reaches from anywhere; it tells those registered of activities resuming.
 using Android.Content;
 using Android.Runtime;
 
@@ -25,5 +25,19 @@ public class Application : Context
 
     public virtual void OnCreate()
     {
+    }
+
+    private readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new();
+
+    public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Add(callback);
+
+    public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Remove(callback);
+
+    internal void DispatchActivityResumed(Activity activity) => lifecycleCallbacks.ToList().ForEach(c => c.OnActivityResumed(activity));
+
+    // Told of the app's activities coming to the front.
+    public interface IActivityLifecycleCallbacks
+    {
+        void OnActivityResumed(Activity activity);
     }
 }

@@ -9,6 +9,7 @@ public partial class RecyclerView : ViewGroup
 {
     private readonly List<ViewHolder> holders = new();
     private Adapter adapter;
+    private bool populateRequested;
 
     public RecyclerView(Context context) : base(context)
     {
@@ -22,14 +23,14 @@ public partial class RecyclerView : ViewGroup
     {
         if (adapter != null)
         {
-            adapter.DataSetChanged -= Populate;
+            adapter.DataSetChanged -= RequestPopulate;
             adapter.ItemChanged -= Rebind;
         }
 
         adapter = value;
         if (adapter != null)
         {
-            adapter.DataSetChanged += Populate;
+            adapter.DataSetChanged += RequestPopulate;
             adapter.ItemChanged += Rebind;
         }
 
@@ -40,6 +41,24 @@ public partial class RecyclerView : ViewGroup
     public int GetChildLayoutPosition(View child) => holders.FindIndex(h => h.ItemView == child);
 
     protected override void OnLayout(bool changed, int l, int t, int r, int b) => LayoutChildrenAtMargins();
+
+    // As on Android, a changed data set is laid out again on a later pass of the main looper, not inside the change.
+    private void RequestPopulate()
+    {
+        if (Android.OS.Looper.MainLooper == null)
+        {
+            Populate();
+        }
+        else if (!populateRequested)
+        {
+            populateRequested = true;
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+            {
+                populateRequested = false;
+                Populate();
+            });
+        }
+    }
 
     private void Populate()
     {
