@@ -19,6 +19,8 @@ public sealed class AppServerFixture : IDisposable
 {
     private readonly Microsoft.AspNetCore.Builder.WebApplication app = Server.Start("http://127.0.0.1:5080");
 
+    public ServerState State => app.Services.GetRequiredService<ServerState>();
+
     public void Dispose() => app.StopAsync().GetAwaiter().GetResult();
 }
 
