@@ -13,6 +13,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using Google.Android.Material.Navigation;
+using Google.Android.Material.TextField;
 using Microsoft.Maui.Storage;
 using ReactiveUI;
 
@@ -52,6 +53,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         set => MediaStore.Folder = value == null ? null : Path.GetFullPath(value);
     }
 
+    // The file of the phone's contacts (a JSON list of { "name", "firstName", "lastName", "company", "addresses": [{ "street", "pobox", "city", "region", "postcode", "country" }] }); none, no contacts.
+    public string ContactsFile
+    {
+        get => ContactsContract.File;
+        set => ContactsContract.File = value == null ? null : Path.GetFullPath(value);
+    }
+
     // What the app threw on its main thread: on a phone, each would have closed it.
     public IReadOnlyList<Exception> Crashes => crashes;
 
@@ -59,7 +67,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public Dialog Dialog => ActivityThread.Dialogs.LastOrDefault(d => d.IsShowing);
 
-    // The window in front: the top dialog, or the activity's; none of the app's while the camera or the photo picker is open over it.
+    // The window in front: the top dialog, or the activity's; none of the app's while the camera or a picker is open over it.
     public View Window => ActivityThread.PendingRequest != null ? null : Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
 
     // Starts the app on this thread, which becomes its main thread, and runs it until it is idle.
@@ -176,6 +184,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         else
         {
             var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault();
+            if (view is TextInputLayout { EditText: { } field })
+            {
+                // The field fills its text input layout: the finger lands on it.
+                view = field;
+            }
+
             while (view != null && !view.PerformClick())
             {
                 view = view.Parent as View;
@@ -233,7 +247,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The back key: an open camera or photo picker is cancelled, a dialog in front too, else the activity hears it.
+    // The back key: an open camera or picker is cancelled, a dialog in front too, else the activity hears it.
     public void Back()
     {
         if (ActivityThread.PendingRequest != null)
@@ -276,12 +290,20 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The person picks item n (from 1, as the screen lists them) of the open photo picker: the app gets its content URI.
+    // The person picks item n (from 1, as the screen lists them) of the open photo picker or contact picker: the app gets its content URI.
     public void Pick(int n)
     {
+        if (ActivityThread.PendingRequest?.Action == Android.Content.Intent.ActionPick)
+        {
+            _ = ContactsContract.All().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The contact picker has no contact {n}.");
+            ActivityThread.Answer(Result.Ok, new Android.Content.Intent((string)null, ContactsContract.UriOf(n)));
+            RunUntilIdle();
+            return;
+        }
+
         if (ActivityThread.PendingRequest?.Action != MediaStore.ActionPickImages)
         {
-            throw new InvalidOperationException("The photo picker is not open.");
+            throw new InvalidOperationException("Neither the photo picker nor the contact picker is open.");
         }
 
         var item = PickerItems().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The photo picker has no item {n}.");
@@ -289,27 +311,56 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
+    // The person sets the phone's date and time (null: back on this host's clock); the app's alarms that a later clock passes go off.
+    public void SetClock(DateTime? time)
+    {
+        ActivityThread.SetClock(time == null ? null : new DateTimeOffset(time.Value));
+        RunUntilIdle();
+    }
+
+    // The person taps notification n (from 1, as the screen lists them).
+    public void TapNotification(int n)
+    {
+        ActivityThread.Tap(ActivityThread.Notifications.ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"There is no notification {n}."));
+        RunUntilIdle();
+    }
+
+    // The person opens an address (typed, or a link in another app): the app's activity whose filter takes it, or else the app that would.
+    public void Open(string address)
+    {
+        ActivityThread.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(address)).AddFlags(Android.Content.ActivityFlags.NewTask), null, -1);
+        RunUntilIdle();
+    }
+
     // The media store's items the open photo picker shows: those of the type it was asked for (images, videos), or all.
     private static IEnumerable<MediaStore.Item> PickerItems()
         => MediaStore.Items().Where(i => ActivityThread.PendingRequest?.Type switch { "image/*" => !i.IsVideo, "video/*" => i.IsVideo, _ => true });
 
-    // The person leaves the open camera or photo picker without taking or picking anything.
+    // The person leaves the open camera or picker without taking or picking anything.
     public void Cancel()
     {
         if (ActivityThread.PendingRequest == null)
         {
-            throw new InvalidOperationException("Neither the camera nor the photo picker is open.");
+            throw new InvalidOperationException("Neither the camera nor a picker is open.");
         }
 
         ActivityThread.Answer(Result.Canceled, null);
         RunUntilIdle();
     }
 
-    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera or photo picker open over the app.
+    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera or a picker open over the app; then the posted notifications.
     public string Screen()
     {
         var screen = new StringBuilder();
-        if (ActivityThread.PendingRequest is { } request)
+        if (ActivityThread.PendingRequest is { Action: Android.Content.Intent.ActionPick })
+        {
+            screen.AppendLine("(the contact picker is open: pick <n>, cancel)");
+            foreach (var (contact, n) in ContactsContract.All().Select((contact, i) => (contact, i + 1)))
+            {
+                screen.AppendLine($"  {n} {contact.DisplayName}");
+            }
+        }
+        else if (ActivityThread.PendingRequest is { } request)
         {
             screen.AppendLine(request.Action == MediaStore.ActionPickImages ? "(the photo picker is open: pick <n>, cancel)" : $"(the {(request.Action == MediaStore.ActionVideoCapture ? "video " : string.Empty)}camera is open: camera <file>, cancel)");
             if (request.Action == MediaStore.ActionPickImages)
@@ -344,6 +395,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         foreach (var intent in ActivityThread.ExternalIntents)
         {
             screen.AppendLine($"(opened outside the app: {intent.Action} {intent.Data})");
+        }
+
+        foreach (var (notification, n) in ActivityThread.Notifications.Select((notification, i) => (notification, i + 1)))
+        {
+            screen.AppendLine($"(notification {n}: \"{notification.Title}\" \"{notification.Text}\")");
         }
 
         foreach (var crash in crashes)
@@ -390,8 +446,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             case CompoundButton check:
                 parts.Add($"[{(check.Checked ? "x" : " ")}] \"{check.Text}\"");
                 break;
-            case TextView text when !string.IsNullOrEmpty(text.Text) || id != null:
+            case TextView text when !string.IsNullOrEmpty(text.Text) || id != null || text.Error != null:
                 parts.Add($"\"{text.Text}\"");
+                if (text.Error != null)
+                {
+                    parts.Add($"(error: {text.Error})");
+                }
+
                 break;
             case ImageView image when image.ImageResource != 0:
                 parts.Add($"<{Resources().GetResourceEntryName(image.ImageResource)}>");

@@ -1,10 +1,10 @@
-// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions] [--media <folder of photos and videos>]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
+// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions] [--media <folder of photos and videos>] [--contacts <JSON file of contacts>]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
 using Android.App;
 using Device;
 
 if (args.Length == 0 || args[0].StartsWith("--"))
 {
-    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions] [--media <folder of the phone's photos and videos>]");
+    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions] [--media <folder of the phone's photos and videos>] [--contacts <JSON file of the phone's contacts>]");
     return 2;
 }
 
@@ -15,9 +15,14 @@ if (Array.IndexOf(args, "--media") is var media and > 0 && media + 1 < args.Leng
     phone.MediaFolder = args[media + 1];
 }
 
+if (Array.IndexOf(args, "--contacts") is var contacts and > 0 && contacts + 1 < args.Length)
+{
+    phone.ContactsFile = args[contacts + 1];
+}
+
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | wait | screen | quit";
+const string Help = "commands: tap <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | date <yyyy-mm-dd> [hh:mm] | notification <n> | open <address> | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -62,6 +67,18 @@ while (Console.ReadLine() is { } line)
                 break;
             case "cancel":
                 phone.Cancel();
+                break;
+            case "date" when words.Length is 2 or 3:
+                // A date alone moves the clock to that day's last minute: all the day's alarms go off.
+                var time = DateTime.ParseExact(string.Join(' ', words.Skip(1)), new[] { "yyyy-MM-dd", "yyyy-MM-dd HH:mm" }, System.Globalization.CultureInfo.InvariantCulture);
+                phone.SetClock(words.Length == 2 ? time.AddDays(1).AddMinutes(-1) : time);
+                Console.WriteLine($"(the phone's clock: {ActivityThread.Now:yyyy-MM-dd HH:mm})");
+                break;
+            case "notification" when words.Length == 2:
+                phone.TapNotification(int.Parse(words[1]));
+                break;
+            case "open" when words.Length == 2:
+                phone.Open(words[1]);
                 break;
             case "back":
                 phone.Back();

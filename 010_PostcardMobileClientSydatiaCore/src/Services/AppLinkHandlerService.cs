@@ -130,7 +130,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
                     }
                     else
                     {
-                        AppLinkOpener.OpenBCMC(urlStr);
+                        AppLinkOpener.OpenBCMC(uri.AbsoluteUri);
                     }
                 }
                 catch (Exception ex)

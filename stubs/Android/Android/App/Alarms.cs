@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: alarms and notifications, recorded for the host to show and deliver.
+// Stand-in for the Android platform on this machine: alarms and notifications, recorded for the host to show and deliver; an alarm goes off when the phone's clock passes its time, a pending intent is sent as the system sends it.
 using Android.Content;
 
 namespace Android.App;
@@ -16,6 +16,16 @@ public class AlarmManager : Java.Lang.Object
     }
 
     public void Cancel(PendingIntent operation) => alarms.RemoveAll(a => a.Operation == operation);
+
+    // The phone's clock moved from one time to a later one: each alarm whose time it passed goes off once, the earliest first.
+    internal void GoOff(long fromMillis, long toMillis)
+    {
+        foreach (var alarm in alarms.Where(a => a.TriggerAtMillis > fromMillis && a.TriggerAtMillis <= toMillis).OrderBy(a => a.TriggerAtMillis).ToList())
+        {
+            alarms.Remove(alarm);
+            alarm.Operation.Send();
+        }
+    }
 }
 
 public enum AlarmType
@@ -41,6 +51,8 @@ public class NotificationManager : Java.Lang.Object
     public void DeleteNotificationChannel(string channelId) => channels.Remove(channelId);
 
     public void Notify(int id, Notification notification) => notifications[id] = notification;
+
+    internal void Cancel(int id) => notifications.Remove(id);
 }
 
 public class NotificationChannel : Java.Lang.Object
@@ -67,11 +79,12 @@ public enum NotificationImportance
 // What a notification shows, and the intent it starts when tapped.
 public class Notification : Java.Lang.Object
 {
-    public Notification(string title, string text, PendingIntent contentIntent)
+    public Notification(string title, string text, PendingIntent contentIntent, bool autoCancel)
     {
         Title = title;
         Text = text;
         ContentIntent = contentIntent;
+        AutoCancel = autoCancel;
     }
 
     public string Title { get; }
@@ -79,6 +92,9 @@ public class Notification : Java.Lang.Object
     public string Text { get; }
 
     public PendingIntent ContentIntent { get; }
+
+    // Whether tapping it takes it away.
+    public bool AutoCancel { get; }
 }
 
 // An intent the system fires later for the app: the same kind, request code and target give the same pending intent.
@@ -104,6 +120,19 @@ public sealed class PendingIntent : Java.Lang.Object
     public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Get(false, requestCode, intent, flags);
 
     public void Cancel() => live.Remove(this);
+
+    // The system sends it: a broadcast reaches its receiver, an activity starts (in the app's task, as from outside an activity).
+    internal void Send()
+    {
+        if (Broadcast)
+        {
+            ActivityThread.SendBroadcast(Intent);
+        }
+        else
+        {
+            ActivityThread.StartActivity(Intent.AddFlags(ActivityFlags.NewTask), null, -1);
+        }
+    }
 
     // A new app process starts with none.
     internal static void Clear() => live.Clear();

@@ -21,6 +21,7 @@ public sealed class AppManifest
             .SelectMany(e => e.Elements("intent-filter").Where(f => f.Elements("action").Any(a => (string)a.Attribute(Android + "name") == "android.intent.action.VIEW"))
                 .SelectMany(f => f.Elements("data").Select(d => (Scheme: (string)d.Attribute(Android + "scheme"), Host: (string)d.Attribute(Android + "host"), Type: TypeOf((string)e.Attribute(Android + "name"), assembly)))))
             .Where(l => l.Type != null).ToList() ?? new();
+        Receivers = application?.Elements("receiver").Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).Where(t => t != null).ToHashSet() ?? new();
         Launcher = application?.Elements("activity")
             .Where(e => e.Descendants("category").Any(c => (string)c.Attribute(Android + "name") == "android.intent.category.LAUNCHER"))
             .Select(e => TypeOf((string)e.Attribute(Android + "name"), assembly)).FirstOrDefault();
@@ -36,6 +37,9 @@ public sealed class AppManifest
 
     // The activities the app declares, with how each starts.
     public IReadOnlyDictionary<Type, ActivityInfo> Activities { get; }
+
+    // The broadcast receivers the app declares.
+    public IReadOnlySet<Type> Receivers { get; }
 
     // The addresses the activities' VIEW intent filters take (a scheme, with or without a host).
     private List<(string Scheme, string Host, Type Type)> Links { get; }

@@ -1,4 +1,5 @@
-// Stand-in for the Android platform on this machine: queries of the phone's media store, the one content provider here (the projected columns, in the order asked); a URI of another provider answers null, as Android does.
+// Stand-in for the Android platform on this machine: queries of the phone's providers, its media store and its contacts (the projected columns, in the order asked, of the rows whose columns equal the selection's arguments); a URI of another provider answers null, as Android does.
+using System.Globalization;
 using Android.Database;
 using Android.Provider;
 
@@ -8,21 +9,23 @@ public partial class ContentResolver
 {
     public ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
     {
-        if (MediaStore.Rows(uri) is not { } table)
+        if ((MediaStore.Rows(uri) ?? ContactsContract.Rows(uri)) is not { } table)
         {
             return null;
         }
 
-        if (selection != null)
-        {
-            throw new NotSupportedException("The media store here answers queries without a selection.");
-        }
-
         int ColumnIndex(string column) => Array.IndexOf(table.Columns, column) is var index and >= 0 ? index : throw new Java.Lang.IllegalArgumentException($"Invalid column {column}");
 
+        var terms = (selection ?? string.Empty).Split(" AND ", StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        if (terms.Any(t => !t.EndsWith("= ?", StringComparison.Ordinal)))
+        {
+            throw new NotSupportedException("The providers here answer selections of the form \"column = ? AND column = ?\".");
+        }
+
+        var filters = terms.Select((t, i) => (Index: ColumnIndex(t[..t.IndexOf('=')].Trim()), Value: selectionArgs[i])).ToList();
         var columns = projection ?? table.Columns;
         var indexes = columns.Select(ColumnIndex).ToArray();
-        IEnumerable<object[]> rows = table.Rows;
+        var rows = table.Rows.Where(row => filters.All(f => Convert.ToString(row[f.Index], CultureInfo.InvariantCulture) == f.Value));
         IOrderedEnumerable<object[]> ordered = null;
         foreach (var term in (sortOrder ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
         {

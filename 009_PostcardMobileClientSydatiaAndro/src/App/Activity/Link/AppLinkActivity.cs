@@ -11,6 +11,13 @@ using Quaritro.Xamarin.CrossPlatform;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Link
 {
+    [Activity(Exported = true, NoHistory = true, ScreenOrientation = ScreenOrientation.Portrait)]
+    [IntentFilter(
+        new[] { Intent.ActionView },
+        DataScheme = "be.sydatia.mobilepostcard",
+        DataHosts = new[] { "video" },
+        Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable }
+    )]
     public class AppLinkActivity : global::Android.App.Activity
     {
         private IApplicationNavigationService? _applicationNavigationService;

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the app's fonts (Resources/font: a font file, or a font family XML whose first font is taken), the framework ids looked up by name, and a theme's styled attributes.
+// Stand-in for the Android platform on this machine: the app's fonts (Resources/font: a font file, or a font family XML whose first font is taken), the framework ids looked up by name (and their names), and a theme's styled attributes.
 using System.Xml.Linq;
 using Android.Graphics;
 using Android.Util;
@@ -46,6 +46,15 @@ public partial class Resources
     {
         ("id", "year") => Widget.DatePicker.YearId,
         _ => 0,
+    };
+
+    // The "package:type/name" of the framework's internal ids the phone shows by name.
+    private static string FrameworkName(int id) => id switch
+    {
+        Widget.DatePicker.MonthId => "android:id/month",
+        Widget.DatePicker.DayId => "android:id/day",
+        Widget.DatePicker.YearId => "android:id/year",
+        _ => null,
     };
 
     public sealed class Theme : Java.Lang.Object

@@ -70,8 +70,8 @@ public partial class Resources : Java.Lang.Object
     public int GetIdentifier(string name, string defType, string defPackage)
         => defPackage == "android" ? FrameworkIdentifier(name, defType) : name != null && ids.TryGetValue((defType, name), out var id) ? id : 0;
 
-    // The "type/name" of an id, or null for an id the app does not define.
-    public string GetResourceName(int id) => names.TryGetValue(id, out var entry) ? $"{ActivityThread.Manifest.Package}:{entry.Type}/{entry.Name}" : null;
+    // The "package:type/name" of an id, or null for an id neither the app nor the framework names.
+    public string GetResourceName(int id) => names.TryGetValue(id, out var entry) ? $"{ActivityThread.Manifest.Package}:{entry.Type}/{entry.Name}" : FrameworkName(id);
 
     public string GetResourceEntryName(int id) => names.TryGetValue(id, out var entry) ? entry.Name : throw new NotFoundException(id);
 

@@ -27,6 +27,7 @@ public class NotificationCompat : Java.Lang.Object
         private string title;
         private string text;
         private PendingIntent contentIntent;
+        private bool autoCancel;
 
         public Builder(Context context, string channelId)
         {
@@ -48,7 +49,11 @@ public class NotificationCompat : Java.Lang.Object
 
         public Builder SetPriority(int priority) => this;
 
-        public Builder SetAutoCancel(bool autoCancel) => this;
+        public Builder SetAutoCancel(bool autoCancel)
+        {
+            this.autoCancel = autoCancel;
+            return this;
+        }
 
         public Builder SetContentIntent(PendingIntent intent)
         {
@@ -56,6 +61,6 @@ public class NotificationCompat : Java.Lang.Object
             return this;
         }
 
-        public Notification Build() => new(title, text, contentIntent);
+        public Notification Build() => new(title, text, contentIntent, autoCancel);
     }
 }
