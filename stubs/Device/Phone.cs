@@ -13,6 +13,7 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using Google.Android.Material.Navigation;
+using Google.Android.Material.TextField;
 using Microsoft.Maui.Storage;
 using ReactiveUI;
 
@@ -57,6 +58,13 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         set => MediaStore.Folder = value == null ? null : Path.GetFullPath(value);
     }
 
+    // The file of the phone's contacts (a JSON list of { "name", "firstName", "lastName", "company", "addresses": [{ "street", "pobox", "city", "region", "postcode", "country" }] }); none, no contacts.
+    public string ContactsFile
+    {
+        get => ContactsContract.File;
+        set => ContactsContract.File = value == null ? null : Path.GetFullPath(value);
+    }
+
     // What the app threw on its main thread: on a phone, each would have closed it.
     public IReadOnlyList<Exception> Crashes => crashes;
 
@@ -64,7 +72,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public Dialog Dialog => ActivityThread.Dialogs.LastOrDefault(d => d.IsShowing);
 
-    // The window in front: the top dialog, or the activity's; none of the app's while the camera, the photo picker or the browser is open over it.
+    // The window in front: the top dialog, or the activity's; none of the app's while the camera, a picker or the browser is open over it.
     public View Window => ActivityThread.PendingRequest != null || ActivityThread.Browser != null ? null : Dialog?.Window.DecorView ?? Activity?.Window.DecorView;
 
     // Starts the app on this thread, which becomes its main thread, and runs it until it is idle.
@@ -277,7 +285,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The back key: an open camera or photo picker is cancelled, the browser left, a dialog in front closed, else the activity hears it.
+    // The back key: an open camera or picker is cancelled, the browser left, a dialog in front closed, else the activity hears it.
     public void Back()
     {
         if (ActivityThread.PendingRequest != null)
@@ -327,12 +335,20 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The person picks item n (from 1, as the screen lists them) of the open photo picker: the app gets its content URI.
+    // The person picks item n (from 1, as the screen lists them) of the open photo picker or contact picker: the app gets its content URI.
     public void Pick(int n)
     {
+        if (ActivityThread.PendingRequest?.Action == Android.Content.Intent.ActionPick)
+        {
+            _ = ContactsContract.All().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The contact picker has no contact {n}.");
+            ActivityThread.Answer(Result.Ok, new Android.Content.Intent((string)null, ContactsContract.UriOf(n)));
+            RunUntilIdle();
+            return;
+        }
+
         if (ActivityThread.PendingRequest?.Action != MediaStore.ActionPickImages)
         {
-            throw new InvalidOperationException("The photo picker is not open.");
+            throw new InvalidOperationException("Neither the photo picker nor the contact picker is open.");
         }
 
         var item = PickerItems().ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"The photo picker has no item {n}.");
@@ -340,27 +356,56 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
+    // The person sets the phone's date and time (null: back on this host's clock); the app's alarms that a later clock passes go off.
+    public void SetClock(DateTime? time)
+    {
+        ActivityThread.SetClock(time == null ? null : new DateTimeOffset(time.Value));
+        RunUntilIdle();
+    }
+
+    // The person taps notification n (from 1, as the screen lists them).
+    public void TapNotification(int n)
+    {
+        ActivityThread.Tap(ActivityThread.Notifications.ElementAtOrDefault(n - 1) ?? throw new InvalidOperationException($"There is no notification {n}."));
+        RunUntilIdle();
+    }
+
+    // The person opens an address (typed, or a link in another app): the app's activity whose filter takes it, or else the app that would.
+    public void Open(string address)
+    {
+        ActivityThread.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(address)).AddFlags(Android.Content.ActivityFlags.NewTask), null, -1);
+        RunUntilIdle();
+    }
+
     // The media store's items the open photo picker shows: those of the type it was asked for (images, videos), or all.
     private static IEnumerable<MediaStore.Item> PickerItems()
         => MediaStore.Items().Where(i => ActivityThread.PendingRequest?.Type switch { "image/*" => !i.IsVideo, "video/*" => i.IsVideo, _ => true });
 
-    // The person leaves the open camera or photo picker without taking or picking anything.
+    // The person leaves the open camera or picker without taking or picking anything.
     public void Cancel()
     {
         if (ActivityThread.PendingRequest == null)
         {
-            throw new InvalidOperationException("Neither the camera nor the photo picker is open.");
+            throw new InvalidOperationException("Neither the camera nor a picker is open.");
         }
 
         ActivityThread.Answer(Result.Canceled, null);
         RunUntilIdle();
     }
 
-    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera, the photo picker or the browser (its page's heading and links) open over the app.
+    // The screen as text: the activity, its action bar, the visible views by id name with their text and state, lists' items, navigation bars, dialogs; or the camera, a picker or the browser (its page's heading and links) open over the app; then the posted notifications.
     public string Screen()
     {
         var screen = new StringBuilder();
-        if (ActivityThread.PendingRequest is { } request)
+        if (ActivityThread.PendingRequest is { Action: Android.Content.Intent.ActionPick })
+        {
+            screen.AppendLine("(the contact picker is open: pick <n>, cancel)");
+            foreach (var (contact, n) in ContactsContract.All().Select((contact, i) => (contact, i + 1)))
+            {
+                screen.AppendLine($"  {n} {contact.DisplayName}");
+            }
+        }
+        else if (ActivityThread.PendingRequest is { } request)
         {
             screen.AppendLine(request.Action == MediaStore.ActionPickImages ? "(the photo picker is open: pick <n>, cancel)" : $"(the {(request.Action == MediaStore.ActionVideoCapture ? "video " : string.Empty)}camera is open: camera <file>, cancel)");
             if (request.Action == MediaStore.ActionPickImages)
@@ -404,6 +449,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         foreach (var intent in ActivityThread.ExternalIntents)
         {
             screen.AppendLine($"(opened outside the app: {intent.Action} {intent.Data})");
+        }
+
+        foreach (var (notification, n) in ActivityThread.Notifications.Select((notification, i) => (notification, i + 1)))
+        {
+            screen.AppendLine($"(notification {n}: \"{notification.Title}\" \"{notification.Text}\")");
         }
 
         foreach (var crash in crashes)
