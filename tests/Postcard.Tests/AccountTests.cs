@@ -192,7 +192,7 @@ public class AccountTests : PhoneTests, IDisposable
         Assert.Equal("Please complete your profile to continue.", phone.Find<TextView>("tvBody").Text);
         phone.Tap("btn_Action_One");
         Assert.Null(phone.Dialog);
-        Assert.IsType<HomeActivity>(phone.Activity);
+        Assert.IsType<Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account.EditAccountActivity>(phone.Activity);
         Assert.Empty(phone.Crashes);
     }
 
@@ -212,9 +212,11 @@ public class AccountTests : PhoneTests, IDisposable
             Assert.IsType<SettingsActivity>(phone.Activity);
         }
 
+        phone.Tap("My account");
+        Assert.IsType<Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account.AccountActivity>(phone.Activity);
+        phone.Back();
         phone.Tap("Video");
         phone.Tap("Helpdesk");
-        phone.Tap("My account");
         Assert.IsType<SettingsActivity>(phone.Activity);
         Assert.Empty(ActivityThread.ExternalIntents);
         phone.Tap("1.0.0 (1)");
@@ -240,5 +242,35 @@ public class AccountTests : PhoneTests, IDisposable
         Assert.Equal(L.external_link_delete_my_account, ActivityThread.Browser.Address.AbsoluteUri);
         phone.Back();
         Assert.Equal(SignedIn, SettingsItems(phone));
+    }
+    [Fact]
+    public void ReturnAddress_IsRefusedEmpty_ThenSetAndChanged_FromTheAccount()
+    {
+        var phone = SignInAnn();
+        phone.Tap("My account");
+        phone.Tap("account_edit");
+        phone.Tap("edit_account_return_address");
+        phone.Tap("validateButton");
+        Assert.Contains("! Please enter a street.", phone.Screen());
+
+        phone.Type("firstname_field", "Ann");
+        phone.Type("lastname_field", "Peeters");
+        phone.Type("street_field", "Rue Neuve");
+        phone.Type("street_number_field", "5");
+        phone.Tap("city_field");
+        phone.Tap("BRUXELLES");
+        phone.Tap("validateButton");
+        phone.Tap("edit_account_save");
+        Assert.StartsWith("Ann Peeters\nRue Neuve 5\n1000 BRUXELLES", phone.Find<TextView>("account_return_address").Text);
+
+        phone.Tap("account_edit");
+        phone.Tap("edit_account_return_address");
+        phone.Type("street_number_field", "7");
+        phone.Tap("validateButton");
+        phone.Tap("edit_account_save");
+
+        var saved = Off(() => Service<IPostcardClient>().Account.UserInfosAsync(3)).ReturnAddress;
+        Assert.Equal(("Rue Neuve", "7", "1000", "BRUXELLES"), (saved.Street, saved.Number, saved.PostalCode, saved.City));
+        Assert.Empty(phone.Crashes);
     }
 }

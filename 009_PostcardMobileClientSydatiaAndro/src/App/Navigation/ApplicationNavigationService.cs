@@ -2,6 +2,7 @@ using Android.Content;
 using AndroidX.Fragment.App;
 using Newtonsoft.Json;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Birthday;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
@@ -75,10 +76,10 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => Open<SignInWelcomeActivity>(context, viewModel, activityFlags);
 
     public void OpenAccount(Context context, AccountViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<AccountActivity>(context, viewModel, activityFlags);
 
     public void OpenEditAccount(Context context, EditAccountViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<EditAccountActivity>(context, viewModel, activityFlags);
 
     public void OpenReturnAddress(Context context, ReturnAddressViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => Open<ReturnAddressActivity>(context, viewModel, activityFlags);
