@@ -273,4 +273,37 @@ public class AccountTests : PhoneTests, IDisposable
         Assert.Equal(("Rue Neuve", "7", "1000", "BRUXELLES"), (saved.Street, saved.Number, saved.PostalCode, saved.City));
         Assert.Empty(phone.Crashes);
     }
+
+    [Fact]
+    public void Credits_AreRefusedForAMalformedEmail_ThenTransferredToAnotherAccount()
+    {
+        var phone = SignInAnn();
+        var receiver = new Account { Id = 990, Email = "carol@example.org" };
+        lock (server.Lock)
+        {
+            server.Accounts.Add(receiver);
+            server.AccountByEmail("ann@example.org").NbCredits = 3;
+        }
+
+        try
+        {
+            phone.Tap("My account");
+            phone.Tap("account_credits_transfer");
+            phone.Type("credits_transfer_email", "not-an-email");
+            phone.Tap("credits_transfer_confirm");
+            Assert.Contains("! Please enter a valid email address.", phone.Screen());
+
+            phone.Type("credits_transfer_email", "carol@example.org");
+            phone.Tap("credits_transfer_confirm");
+            Assert.Equal(L.credits_transfer_alert_success_title, phone.Find<TextView>("tvTitle").Text);
+            Assert.Equal(3, receiver.NbCredits);
+        }
+        finally
+        {
+            lock (server.Lock)
+            {
+                server.Accounts.Remove(receiver);
+            }
+        }
+    }
 }

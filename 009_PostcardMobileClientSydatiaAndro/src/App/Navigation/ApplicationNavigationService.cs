@@ -5,6 +5,7 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Birthday;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
@@ -61,7 +62,7 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenCreditsTransfer(Context context, CreditsTransferViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<CreditsTransferActivity>(context, viewModel, activityFlags);
 
     public void OpenHistory(Context context, CardsHistoryViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => NotYetInTheApp();

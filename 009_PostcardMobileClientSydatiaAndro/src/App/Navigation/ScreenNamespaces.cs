@@ -1,5 +1,4 @@
 // The namespaces of the screens that later parts of the app bring, named by IApplicationNavigationService's usings; each goes once its screen is in the build.
-namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits { }
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload { }
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview { }
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.QRCode { }
