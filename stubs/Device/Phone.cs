@@ -212,13 +212,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
         else
         {
-            var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault()
-                ?? throw new InvalidOperationException($"No view {idName} on screen.");
-            var clicked = Walk(view, 0).Select(v => v.Item1).FirstOrDefault(v => v.PerformClick());
-            for (var parent = view.Parent as View; clicked == null && parent != null; parent = parent.Parent as View)
-            {
-                clicked = parent.PerformClick() ? parent : null;
-            }
+            Press(idName, index, v => v.PerformClick());
         }
 
         RunUntilIdle();
@@ -234,15 +228,20 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
     // A finger held on the view (by id name, or else by its text): the view, the first of its views, or else the nearest of its parents that takes a long click.
     public void Hold(string idName, int index = 1)
     {
+        Press(idName, index, v => v.PerformLongClick());
+        RunUntilIdle();
+    }
+
+    // The finger on the view (by id name, or else by its text): the view or the first of its views that takes the press, or else the nearest of its parents that does.
+    private void Press(string idName, int index, Func<View, bool> press)
+    {
         var view = Find(idName, index) ?? VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Text == idName).Skip(index - 1).FirstOrDefault()
             ?? throw new InvalidOperationException($"No view {idName} on screen.");
-        var held = Walk(view, 0).Select(v => v.Item1).FirstOrDefault(v => v.PerformLongClick());
-        for (var parent = view.Parent as View; held == null && parent != null; parent = parent.Parent as View)
+        var pressed = Walk(view, 0).Select(v => v.Item1).FirstOrDefault(press);
+        for (var parent = view.Parent as View; pressed == null && parent != null; parent = parent.Parent as View)
         {
-            held = parent.PerformLongClick() ? parent : null;
+            pressed = press(parent) ? parent : null;
         }
-
-        RunUntilIdle();
     }
 
     // A finger on item n (from 1) of a list: the item takes the click, or else the first of its views that does.

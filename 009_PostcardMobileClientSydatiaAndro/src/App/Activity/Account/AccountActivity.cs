@@ -1,6 +1,4 @@
-using Android.Views;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
-using Postcard.Mobile.Client.Sydatia.Android.App.Navigation;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Account;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Account;
@@ -15,8 +13,6 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account
     [Activity(Theme = "@style/MobilePostcard.Theme.Light.NoActionBar", ScreenOrientation = ScreenOrientation.Portrait)]
     public class AccountActivity : ToolbarActivity<AccountViewModel, AccountLocalizedModel, AccountCrossController>, IAccountCrossControllerDelegate
     {
-        private IApplicationNavigationService NavigationService => ServiceLocator.Current.GetRequiredService<IApplicationNavigationService>();
-
         TextView FullName { get; set; }
         TextView Email { get; set; }
         TextView Birthdate { get; set; }
@@ -55,9 +51,9 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account
             });
         }
 
-        public void TransferCredit() => NavigationService.OpenCreditsTransfer(this);
+        public void TransferCredit() => ApplicationNavigationService.OpenCreditsTransfer(this);
 
-        public void OnEdit() => NavigationService.OpenEditAccount(this);
+        public void OnEdit() => ApplicationNavigationService.OpenEditAccount(this);
 
         public void OnCancel() => Finish();
 

@@ -2,7 +2,6 @@ using Android.Runtime;
 using Google.Android.Material.TextField;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Android.App.Components.Activity;
-using Postcard.Mobile.Client.Sydatia.Android.App.Navigation;
 using Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Account;
 using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Account;
@@ -17,8 +16,6 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account
     [Activity(Theme = "@style/MobilePostcard.Theme.Light.NoActionBar", ScreenOrientation = ScreenOrientation.Portrait)]
     public class EditAccountActivity : ToolbarActivity<EditAccountViewModel, EditAccountLocalizedModel, EditAccountCrossController>, IEditAccountCrossControllerDelegate
     {
-        private IApplicationNavigationService NavigationService => ServiceLocator.Current.GetRequiredService<IApplicationNavigationService>();
-
         private ReturnAddressPicker _returnAddressPicker;
         private ReturnAddressPicker ReturnAddressPicker => _returnAddressPicker ??= new ReturnAddressPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.ActivityComponentWrapper)this);
 
