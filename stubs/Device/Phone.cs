@@ -191,7 +191,7 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
 
     public T Find<T>(string idName, int index = 1) where T : View => Find(idName, index) as T;
 
-    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked (or the first of its views that takes clicks, such as a text input layout's field, or else the nearest of its parents that does). In the browser, the page's link with that text (the nth one) is followed.
+    // A finger on the view (by id name, or else by its text): a menu item of the navigation bar or of the action bar is picked, any other view is clicked (or the first of its views that takes clicks, such as a text input layout's field, or else the nearest of its parents that does). In the browser, or a web view of the app, the page's link with that text (the nth one) is followed.
     public void Tap(string idName, int index = 1)
     {
         if (ActivityThread.Browser is { } page)
@@ -202,7 +202,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         }
 
         var id = Resources().GetIdentifier(idName, "id", null);
-        if (VisibleViews().Select(v => v.View).OfType<NavigationBarView>().FirstOrDefault(b => b.Menu.FindItem(id) != null) is { } bar)
+        if (VisibleViews().Select(v => v.View).OfType<Android.Webkit.WebView>().SelectMany(w => (w.Page?.Links ?? []).Where(l => l.Text == idName).Select(l => (w, l))).Skip(index - 1).FirstOrDefault() is ({ } web, { } link))
+        {
+            web.FollowLink(link);
+        }
+        else if (VisibleViews().Select(v => v.View).OfType<NavigationBarView>().FirstOrDefault(b => b.Menu.FindItem(id) != null) is { } bar)
         {
             bar.SelectedItemId = id;
         }
@@ -512,8 +516,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             case ViewPager pager:
                 parts.Add($"page {pager.CurrentItem + 1} of {pager.Adapter?.Count ?? 0}");
                 break;
-            case ProgressBar:
-                parts.Add("(busy)");
+            case Android.Webkit.WebView { Page: { } page } web:
+                parts.Add(web.Url + (page.Loading ? " (loading)" : page.Error != null ? $" (the page did not load: {page.Error})" : string.Empty)
+                    + string.Concat(new[] { page.Heading }.Concat(web.Paragraphs).Where(t => !string.IsNullOrEmpty(t)).Concat(page.Links.Select(link => $"link \"{link.Text}\"")).Select(t => $"\n    {t}")));
+                break;
+            case ProgressBar bar:
+                parts.Add(bar.Progress > 0 ? $"{bar.Progress}/{bar.Max}" : "(busy)");
                 break;
             default:
                 if (parts.Count == 1 && error == null)

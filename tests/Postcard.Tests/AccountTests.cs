@@ -7,6 +7,8 @@ using Postcard.Mobile.Api.Client;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
@@ -20,16 +22,13 @@ using L = Postcard.Mobile.Client.LocalizedStrings;
 
 namespace Postcard.Tests;
 
-/// <summary>Signing in and out, the terms, the profile alert and the settings, as a person does on the device against the replacement server's users (ann@example.org verified, bob@example.org not).</summary>
-public class AccountTests : PhoneTests, IDisposable
+/// <summary>A phone whose person signs in against the replacement server's users (ann@example.org verified, bob@example.org not); each test starts with none of their accounts.</summary>
+public abstract class SignInPhoneTests : PhoneTests, IDisposable
 {
-    private static readonly string[] SignedOut = { "Sign in", "Terms of use", "FAQ", "Tutorial", "1.0.0 (1)" };
-    private static readonly string[] SignedIn = { "My account", "Contacts", "Video", "Terms of use", "FAQ", "Tutorial", "Helpdesk", "Delete my account", "Sign out", "1.0.0 (1)" };
-
     private readonly string loginHint = WebAuthenticator.LoginHint;
-    private readonly ServerState server;
+    protected readonly ServerState server;
 
-    public AccountTests(AppServerFixture fixture)
+    protected SignInPhoneTests(AppServerFixture fixture)
     {
         server = fixture.State;
         ForgetTheUsers();
@@ -54,10 +53,10 @@ public class AccountTests : PhoneTests, IDisposable
     }
 
     // From Home, the "Menu" tab, "Sign in", then the welcome screen's button: the sign-in opens in the browser (or, with a login hint, goes straight on).
-    private Phone StartSignIn(string loginHint = null)
+    protected Phone StartSignIn(string loginHint = null, string media = null)
     {
         WebAuthenticator.LoginHint = loginHint;
-        var phone = Launch();
+        var phone = Launch(media);
         phone.Tap("splash_skip_button");
         phone.Tap("NavMenu");
         phone.Tap("Sign in");
@@ -67,21 +66,32 @@ public class AccountTests : PhoneTests, IDisposable
     }
 
     // Ann signs in with her login hint and accepts the terms the sign-in asks for: back on the settings.
-    private Phone SignInAnn()
+    protected Phone SignInAnn(string media = null)
     {
-        var phone = StartSignIn("ann@example.org");
+        var phone = StartSignIn("ann@example.org", media);
         phone.Tap("level_0_checkbox");
         phone.Tap("consents_button");
         Assert.IsType<SettingsActivity>(phone.Activity);
         return phone;
     }
 
-    private IEnumerable<string> SettingsItems(Phone phone) => phone.VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Id == Resource("label")).Select(t => t.Text);
-
-    private static T Service<T>() => ServiceLocator.Current.GetRequiredService<T>();
+    protected static T Service<T>() => ServiceLocator.Current.GetRequiredService<T>();
 
     // A call of the app's clients, off the phone's main thread (whose looper runs only while the phone does).
-    private static T Off<T>(Func<Task<T>> call) => Task.Run(call).GetAwaiter().GetResult();
+    protected static T Off<T>(Func<Task<T>> call) => Task.Run(call).GetAwaiter().GetResult();
+}
+
+/// <summary>Signing in and out, the terms, the profile alert and the settings, as a person does on the device against the replacement server's users (ann@example.org verified, bob@example.org not).</summary>
+public class AccountTests : SignInPhoneTests
+{
+    private static readonly string[] SignedOut = { "Sign in", "Terms of use", "FAQ", "Tutorial", "1.0.0 (1)" };
+    private static readonly string[] SignedIn = { "My account", "Contacts", "Video", "Terms of use", "FAQ", "Tutorial", "Helpdesk", "Delete my account", "Sign out", "1.0.0 (1)" };
+
+    public AccountTests(AppServerFixture fixture) : base(fixture)
+    {
+    }
+
+    private IEnumerable<string> SettingsItems(Phone phone) => phone.VisibleViews().Select(v => v.View).OfType<TextView>().Where(t => t.Id == Resource("label")).Select(t => t.Text);
 
     private static bool ShouldAcceptTerms() => Off(() => Service<IPostcardClient>().Account.UserInfosAsync(3)).GCU.ShouldAccept;
 
@@ -305,5 +315,42 @@ public class AccountTests : PhoneTests, IDisposable
                 server.Accounts.Remove(receiver);
             }
         }
+    }
+
+    [Fact]
+    public void Credits_ShowThePricesOnce_AndBuyingAsksForASignIn()
+    {
+        var phone = Launch();
+        phone.Tap("splash_skip_button");
+        phone.Tap("NavPostcard");
+        Assert.IsType<CreditsActivity>(phone.Activity);
+        Assert.Equal("Photo card: 1 credit(s)", phone.Find<TextView>("tvBodyOne").Text.Split('\n')[0]);
+        phone.Tap("btn_Action_One");
+        phone.Tap("NavHome");
+        phone.Tap("NavPostcard");
+        Assert.Null(phone.Dialog);
+
+        phone.Tap("credits_buy");
+        Assert.IsType<SignInWelcomeActivity>(phone.Activity);
+    }
+
+    [Fact]
+    public void Credits_TopUpPage_ShowsTheAccountsCredits_AndItsEndComesBackToTheCredits()
+    {
+        var phone = SignInAnn();
+        lock (server.Lock)
+        {
+            server.AccountByEmail("ann@example.org").NbCredits = 4;
+        }
+
+        phone.Tap("NavPostcard");
+        phone.Tap("btn_Action_One");
+        phone.Tap("credits_buy");
+        Assert.IsType<WebviewActivity>(phone.Activity);
+        Assert.Contains("4 credit(s).", phone.Screen());
+
+        phone.Tap("Back");
+        Assert.IsType<CreditsActivity>(phone.Activity);
+        Assert.Empty(phone.Crashes);
     }
 }

@@ -6,6 +6,9 @@ using Device;
 using Microsoft.Extensions.DependencyInjection;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview;
 using Postcard.Mobile.Client.Sydatia.Android.App.Video;
 using Postcard.Mobile.Client.Sydatia.Core.Interfaces;
 using Postcard.Mobile.Client.Sydatia.Core.Serialization;
@@ -21,15 +24,16 @@ using Quaritro.Xamarin.PhotoEditor.Transforms;
 using Quaritro.Xamarin.PhotoEditor.Transforms.Viewable;
 using SkiaSharp;
 using Xunit;
+using L = Postcard.Mobile.Client.LocalizedStrings;
 
 namespace Postcard.Tests;
 
 /// <summary>Making a postcard from Home, as a person does on the device, from a phone whose gallery holds a red and blue photo and a green one.</summary>
-public class MakingAPostcardTests : PhoneTests
+public class MakingAPostcardTests : SignInPhoneTests
 {
     private readonly string media;
 
-    public MakingAPostcardTests()
+    public MakingAPostcardTests(AppServerFixture fixture) : base(fixture)
     {
         media = Directory.CreateDirectory(System.IO.Path.Combine(Folder, "media")).FullName;
         Photo("red-blue.jpg", SKColors.Red, SKColors.Blue, DateTime.Now.AddHours(-2));
@@ -39,10 +43,10 @@ public class MakingAPostcardTests : PhoneTests
     private PostcardActivity Postcard(Phone phone) => Assert.IsType<PostcardActivity>(phone.Activity);
 
     // The photo card starts on customising; going back chooses its one-photo layout and opens the gallery (the video it then proposes is declined).
-    private Phone OpenPhotoCard()
+    private Phone OpenPhotoCard(Phone signedIn = null)
     {
-        var phone = Launch(media);
-        phone.Tap("splash_skip_button");
+        var phone = signedIn ?? Launch(media);
+        phone.Tap(signedIn == null ? "splash_skip_button" : "NavHome");
         phone.Tap("cellHomeCard_buttonSendCard");
         phone.Tap("go_previous");
         phone.Tap("btn_Action_Two");
@@ -50,9 +54,9 @@ public class MakingAPostcardTests : PhoneTests
     }
 
     // The gallery lists its "Photo" import first, then the phone's photos, newest first: item 3 is the red and blue one.
-    private Phone PhotoCardWithRedBluePhoto()
+    private Phone PhotoCardWithRedBluePhoto(Phone signedIn = null)
     {
-        var phone = OpenPhotoCard();
+        var phone = OpenPhotoCard(signedIn);
         phone.TapItem("recyclerViewMediaStore", 3);
         Assert.Equal("Customise card", phone.Find<TextView>("title").Text);
         return phone;
@@ -248,15 +252,9 @@ public class MakingAPostcardTests : PhoneTests
         Assert.InRange(Duration(video), 55, 58);
     }
 
-    [Fact]
-    public void Send_WithoutARecipient_Refuses_ThenGoesOnToTheRecipientsAndTheUpload()
+    // The card's back, its recipient John Doe typed in (Brussels found by its postal code).
+    private static void AddJohnDoe(Phone phone)
     {
-        var phone = PhotoCardWithRedBluePhoto();
-        phone.Tap("go_next");
-        phone.Tap("btn_Action_Two");
-        phone.Tap("sendButton");
-        Assert.Contains("No recipient", phone.Screen());
-        phone.Tap("btn_Action_One");
         phone.Tap("recipients");
         phone.Tap("addContact");
         phone.Tap("Enter manually");
@@ -272,12 +270,81 @@ public class MakingAPostcardTests : PhoneTests
         phone.Tap("btn_confirm");
         Assert.Equal("John Doe", phone.Find<TextView>("contact_name").Text);
         phone.Tap("action_done");
+    }
+
+    [Fact]
+    public void Send_WithoutARecipient_Refuses_ThenGoesOnToTheRecipientsAndTheUpload_WhichAsksForASignIn()
+    {
+        var phone = PhotoCardWithRedBluePhoto();
+        phone.Tap("go_next");
+        phone.Tap("btn_Action_Two");
+        phone.Tap("sendButton");
+        Assert.Contains("No recipient", phone.Screen());
+        phone.Tap("btn_Action_One");
+        AddJohnDoe(phone);
         var cardId = Postcard(phone).ViewModel.CardId!.Value;
         phone.Tap("sendButton");
 
-        Assert.IsType<HomeActivity>(phone.Activity);
-        var card = ServiceLocator.Current.GetRequiredService<ICardService>().FirstOrDefaultAsync(cardId).GetAwaiter().GetResult();
+        Assert.IsType<SignInWelcomeActivity>(phone.Activity);
+        var card = Service<ICardService>().FirstOrDefaultAsync(cardId).GetAwaiter().GetResult();
         Assert.Equal("Doe", Assert.Single(card.CardAddresses).Recipient.LastName);
+    }
+
+    // Signed in, the card with its recipient is sent: the upload makes its final image and sends it, and the server's payment page opens.
+    private Phone SendACard(out int cardId)
+    {
+        var phone = PhotoCardWithRedBluePhoto(SignInAnn(media));
+        phone.Tap("go_next");
+        phone.Tap("btn_Action_Two");
+        AddJohnDoe(phone);
+        cardId = Postcard(phone).ViewModel.CardId!.Value;
+        phone.Tap("sendButton");
+
+        Assert.IsType<WebviewActivity>(phone.Activity);
+        Assert.True(new FileInfo(Service<ICardFolderService>().GetFinalFilePathForCardAsync(cardId).GetAwaiter().GetResult()).Length > 38000);
+        return phone;
+    }
+
+    private int LastOrder()
+    {
+        lock (server.Lock)
+        {
+            return server.Orders.Keys.Max();
+        }
+    }
+
+    [Fact]
+    public void Send_UploadsTheCard_ThePaymentIsRefused_ThenTheCardIsSentAgainAndCanceled()
+    {
+        var phone = SendACard(out _);
+        var order = LastOrder();
+        Assert.Equal($"/en/Card/Pay/{order}", new Uri(phone.Find<Android.Webkit.WebView>("webview").Url).AbsolutePath);
+        Assert.Contains("1 card(s)", phone.Screen());
+
+        phone.Tap("Pay");
+        Assert.IsType<EndUploadActivity>(phone.Activity);
+        Assert.Equal(L.end_upload_card_refused_paid_subtitle, phone.Find<TextView>("end_upload_main_title").Text);
+
+        phone.Tap("end_upload_resend");
+        Assert.IsType<WebviewActivity>(phone.Activity);
+        Assert.True(LastOrder() > order);
+        phone.Tap("Cancel");
+        Assert.Equal(L.end_upload_card_canceled_paid_subtitle, phone.Find<TextView>("end_upload_main_title").Text);
+        phone.Tap("end_upload_back");
+        Assert.IsType<HomeActivity>(phone.Activity);
+        Assert.Empty(phone.Crashes);
+    }
+
+    [Fact]
+    public void Send_APaidOrder_EndsPaid_AndTheCardIsSent()
+    {
+        var phone = SendACard(out var cardId);
+        server.MarkPaid(LastOrder());
+
+        phone.Tap("Pay");
+        Assert.Equal(L.end_upload_card_status_paid_subtitle, phone.Find<TextView>("end_upload_main_title").Text);
+        Assert.Contains(Off(() => Service<ICardService>().GetAllSendedAsync()), c => c.Id == cardId);
+        Assert.Null(phone.Find("end_upload_resend"));
     }
 
     [Fact]

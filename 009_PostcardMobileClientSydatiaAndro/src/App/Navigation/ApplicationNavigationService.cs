@@ -13,6 +13,8 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Startup;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account;
@@ -59,7 +61,7 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => NotYetInTheApp();
 
     public void OpenCredits(Context context, CreditsViewModel? viewModel = null, string? queryParameter = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<CreditsActivity>(context, viewModel, activityFlags, intent => intent.PutExtra(CreditsActivity.QueryParameterExtra, queryParameter));
 
     public void OpenCreditsTransfer(Context context, CreditsTransferViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => Open<CreditsTransferActivity>(context, viewModel, activityFlags);
@@ -99,13 +101,13 @@ public class ApplicationNavigationService : IApplicationNavigationService
     }
 
     public void OpenWebview(Context context, WebviewViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<WebviewActivity>(context, viewModel, activityFlags);
 
     public void OpenUpload(Context context, UploadViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.SingleTop)
-        => NotYetInTheApp();
+        => Open<UploadActivity>(context, viewModel, activityFlags);
 
     public void OpenEndUpload(Context context, EndUploadViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<EndUploadActivity>(context, viewModel, activityFlags);
 
     public void OpenContactAddress(Context context, CreateOrEditContactViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => Open<CreateContactAddress>(context, viewModel, activityFlags);
@@ -120,9 +122,10 @@ public class ApplicationNavigationService : IApplicationNavigationService
         return dialogFragment;
     }
 
-    private static void Open<TActivity>(Context context, object? viewModel, ActivityFlags activityFlags)
+    private static void Open<TActivity>(Context context, object? viewModel, ActivityFlags activityFlags, Action<Intent>? extras = null)
     {
         var intent = new Intent(context, typeof(TActivity));
+        extras?.Invoke(intent);
         if (viewModel != null)
         {
             intent.PutExtra("viewmodel", JsonConvert.SerializeObject(viewModel));

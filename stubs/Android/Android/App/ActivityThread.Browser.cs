@@ -8,8 +8,8 @@ namespace Android.App;
 
 public static partial class ActivityThread
 {
-    private static readonly Regex Anchor = new("<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-    private static readonly Regex Heading = new("<h1[^>]*>(.*?)</h1>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+    internal static readonly Regex Anchor = new("<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+    internal static readonly Regex Heading = new("<h1[^>]*>(.*?)</h1>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
     private static readonly Regex Tag = new("<[^>]*>");
 
     private static HttpClient browserClient;
@@ -131,7 +131,7 @@ public static partial class ActivityThread
         });
     }
 
-    private static string Text(string html) => WebUtility.HtmlDecode(Tag.Replace(html, string.Empty)).Trim();
+    internal static string Text(string html) => WebUtility.HtmlDecode(Tag.Replace(html, string.Empty)).Trim();
 
     private static void CloseBrowser()
     {

@@ -5,7 +5,7 @@ namespace Android.Webkit;
 
 public sealed class CookieManager : Java.Lang.Object
 {
-    private readonly CookieContainer cookies = new();
+    internal CookieContainer Cookies { get; } = new();
     private bool acceptCookie = true;
 
     private CookieManager()
@@ -21,7 +21,7 @@ public sealed class CookieManager : Java.Lang.Object
     {
         if (acceptCookie)
         {
-            cookies.SetCookies(new Uri(url), value);
+            Cookies.SetCookies(new Uri(url), value);
         }
     }
 

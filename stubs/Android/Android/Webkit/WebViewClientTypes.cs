@@ -1,24 +1,11 @@
-// Stand-in for the Android platform on this machine: the web view and the types of its client's callbacks, as the app's web view client delegate declares them. No web page is shown or loaded here; the types carry nothing.
-using Android.Content;
-using Android.Util;
-
+// Stand-in for the Android platform on this machine: the types of the web view client's callbacks, as the app's web view client delegate declares them; a request carries its address and whether a redirect made it, the others nothing.
 namespace Android.Webkit;
-
-public class WebView : Views.ViewGroup
-{
-    public WebView(Context context) : base(context)
-    {
-    }
-
-    public WebView(Context context, IAttributeSet attrs) : base(context, attrs)
-    {
-    }
-
-    protected override void OnLayout(bool changed, int l, int t, int r, int b) => LayoutChildrenAtMargins();
-}
 
 public interface IWebResourceRequest
 {
+    Android.Net.Uri Url { get; }
+
+    bool IsRedirect { get; }
 }
 
 public class WebResourceError : Java.Lang.Object
