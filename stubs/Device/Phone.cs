@@ -373,10 +373,18 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
         RunUntilIdle();
     }
 
-    // The person opens an address (typed, or a link in another app): the app's activity whose filter takes it, or else the app that would.
-    public void Open(string address)
+    // The person opens an address (typed, or a link in another app, which may carry an app link's target address): the app's activity whose filter takes it, or else the app that would.
+    public void Open(string address, string appLinkTarget = null)
     {
-        ActivityThread.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(address)).AddFlags(Android.Content.ActivityFlags.NewTask), null, -1);
+        var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(address)).AddFlags(Android.Content.ActivityFlags.NewTask);
+        if (appLinkTarget != null)
+        {
+            var appLinkData = new Bundle();
+            appLinkData.PutString("target_url", appLinkTarget);
+            intent.PutExtra("al_applink_data", appLinkData);
+        }
+
+        ActivityThread.StartActivity(intent, null, -1);
         RunUntilIdle();
     }
 

@@ -1,10 +1,10 @@
-// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions] [--media <folder of photos and videos>] [--contacts <JSON file of contacts>]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
+// The phone the app runs on, here: `dotnet run --project stubs/Device -- <folder> [--refuse-permissions] [--media <folder of photos and videos>] [--contacts <JSON file of contacts>] [--host <name>=<host:port>]` starts the app with its own folders under <folder>, prints its screen after each typed command and reads the next from standard input.
 using Android.App;
 using Device;
 
 if (args.Length == 0 || args[0].StartsWith("--"))
 {
-    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions] [--media <folder of the phone's photos and videos>] [--contacts <JSON file of the phone's contacts>]");
+    Console.Error.WriteLine("usage: Device <folder for the app's files> [--refuse-permissions] [--media <folder of the phone's photos and videos>] [--contacts <JSON file of the phone's contacts>] [--host <name>=<host:port>]");
     return 2;
 }
 
@@ -20,9 +20,15 @@ if (Array.IndexOf(args, "--contacts") is var contacts and > 0 && contacts + 1 < 
     phone.ContactsFile = args[contacts + 1];
 }
 
+// --host <name>=<host:port>: the phone reaches that host name at that address (as its name server would answer), such as a video site's name at the replacement server.
+foreach (var (name, address) in args.Zip(args.Skip(1)).Where(p => p.First == "--host").Select(p => p.Second.Split('=', 2)).Select(p => (p[0], p[1])))
+{
+    Android.Webkit.WebView.Hosts[name] = address;
+}
+
 phone.Start();
 Console.Write(phone.Screen());
-const string Help = "commands: tap <id or text> [n] | hold <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | date <yyyy-mm-dd> [hh:mm] | notification <n> | open <address> | wait | screen | quit";
+const string Help = "commands: tap <id or text> [n] | hold <id or text> [n] | item <list id> <n> | type <id> <text> | swipe left|right [pager id] | drag <id> <from %> <to %> | touch <id> <x %> <y %> | link <id> [n] | back | up | camera <file> | pick <n> | cancel | date <yyyy-mm-dd> [hh:mm] | notification <n> | open <address> [app link target] | wait | screen | quit";
 Console.WriteLine(Help);
 while (Console.ReadLine() is { } line)
 {
@@ -81,8 +87,8 @@ while (Console.ReadLine() is { } line)
             case "notification" when words.Length == 2:
                 phone.TapNotification(int.Parse(words[1]));
                 break;
-            case "open" when words.Length == 2:
-                phone.Open(words[1]);
+            case "open" when words.Length is 2 or 3:
+                phone.Open(words[1], words.Length > 2 ? words[2] : null);
                 break;
             case "back":
                 phone.Back();

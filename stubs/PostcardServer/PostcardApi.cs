@@ -12,7 +12,7 @@ public record Register(string Email, string Password, string ConfirmPassword, st
 public record CreateVideo(string FileName, TimeSpan Duration, long SizeInByte);
 public record FacebookShare(string OrderId, string PhoneId, string NewPhoneId, string Password, [property: JsonPropertyName("fb_token")] string FbToken, string Title, string Message);
 
-/// <summary>The Postcard API (api/...), its billing pages and the blob store videos are put to.</summary>
+/// <summary>The Postcard API (api/...), its billing pages, the blob store videos are put to and the video site's pages.</summary>
 public static class PostcardApi
 {
     private const string AuthCookie = ".aspxauth";
@@ -272,6 +272,17 @@ public static class PostcardApi
                 context.Response.Headers.LastModified = DateTimeOffset.UtcNow.ToString("R");
                 context.Response.Headers["x-ms-request-server-encrypted"] = "false";
                 return Results.StatusCode(StatusCodes.Status201Created);
+            }
+        });
+
+        // The video site a card's QR code names (the phone reaches its host name here): the page of an uploaded video.
+        app.MapGet("/{id:int}", (int id) =>
+        {
+            lock (s.Lock)
+            {
+                return s.Videos.TryGetValue(id, out var video) && video.Bytes != null
+                    ? Page($"Video {id}", $"<p>{WebUtility.HtmlEncode(video.FileName)}, {video.Bytes.Length} bytes</p>")
+                    : Results.NotFound();
             }
         });
 

@@ -1,6 +1,6 @@
 // Replacement server for the postcard app, on this machine only. It stands in for the servers the app's
-// clients call, which cannot be had here: the Postcard API (api/..., its billing pages and the video blob
-// store), the Ping user and consent API (/ping/gcm/v2), the address-validation API (/roa), Facebook albums
+// clients call, which cannot be had here: the Postcard API (api/..., its billing pages, the video blob
+// store and the video site's pages, /{id}), the Ping user and consent API (/ping/gcm/v2), the address-validation API (/roa), Facebook albums
 // (/graph) and the single sign-on OIDC provider (/sso). It keeps everything in memory and reads its lists
 // from Data/. Start: dotnet run --project stubs/PostcardServer -- --urls http://127.0.0.1:5080
 namespace PostcardServer;

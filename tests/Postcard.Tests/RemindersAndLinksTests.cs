@@ -4,19 +4,36 @@ using Device;
 using Google.Android.Material.TextField;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Link;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Link;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.VideoWebView;
+using PostcardServer;
+using SkiaSharp;
+using System.Runtime.InteropServices;
+using ZXing;
+using ZXing.Common;
+using Android.Webkit;
+using L = Postcard.Mobile.Client.LocalizedStrings;
 using Xunit;
 
 namespace Postcard.Tests;
 
-/// <summary>Birthday reminders, the phone's contacts and app links, as a person meets them on the device: the phone's clock moved with `date`, a notification tapped, a contact picked, an address opened.</summary>
+/// <summary>Birthday reminders, the phone's contacts, app links and the videos of QR codes, as a person meets them on the device: the phone's clock moved with `date`, a notification tapped, a contact picked, an address opened, a code photographed.</summary>
 public sealed class RemindersAndLinksTests : PhoneTests, IDisposable
 {
+    private readonly ServerState server;
     private Phone phone;
+
+    // The video site the cards' QR codes name is, for the phone, the replacement server.
+    public RemindersAndLinksTests(AppServerFixture fixture)
+    {
+        server = fixture.State;
+        WebView.Hosts["v-sydatia.be"] = "127.0.0.1:5080";
+    }
 
     void IDisposable.Dispose()
     {
+        WebView.Hosts.Remove("v-sydatia.be");
         ActivityThread.SetClock(null);
         if (phone != null)
         {
@@ -152,15 +169,58 @@ public sealed class RemindersAndLinksTests : PhoneTests, IDisposable
         Assert.DoesNotContain(ActivityThread.Activities, a => a is DeeplinkActivity);
     }
 
-    [Fact]
-    public void AppLink_Video_OpensTheAppLinkActivity()
+    // A video uploaded to the server (with a card), whose page the video site shows.
+    private int UploadedVideo()
     {
+        lock (server.Lock)
+        {
+            var video = new Video { Id = server.NextId(), FileName = "trimmedVideo.mov", Bytes = new byte[] { 0, 0, 0, 24 } };
+            server.Videos[video.Id] = video;
+            return video.Id;
+        }
+    }
+
+    // A picture of a QR code holding the text.
+    private string QRCode(string text)
+    {
+        var code = new BarcodeWriterPixelData { Format = BarcodeFormat.QR_CODE, Options = new EncodingOptions { Width = 240, Height = 240 } }.Write(text);
+        using var bitmap = new SKBitmap(new SKImageInfo(code.Width, code.Height, SKColorType.Bgra8888));
+        Marshal.Copy(code.Pixels, 0, bitmap.GetPixels(), code.Pixels.Length);
+        var path = System.IO.Path.Combine(Folder, $"qrcode-{Guid.NewGuid():N}.png");
+        using var file = File.Create(path);
+        bitmap.Encode(file, SKEncodedImageFormat.Png, 100);
+        return path;
+    }
+
+    [Fact]
+    public void QRCode_OfACardsVideo_OpensItsPage_AndAnotherCodeIsRefused()
+    {
+        var id = UploadedVideo();
+        phone = Launch();
+        phone.Tap("splash_skip_button");
+        phone.Open("be.sydatia.mobilepostcard://link/scan");
+
+        phone.Tap("qrcode_scan");
+        phone.Camera(QRCode("http://example.org/42"));
+        Assert.Equal(L.qrcode_scan_wrong, phone.Find<TextView>("qrcode_error").Text);
+
+        phone.Tap("qrcode_scan");
+        phone.Camera(QRCode($"http://v-sydatia.be/{id}"));
+        Assert.IsType<VideoWebviewActivity>(phone.Activity);
+        Assert.Equal($"Video {id}", phone.Find<WebView>("webview").Page.Heading);
+    }
+
+    [Fact]
+    public void AppLink_Video_OpensTheVideoPageItTargets()
+    {
+        var id = UploadedVideo();
         phone = Launch();
         phone.Tap("splash_skip_button");
 
-        phone.Open("be.sydatia.mobilepostcard://video/42");
+        phone.Open($"be.sydatia.mobilepostcard://video/{id}", $"http://v-sydatia.be/{id}");
 
-        Assert.IsType<AppLinkActivity>(phone.Activity);
+        Assert.IsType<VideoWebviewActivity>(phone.Activity);
+        Assert.Equal($"Video {id}", phone.Find<WebView>("webview").Page.Heading);
         Assert.Empty(phone.Crashes);
     }
 }

@@ -9,11 +9,13 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.QRCode;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Startup;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.VideoWebView;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview;
 using Postcard.Mobile.Client.Sydatia.Core.Models;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels;
@@ -55,10 +57,10 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => Open<HomeActivity>(context, viewModel, activityFlags);
 
     public void OpenQRCodeScan(Context context, QrCodeScanViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<QRCodeScanActivity>(context, viewModel, activityFlags);
 
     public void OpenVideoWebview(Context context, string? videoUrl = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<VideoWebviewActivity>(context, null, activityFlags, intent => intent.PutExtra(VideoWebviewActivity.VideoUrlExtra, videoUrl));
 
     public void OpenCredits(Context context, CreditsViewModel? viewModel = null, string? queryParameter = null, ActivityFlags activityFlags = ActivityFlags.None)
         => Open<CreditsActivity>(context, viewModel, activityFlags, intent => intent.PutExtra(CreditsActivity.QueryParameterExtra, queryParameter));

@@ -104,6 +104,12 @@ public partial class Intent : Java.Lang.Object
         return this;
     }
 
+    public Intent PutExtra(string name, Bundle value)
+    {
+        (extras ??= new Bundle()).PutBundle(name, value);
+        return this;
+    }
+
     public bool HasExtra(string name) => extras?.ContainsKey(name) == true || GetParcelableExtra(name) != null;
 
     public string GetStringExtra(string name) => extras?.GetString(name);

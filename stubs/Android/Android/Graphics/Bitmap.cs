@@ -103,6 +103,18 @@ public sealed partial class Bitmap : Java.Lang.Object
 
     public void EraseColor(int color) => Native.Erase(new SKColor((uint)color));
 
+    // The colours (ARGB) of a rectangle of the bitmap, a row of stride colours at a time from offset.
+    public void GetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
+    {
+        for (var row = 0; row < height; row++)
+        {
+            for (var column = 0; column < width; column++)
+            {
+                pixels[offset + row * stride + column] = (int)(uint)Native.GetPixel(x + column, y + row);
+            }
+        }
+    }
+
     // Frees the pixels; the bitmap can no longer be drawn or copied.
     public void Recycle()
     {

@@ -15,6 +15,8 @@ public sealed class Bundle : Java.Lang.Object
 
     public void PutBoolean(string key, bool value) => values[key] = value;
 
+    public void PutBundle(string key, Bundle value) => values[key] = value;
+
     public string GetString(string key) => values.TryGetValue(key, out var value) ? value as string : null;
 
     public string GetString(string key, string defaultValue) => GetString(key) ?? defaultValue;

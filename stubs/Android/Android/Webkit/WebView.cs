@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: a web view. It loads a page with an HttpClient that sends the CookieManager's cookies (and the headers the app gives), follows redirects, and keeps the page's address, heading, paragraphs and links for the phone's screen; the person follows a link. Each redirect and followed link is first offered to the app's WebViewClient (ShouldOverrideUrlLoading, which may take it), as Android does; an address the app loads itself is not. OnPageStarted and OnPageFinished tell it of each page; an address that is not http(s) does not load.
+// Stand-in for the Android platform on this machine: a web view. It loads a page with an HttpClient that sends the CookieManager's cookies (and the headers the app gives), follows redirects (host names the phone maps are reached at their address), and keeps the page's address, heading, paragraphs and links for the phone's screen; the person follows a link. Each redirect and followed link is first offered to the app's WebViewClient (ShouldOverrideUrlLoading, which may take it), as Android does; an address the app loads itself is not. OnPageStarted and OnPageFinished tell it of each page; an address that is not http(s) does not load.
 using System.Net;
 using System.Text.RegularExpressions;
 using Android.App;
@@ -13,6 +13,9 @@ public class WebView : Views.ViewGroup
     private static readonly Regex Paragraph = new("<p[^>]*>(.*?)</p>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
     private WebViewClient client = new();
     private int loads;
+
+    // The phone's name resolution for its web pages: a host name here is reached at the host:port given (set by the device, as a name server would answer).
+    public static Dictionary<string, string> Hosts { get; } = new(StringComparer.OrdinalIgnoreCase);
 
     public WebView(Context context) : base(context)
     {
@@ -81,7 +84,7 @@ public class WebView : Views.ViewGroup
             try
             {
                 using var http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = CookieManager.Instance.Cookies }) { Timeout = TimeSpan.FromSeconds(15) };
-                using var message = new HttpRequestMessage(HttpMethod.Get, address);
+                using var message = new HttpRequestMessage(HttpMethod.Get, Hosts.TryGetValue(address.Host, out var reached) ? new System.Uri($"{address.Scheme}://{reached}{address.PathAndQuery}") : address);
                 foreach (var header in headers ?? new Dictionary<string, string>())
                 {
                     message.Headers.TryAddWithoutValidation(header.Key, header.Value);
