@@ -35,7 +35,7 @@ public class ExceptionsInteractionHandler : IExceptionsInteractionHandler
             ResendCardNotAvailableException resendCardNotAvailableException => ExceptionInteractions.ResendCardNotAvailable.Handle(resendCardNotAvailableException),
             VideoFileNotFoundException videoFileNotFoundException => ExceptionInteractions.VideoFileNotFound.Handle(videoFileNotFoundException),
             ImageGenerationFileSizeException imageGenerationFileSizeException => ExceptionInteractions.ImageGenerationFileSize.Handle(imageGenerationFileSizeException),
-            NotLoggedInException => Observable.Empty<Unit>(),
+            NotLoggedInException => Observable.Return(Unit.Default),
             _ => ExceptionInteractions.OtherException.Handle(Unit.Default),
         };
 }

@@ -6,6 +6,7 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Birthday;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Consents;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.History;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Home;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard;
@@ -65,10 +66,10 @@ public class ApplicationNavigationService : IApplicationNavigationService
         => Open<CreditsTransferActivity>(context, viewModel, activityFlags);
 
     public void OpenHistory(Context context, CardsHistoryViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<HistoryActivity>(context, viewModel, activityFlags);
 
     public void OpenReadyToSend(Context context, ReadyToSendViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
-        => NotYetInTheApp();
+        => Open<ReadyToSendActivity>(context, viewModel, activityFlags);
 
     public void OpenSettings(Context context, SettingsViewModel? viewModel = null, ActivityFlags activityFlags = ActivityFlags.None)
         => Open<SettingsActivity>(context, viewModel, activityFlags);
