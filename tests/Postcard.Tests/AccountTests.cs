@@ -226,6 +226,8 @@ public class AccountTests : SignInPhoneTests
         Assert.IsType<Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account.AccountActivity>(phone.Activity);
         phone.Back();
         phone.Tap("Video");
+        Assert.IsType<Postcard.Mobile.Client.Sydatia.Android.App.Activity.QRCode.QRCodeScanActivity>(phone.Activity);
+        phone.Back();
         phone.Tap("Helpdesk");
         Assert.IsType<SettingsActivity>(phone.Activity);
         Assert.Empty(ActivityThread.ExternalIntents);
