@@ -403,6 +403,54 @@ namespace Postcard.Mobile.Client {
             }
         }
         
+        public static string card_choice_title {
+            get {
+                return ResourceManager.GetString("card_choice_title", resourceCulture);
+            }
+        }
+        
+        public static string card_choice_send_photo {
+            get {
+                return ResourceManager.GetString("card_choice_send_photo", resourceCulture);
+            }
+        }
+        
+        public static string card_choice_send_multi_photo {
+            get {
+                return ResourceManager.GetString("card_choice_send_multi_photo", resourceCulture);
+            }
+        }
+        
+        public static string password_recovery_title {
+            get {
+                return ResourceManager.GetString("password_recovery_title", resourceCulture);
+            }
+        }
+        
+        public static string password_recovery_mail {
+            get {
+                return ResourceManager.GetString("password_recovery_mail", resourceCulture);
+            }
+        }
+        
+        public static string password_recovery_recover {
+            get {
+                return ResourceManager.GetString("password_recovery_recover", resourceCulture);
+            }
+        }
+        
+        public static string password_recovery_confirm_button {
+            get {
+                return ResourceManager.GetString("password_recovery_confirm_button", resourceCulture);
+            }
+        }
+        
+        public static string password_recovery_email_error {
+            get {
+                return ResourceManager.GetString("password_recovery_email_error", resourceCulture);
+            }
+        }
+        
         public static string tab_bar_home {
             get {
                 return ResourceManager.GetString("tab_bar_home", resourceCulture);

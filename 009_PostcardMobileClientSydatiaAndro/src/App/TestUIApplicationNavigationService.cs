@@ -11,19 +11,26 @@ using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.History;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload;
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Video;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.QRCode;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.VideoWebView;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.SignIn;
-using Postcard.Mobile.Client.Core.ViewModels.Card;
-using Postcard.Mobile.Client.Core.ViewModels.Credits;
-using Postcard.Mobile.Client.Core.ViewModels.History;
-using Postcard.Mobile.Client.Core.ViewModels.Postcard;
-using Postcard.Mobile.Client.Core.ViewModels.QRCode;
-using Postcard.Mobile.Client.Core.ViewModels.ReturnAddress;
-using Postcard.Mobile.Client.Core.ViewModels.Settings;
-using Postcard.Mobile.Client.Core.ViewModels.SplashInfos;
-using Postcard.Mobile.Client.Core.ViewModels.Startup;
-using Postcard.Mobile.Client.Core.ViewModels.TabBar;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.SignIn;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Home;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Birthday;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Birthday;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Card;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Credits;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.History;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.QRCode;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.ReturnAddress;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.SplashInfos;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Startup;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.TabBar;
 using AndroidContext = Android.Content.Context;
+
+using Postcard.Mobile.Client.Sydatia.Android.App.Navigation;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App;
 
@@ -42,6 +49,17 @@ public class TestUIApplicationNavigationService : IApplicationNavigationService
     public void OpenStartup(AndroidContext context, StartUpViewModel viewModel, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "Open Startup");
+    }
+
+    public void OpenHome(AndroidContext context, HomeViewModel viewModel = null, ActivityFlags activityFlags = default)
+    {
+        MakeToast(context, "Home");
+    }
+
+    public NotificationBirthdayDialogFragment OpenDialogNotificationBirthday(AndroidContext context, AndroidX.Fragment.App.FragmentManager supportFragmentManager, NotificationBirthdayViewModel viewModel = null)
+    {
+        MakeToast(context, "NotificationBirthday");
+        return new NotificationBirthdayDialogFragment { ViewModel = viewModel };
     }
 
     public void OpenCardChoice(AndroidContext context, CardChoiceViewModel viewModel = null, ActivityFlags activityFlags = default)
@@ -89,12 +107,12 @@ public class TestUIApplicationNavigationService : IApplicationNavigationService
         MakeToast(context, "SignInWelcome");
     }
 
-    public void OpenAccount(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Account.AccountViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenAccount(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account.AccountViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "Account");
     }
 
-    public void OpenEditAccount(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Account.EditAccountViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenEditAccount(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account.EditAccountViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "EditAccount");
     }
@@ -104,7 +122,7 @@ public class TestUIApplicationNavigationService : IApplicationNavigationService
         MakeToast(context, "ReturnAddress");
     }
 
-    public void OpenRecoveryPassword(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.PasswordRecovery.PasswordRecoveryViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenRecoveryPassword(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.PasswordRecovery.PasswordRecoveryViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "OpenRecoveryPassword");
     }
@@ -114,22 +132,22 @@ public class TestUIApplicationNavigationService : IApplicationNavigationService
         MakeToast(context, "NewSendVideoCard");
     }
 
-    public void OpenWebview(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Webview.WebviewViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenWebview(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Webview.WebviewViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "OpenWebview");
     }
 
-    public void OpenUpload(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Upload.UploadViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenUpload(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Upload.UploadViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "OpenUpload");
     }
 
-    public void OpenEndUpload(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Upload.EndUploadViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenEndUpload(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Upload.EndUploadViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "OpenEndUpload");
     }
 
-    public void OpenRecipientList(AndroidContext context, global::Postcard.Mobile.Client.Core.ViewModels.Recipients.RecipientListViewModel viewModel = null, ActivityFlags activityFlags = default)
+    public void OpenRecipientList(AndroidContext context, global::Postcard.Mobile.Client.Sydatia.Core.ViewModels.Recipients.RecipientListViewModel viewModel = null, ActivityFlags activityFlags = default)
     {
         MakeToast(context, "OpenRecipientList");
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
 using Com.Appsflyer;
-using Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.Analytics.AppsFlyer.Interfaces;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.Services.Analytics;
 

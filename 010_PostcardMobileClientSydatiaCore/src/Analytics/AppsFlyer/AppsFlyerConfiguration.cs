@@ -1,6 +1,6 @@
-using Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.Analytics.AppsFlyer.Interfaces;
 
-namespace Postcard.Mobile.Client.Core.Analytics.AppsFlyer
+namespace Postcard.Mobile.Client.Sydatia.Core.Analytics.AppsFlyer
 {
     public class AppsFlyerConfiguration : IAppsFlyerConfiguration
     {

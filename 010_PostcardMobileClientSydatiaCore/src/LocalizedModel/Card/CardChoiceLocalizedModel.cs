@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.LocalizedModel.Card
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Card
 {
     public class CardChoiceLocalizedModel
     {

@@ -1,11 +1,11 @@
 using System;
 using System.Reactive;
-using Postcard.Mobile.Client.Core.Delegate;
-using Postcard.Mobile.Client.Core.LocalizedModel.PasswordRecovery;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate;
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.PasswordRecovery;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.PasswordRecovery
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.PasswordRecovery
 {
     public class PasswordRecoveryViewModel : BaseRxViewModelLocalized<PasswordRecoveryLocalizedModel>
     {

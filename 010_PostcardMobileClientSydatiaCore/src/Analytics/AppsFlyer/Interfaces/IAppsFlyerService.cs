@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces
+namespace Postcard.Mobile.Client.Sydatia.Core.Analytics.AppsFlyer.Interfaces
 {
     public interface IAppsFlyerService
     {

@@ -1,14 +1,14 @@
 using ReactiveUI;
-using Postcard.Mobile.Client.Core.ViewModels.Country;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country;
 using System;
 using System.Reactive;
 
 using Newtonsoft.Json;
-using Postcard.Mobile.Client.Core.Delegate;
-using Postcard.Mobile.Client.Core.LocalizedModel.Card;
-using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate;
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Card;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 
-namespace Postcard.Mobile.Client.Core.ViewModels.Card
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Card
 {
     public class CardChoiceViewModel: BaseRxViewModelLocalized<CardChoiceLocalizedModel>    
 

@@ -1,8 +1,8 @@
 using System;
-using Postcard.Mobile.Client.Core.ViewModels.Card;
-using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Card;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 
-namespace Postcard.Mobile.Client.Core.Delegate
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
 {
     public interface ICardChoiceViewModelDelegate
     {

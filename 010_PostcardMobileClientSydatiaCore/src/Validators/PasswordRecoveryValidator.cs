@@ -1,9 +1,9 @@
 using FluentValidation;
 using FluentValidation.Validators;
-using Postcard.Mobile.Client.Core.LocalizedModel.PasswordRecovery;
-using Postcard.Mobile.Client.Core.ViewModels.PasswordRecovery;
+using Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.PasswordRecovery;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.PasswordRecovery;
 
-namespace Postcard.Mobile.Client.Core.Validators
+namespace Postcard.Mobile.Client.Sydatia.Core.Validators
 {
     public class PasswordRecoveryValidator : AbstractValidator<PasswordRecoveryViewModel>
     {

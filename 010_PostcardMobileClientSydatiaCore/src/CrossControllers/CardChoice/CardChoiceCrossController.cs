@@ -2,15 +2,15 @@ using System;
 using System.Reactive;
 using System.Threading;
 using System.Threading.Tasks;
-using Postcard.Mobile.Client.Core.Delegate;
-using Postcard.Mobile.Client.Core.Services;
-using Postcard.Mobile.Client.Core.ViewModels.Card;
-using Postcard.Mobile.Client.Core.Services.Interfaces;
-using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate;
+using Postcard.Mobile.Client.Sydatia.Core.Services;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Card;
+using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 using ReactiveUI;
 using Postcard.Mobile.Api.Client.Http.Interfaces;
 
-namespace Postcard.Mobile.Client.Core.CrossControllers.Card
+namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.CardChoice
 {
     public class CardChoiceCrossController : BaseCrossController<CardChoiceViewModel>,
                                    ICardChoiceViewModelDelegate,
@@ -111,12 +111,12 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Card
 
         public void OnPhotoClick(CardChoiceViewModel viewModel, PostcardCardType type)
         {
-            _ = Delegate?.SendPhotoClicked(type);
+            Delegate?.SendPhotoClicked(type);
         }
 
         public void OnMultiPhotoClick(CardChoiceViewModel viewModel, PostcardCardType type)
         {
-            _ = Delegate?.SendMultiPhotoClicked(type);
+            Delegate?.SendMultiPhotoClicked(type);
         }
 
         #endregion

@@ -1,13 +1,13 @@
 using System.Threading.Tasks;
-using Postcard.Mobile.Client.Core.Services;
+using Postcard.Mobile.Client.Sydatia.Core.Services;
 using Postcard.Mobile.Api.Client;
-using Postcard.Mobile.Client.Core.Validators;
-using Postcard.Mobile.Client.Core.Services.Interfaces;
+using Postcard.Mobile.Client.Sydatia.Core.Validators;
+using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
 using System;
-using Postcard.Mobile.Client.Core.ViewModels.PasswordRecovery;
-using Postcard.Mobile.Client.Core.Delegate;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.PasswordRecovery;
+using Postcard.Mobile.Client.Sydatia.Core.Delegate;
 
-namespace Postcard.Mobile.Client.Core.CrossControllers.PasswordRecovery
+namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.PasswordRecovery
 {
     public class PasswordRecoveryCrossController
         : BaseCrossController<PasswordRecoveryViewModel>

@@ -1,7 +1,7 @@
 using System;
-using Postcard.Mobile.Client.Core.ViewModels.Postcard;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard;
 
-namespace Postcard.Mobile.Client.Core.Delegate
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
 {
     public interface ICardChoiceCrossControllerDelegate
     {

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.Delegate
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
 {
     public interface IPasswordRecoveryCrossControllerDelegate
     {

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace Postcard.Mobile.Client.Core.Delegate
+namespace Postcard.Mobile.Client.Sydatia.Core.Delegate
 {
     public interface IPasswordRecoveryViewModelDelegate
     {

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.Analytics.AppsFlyer.Interfaces
+namespace Postcard.Mobile.Client.Sydatia.Core.Analytics.AppsFlyer.Interfaces
 {
     public interface IAppsFlyerConfiguration
     {

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.LocalizedModel.PasswordRecovery
+namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.PasswordRecovery
 {
     public class PasswordRecoveryLocalizedModel
     {
