@@ -451,6 +451,30 @@ namespace Postcard.Mobile.Client {
             }
         }
         
+        public static string alert_password_recovery_success_title {
+            get {
+                return ResourceManager.GetString("alert_password_recovery_success_title", resourceCulture);
+            }
+        }
+        
+        public static string alert_password_recovery_success_message {
+            get {
+                return ResourceManager.GetString("alert_password_recovery_success_message", resourceCulture);
+            }
+        }
+        
+        public static string alert_password_recovery_failure_title {
+            get {
+                return ResourceManager.GetString("alert_password_recovery_failure_title", resourceCulture);
+            }
+        }
+        
+        public static string alert_password_recovery_failure_message {
+            get {
+                return ResourceManager.GetString("alert_password_recovery_failure_message", resourceCulture);
+            }
+        }
+        
         public static string tab_bar_home {
             get {
                 return ResourceManager.GetString("tab_bar_home", resourceCulture);

@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.CardChoice;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Card;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Card;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI;
 

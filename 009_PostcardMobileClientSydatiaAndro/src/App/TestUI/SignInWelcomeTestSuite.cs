@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.SignIn;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.SignIn;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.SignIn;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI;
 

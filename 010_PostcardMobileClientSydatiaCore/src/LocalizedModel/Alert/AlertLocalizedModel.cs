@@ -68,5 +68,9 @@ namespace Postcard.Mobile.Client.Sydatia.Core.LocalizedModel.Alert
         public string ProposeToAddVideoMessageCredits => L.alert_propose_to_add_video_message_credit;
         public string ProposeToAddVideoYesBtn => L.alert_propose_to_add_video_yes_btn;
         public string ProposeToAddVideoNoBtn => L.alert_propose_to_add_video_no_btn;
+        public string PasswordRecoverySuccessTitle => L.alert_password_recovery_success_title;
+        public string PasswordRecoverySuccessMessage => L.alert_password_recovery_success_message;
+        public string PasswordRecoveryFailureTitle => L.alert_password_recovery_failure_title;
+        public string PasswordRecoveryFailureMessage => L.alert_password_recovery_failure_message;
     }
 }

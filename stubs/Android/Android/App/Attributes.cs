@@ -8,6 +8,8 @@ public sealed class ActivityAttribute : Attribute
 {
     public string Theme { get; set; }
 
+    public string Label { get; set; }
+
     public ScreenOrientation ScreenOrientation { get; set; }
 
     public bool NoHistory { get; set; }

@@ -1,7 +1,7 @@
 using System;
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Account;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Account;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Account;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Account;
 

@@ -23,12 +23,12 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Activities
             var viewModelDescriptor = JsonConvert.DeserializeObject<Tuple<string, string>>(Intent?.GetStringExtra("viewModelFragment"));
             var type = GetType().Assembly.GetType(viewModelDescriptor.Item2);
 
-            var fragment = (Fragment) Activator.CreateInstance(type);
+            var fragment = (AndroidX.Fragment.App.Fragment) Activator.CreateInstance(type);
             var bundle = new Bundle();
             bundle.PutString("viewmodel", viewModelDescriptor.Item1);
             fragment.Arguments = bundle;
 
-            var fragmentTransition = FragmentManager.BeginTransaction();
+            var fragmentTransition = SupportFragmentManager.BeginTransaction();
             fragmentTransition.Replace(Resource.Id.masterframe, fragment);
             fragmentTransition.Commit();
         }

@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Tests;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.TabBar;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.TabBar;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Components;
 

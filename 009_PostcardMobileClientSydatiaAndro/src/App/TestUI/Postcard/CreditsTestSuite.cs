@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Credits;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Credits;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Credits;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Postcard;
 

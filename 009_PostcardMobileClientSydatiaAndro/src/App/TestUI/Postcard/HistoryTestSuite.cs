@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.History;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.History;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.History;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Postcard;
 

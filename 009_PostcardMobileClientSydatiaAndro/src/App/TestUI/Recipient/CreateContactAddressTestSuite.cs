@@ -1,8 +1,8 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Contacts;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
 using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Contact;
-using Postcard.Mobile.Client.Core.ViewModels.City;
-using Postcard.Mobile.Client.Core.ViewModels.Country;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.City;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Recipient;
 

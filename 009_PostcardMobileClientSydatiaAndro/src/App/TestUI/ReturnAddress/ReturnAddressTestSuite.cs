@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.ReturnAddress;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.ReturnAddress;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.ReturnAddress;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.ReturnAddress;
 

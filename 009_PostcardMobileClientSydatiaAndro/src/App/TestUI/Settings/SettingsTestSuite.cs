@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Settings;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Settings;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Settings;
 

@@ -1,7 +1,7 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Generated;
-using Postcard.Mobile.Client.Core.ViewModels.SplashInfos;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Generated;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.SplashInfos;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Start;
 

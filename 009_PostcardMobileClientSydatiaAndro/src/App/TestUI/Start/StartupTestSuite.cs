@@ -1,6 +1,7 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Startup;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Startup;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Startup;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Start;
 

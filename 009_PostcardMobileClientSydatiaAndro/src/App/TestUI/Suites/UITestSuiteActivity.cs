@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites
 {
-    public class UITestSuiteActivity<TActivity, TViewModel> : UITestSuiteActivity<TViewModel>
+    public class UITestSuiteActivity<TActivity, TViewModel> : UITestSuite<TViewModel>
         where TActivity : PostcardActivityBase
         where TViewModel : class, new()
 

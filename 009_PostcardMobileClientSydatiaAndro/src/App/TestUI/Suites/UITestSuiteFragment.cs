@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites
 {
-    public class UITestSuiteFragment<TFragment, TViewModel> : UITestSuiteFragment<TViewModel>
+    public class UITestSuiteFragment<TFragment, TViewModel> : UITestSuite<TViewModel>
        where TFragment : MvcFragmentBase
        where TViewModel : class, new()
     {

@@ -1,6 +1,6 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Upload;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Upload;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Upload;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Upload;
 

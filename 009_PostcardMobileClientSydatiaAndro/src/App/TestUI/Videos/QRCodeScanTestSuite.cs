@@ -1,6 +1,7 @@
-using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Video;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.QRCode;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.VideoWebView;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.QRCode;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.QRCode;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Videos;
 

@@ -1,6 +1,7 @@
 using Postcard.Mobile.Client.Sydatia.Android.App.Activity;
+using Postcard.Mobile.Client.Sydatia.Android.App.Activity.Webview;
 using Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Suites;
-using Postcard.Mobile.Client.Core.ViewModels.Webview;
+using Postcard.Mobile.Client.Sydatia.Core.ViewModels.Webview;
 
 namespace Postcard.Mobile.Client.Sydatia.Android.App.TestUI.Webview;
 

@@ -1,4 +1,4 @@
-namespace Postcard.Mobile.Client.Core.ViewModels.Alert
+namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Alert
 {
     public class AlertPasswordRecoverySuccessViewModel : AlertViewModel
     {

@@ -1,6 +1,6 @@
 using System.Text.RegularExpressions;
 
-namespace Postcard.Mobile.Client.Core.Helpers;
+namespace Postcard.Mobile.Client.Sydatia.Core.Helpers;
 
 public static class RegexHelper
 {
