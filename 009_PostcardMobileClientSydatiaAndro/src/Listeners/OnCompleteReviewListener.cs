@@ -20,7 +20,7 @@ public class OnCompleteReviewListener : Java.Lang.Object, IOnCompleteListener
 
     private Activity Activity { get; set; }
 
-    public void OnComplete(Task task)
+    public void OnComplete(global::Android.Gms.Tasks.Task task)
     {
         // If the request fails, nothing happens and the user sees no review prompt.
         if (task.IsSuccessful)

@@ -1,5 +1,6 @@
 using Android.Runtime;
 using System;
+using Java.Interop;
 
 namespace Com.Android.Installreferrer.Api {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.android.installreferrer.api']/interface[@name='InstallReferrerStateListener']"
