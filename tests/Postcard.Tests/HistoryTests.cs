@@ -59,17 +59,7 @@ public class HistoryTests : PhoneTests, IDisposable
             phone.Tap("recipients");
             if (phone.Find<TextView>("contact_name") == null)
             {
-                phone.Tap("addContact");
-                phone.Tap("Enter manually");
-                foreach (var (field, value) in new[] { ("input_firstname", "John"), ("input_lastname", "Doe"), ("input_street", "Rue Neuve"), ("input_number", "1") })
-                {
-                    phone.Type(field, value);
-                }
-
-                phone.Tap("input_city");
-                phone.Type("city_search", "1000");
-                phone.Tap("BRUXELLES");
-                phone.Tap("btn_confirm");
+                MakingAPostcardTests.EnterJohnDoe(phone);
             }
             else
             {

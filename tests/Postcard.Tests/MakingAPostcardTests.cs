@@ -252,10 +252,18 @@ public class MakingAPostcardTests : SignInPhoneTests
         Assert.InRange(Duration(video), 55, 58);
     }
 
-    // The card's back, its recipient John Doe typed in (Brussels found by its postal code).
+    // The card's back, its recipient John Doe typed in.
     private static void AddJohnDoe(Phone phone)
     {
         phone.Tap("recipients");
+        EnterJohnDoe(phone);
+        Assert.Equal("John Doe", phone.Find<TextView>("contact_name").Text);
+        phone.Tap("action_done");
+    }
+
+    // From the contact list, a new contact John Doe typed in (Brussels found by its postal code) and saved.
+    internal static void EnterJohnDoe(Phone phone)
+    {
         phone.Tap("addContact");
         phone.Tap("Enter manually");
         foreach (var (field, value) in new[] { ("input_firstname", "John"), ("input_lastname", "Doe"), ("input_street", "Rue Neuve"), ("input_number", "1") })
@@ -268,8 +276,6 @@ public class MakingAPostcardTests : SignInPhoneTests
         phone.Tap("BRUXELLES");
 
         phone.Tap("btn_confirm");
-        Assert.Equal("John Doe", phone.Find<TextView>("contact_name").Text);
-        phone.Tap("action_done");
     }
 
     [Fact]
