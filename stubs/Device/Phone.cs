@@ -100,10 +100,12 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
     }
 
     // Runs the main looper until nothing has run there or in the app's background work for a moment (longer than the app's quarter-second throttles), no network request is waiting for its answer and the app shows no progress dialog, at most the timeout.
+    // Short background work items keep it waiting only while they follow, within a second, the main thread, a request or a running item: a phone's screen does not wait for a loop that polls in the background (such as the filter's check of an editor removed before it was ready).
     public bool RunUntilIdle(int timeoutMilliseconds = 30000)
     {
         var clock = Stopwatch.StartNew();
         var quietSince = clock.ElapsedMilliseconds;
+        var busySince = quietSince;
         var done = Volatile.Read(ref backgroundDone);
         while (clock.ElapsedMilliseconds < timeoutMilliseconds)
         {
@@ -123,8 +125,11 @@ public sealed class Phone : IObserver<DiagnosticListener>, IObserver<KeyValuePai
             }
 
             var soon = Looper.MainLooper.NextDueIn is { } due && due < 1000;
-            var worked = Volatile.Read(ref backgroundRunning) > 0 || done != (done = Volatile.Read(ref backgroundDone));
-            if (ran > 0 || worked || Volatile.Read(ref requestsInFlight) > 0 || soon || Dialog is ProgressDialog)
+            if (ran > 0 || Volatile.Read(ref backgroundRunning) > 0 || Volatile.Read(ref requestsInFlight) > 0 || soon || Dialog is ProgressDialog)
+            {
+                quietSince = busySince = clock.ElapsedMilliseconds;
+            }
+            else if (done != (done = Volatile.Read(ref backgroundDone)) && clock.ElapsedMilliseconds - busySince < 1000)
             {
                 quietSince = clock.ElapsedMilliseconds;
             }

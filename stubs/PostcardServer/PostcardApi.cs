@@ -343,6 +343,24 @@ public static class PostcardApi
         });
 
         MapBillingPages(app, s);
+        MapInformationPages(app);
+    }
+
+    /// <summary>The plain pages the app's texts link to: the terms, the privacy policy, the FAQ, deleting an account and verifying an e-mail (whose link goes back to the app's sign-in).</summary>
+    private static void MapInformationPages(WebApplication app)
+    {
+        foreach (var (path, title, text) in new[]
+        {
+            ("/terms", "Terms of use", "The terms of use of the postcard service."),
+            ("/privacy", "Privacy policy", "How the postcard service processes your personal data."),
+            ("/faq", "FAQ", "Answers to the questions about making and sending postcards."),
+            ("/account/delete", "Delete my account", "Ask the helpdesk to delete your account and its data."),
+        })
+        {
+            app.MapGet(path, () => Page(title, $"<p>{text}</p>"));
+        }
+
+        app.MapGet("/account/verify-email", () => Page("Verify your e-mail", "<p>Follow the link of the e-mail sent to you, then sign in again.</p>" + Link("be.sydatia.mobilepostcard://link/login", "Sign in")));
     }
 
     /// <summary>The web pages the app opens in its web view: paying an order and topping up credits.</summary>

@@ -230,9 +230,9 @@ public class AccountTests : SignInPhoneTests
         phone.Back();
         phone.Tap("Helpdesk");
         Assert.IsType<SettingsActivity>(phone.Activity);
-        Assert.Empty(ActivityThread.ExternalIntents);
+        Assert.StartsWith("tel:", ActivityThread.ExternalIntents.Single().Data.ToString());
         phone.Tap("1.0.0 (1)");
-        Assert.Equal("market://details?id=be.sydatia.mobilepostcard", ActivityThread.ExternalIntents.Single().Data.ToString());
+        Assert.Equal("market://details?id=be.sydatia.mobilepostcard", ActivityThread.ExternalIntents.Last().Data.ToString());
         phone.Tap("Tutorial");
         Assert.IsType<SplashActivity>(phone.Activity);
         Assert.Empty(phone.Crashes);

@@ -122,16 +122,42 @@ public class MakingAPostcardTests : SignInPhoneTests
         Assert.All(Enumerable.Range(0, 3), i => Assert.NotNull(Cell(postcard, i).ImageSource));
     }
 
-    [Fact]
-    public void Filter_ChosenOnThePhoto_JoinsItsTransforms()
+    // The photo card's photo, touched, offers the filters: the one at item n is chosen.
+    private Phone PhotoCardWithFilter(int item)
     {
         var phone = PhotoCardWithRedBluePhoto();
         phone.Touch("recto", 50, 50);
         phone.Tap("filter");
-        phone.TapItem("filterRecyclerView", 2);
+        phone.TapItem("filterRecyclerView", item);
         phone.Tap("action_ok");
+        return phone;
+    }
+
+    [Fact]
+    public void Filter_ChosenOnThePhoto_JoinsItsTransforms()
+    {
+        var phone = PhotoCardWithFilter(2);
 
         Assert.Contains(Cell(Postcard(phone)).Transforms, t => t is ImageFilterTransform);
+    }
+
+    // The filter's check of the photo's editor that the text replaces before it is laid out polls on in the background (the app's own loop, as on a phone): the phone is idle all the same.
+    [Fact]
+    public void FilterThenATextAndAMessage_LeaveThePhoneIdle()
+    {
+        var phone = PhotoCardWithFilter(3);
+        phone.Tap("go_next");
+        phone.Tap("customization_card_text");
+        phone.Type("text", "Hi");
+        phone.Tap("action_done");
+        phone.Tap("action_done");
+        phone.Tap("go_next");
+        phone.Tap("btn_Action_Two");
+        phone.Tap("message");
+        phone.Type("message", "Hello");
+        phone.Tap("nav_alert_toolbar_ok");
+
+        Assert.True(phone.RunUntilIdle());
     }
 
     [Fact]
@@ -147,15 +173,22 @@ public class MakingAPostcardTests : SignInPhoneTests
         Assert.Contains(Postcard(phone).GetPhotoEditorView().Transforms, t => t is ImageOverlayTransform);
     }
 
+    // The sticker takes its place in the middle of the front as the sticker screen draws it: the card sent shows the photo around it.
     [Fact]
-    public void StickerFromTheServersList_IsDrawnOnTheFront()
+    public void StickerFromTheServersList_IsDrawnInTheMiddleOfTheFront_OfTheCardSent()
     {
-        var phone = PhotoCardWithRedBluePhoto();
-        phone.Tap("customization_card_stickers");
-        phone.TapItem("activity_sticker_recyclerView", 2);
-        phone.Tap("toolbarbuttonitem_action");
+        SendACard(out var cardId, phone =>
+        {
+            phone.Tap("customization_card_stickers");
+            phone.TapItem("activity_sticker_recyclerView", 2);
+            phone.Tap("toolbarbuttonitem_action");
+            Assert.Contains(Postcard(phone).GetPhotoEditorView().Transforms, t => t is DrawImageTransform);
+        });
 
-        Assert.Contains(Postcard(phone).GetPhotoEditorView().Transforms, t => t is DrawImageTransform);
+        using var final = SKBitmap.Decode(Service<ICardFolderService>().GetFinalFilePathForCardAsync(cardId).GetAwaiter().GetResult());
+        var (left, right) = (final.GetPixel(final.Width / 8, final.Height / 2), final.GetPixel(final.Width * 7 / 8, final.Height / 2));
+        Assert.True(left.Red > 150 && left.Blue < 100, $"left {left}");
+        Assert.True(right.Blue > 150 && right.Red < 100, $"right {right}");
     }
 
     [Fact]
@@ -296,10 +329,11 @@ public class MakingAPostcardTests : SignInPhoneTests
         Assert.Equal("Doe", Assert.Single(card.CardAddresses).Recipient.LastName);
     }
 
-    // Signed in, the card with its recipient is sent: the upload makes its final image and sends it, and the server's payment page opens.
-    private Phone SendACard(out int cardId)
+    // Signed in, the card (customised first, if asked) with its recipient is sent: the upload makes its final image and sends it, and the server's payment page opens.
+    private Phone SendACard(out int cardId, Action<Phone> customise = null)
     {
         var phone = PhotoCardWithRedBluePhoto(SignInAnn(media));
+        customise?.Invoke(phone);
         phone.Tap("go_next");
         phone.Tap("btn_Action_Two");
         AddJohnDoe(phone);

@@ -14,6 +14,7 @@ public static partial class ActivityThread
     private static readonly List<Intent> externalIntents = new();
     private static readonly Dictionary<string, Java.Lang.Object> services = new();
     private static readonly HashSet<string> grantedPermissions = new();
+    private static Graphics.Bitmap screen;
 
     public static AppManifest Manifest { get; private set; }
 
@@ -40,6 +41,18 @@ public static partial class ActivityThread
             var mode = fullScreen ? Views.MeasureSpecMode.Exactly : Views.MeasureSpecMode.AtMost;
             decor.Measure(Views.View.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, mode), Views.View.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, mode));
             decor.Layout(0, 0, decor.MeasuredWidth, decor.MeasuredHeight);
+        }
+    }
+
+    // As the phone's screen shows a frame: the windows in front (the top activity's, then the dialogs) drawn on a canvas of the screen's.
+    internal static void DrawWindows()
+    {
+        var metrics = Resources.System.DisplayMetrics;
+        screen ??= Graphics.Bitmap.CreateBitmap(metrics.WidthPixels, metrics.HeightPixels, Graphics.Bitmap.Config.Argb8888);
+        var windows = stack.TakeLast(1).Select(a => a.Window.DecorView).Concat(dialogs.Where(d => d.IsShowing).Select(d => d.Window.DecorView));
+        foreach (var decor in windows.ToList())
+        {
+            decor.Draw(new Graphics.Canvas(new Graphics.Canvas(screen), decor.Width, decor.Height));
         }
     }
 

@@ -5,8 +5,6 @@ namespace Android.Graphics;
 
 public partial class Canvas : Java.Lang.Object
 {
-    private readonly Bitmap bitmap;
-
     public Canvas(Bitmap bitmap)
     {
         if (!bitmap.IsMutable)
@@ -14,15 +12,24 @@ public partial class Canvas : Java.Lang.Object
             throw new Java.Lang.IllegalStateException("Immutable bitmap passed to Canvas constructor");
         }
 
-        this.bitmap = bitmap;
         Native = new SKCanvas(bitmap.Native);
+        Width = bitmap.Width;
+        Height = bitmap.Height;
+    }
+
+    // A view's canvas in a frame: it draws on its window's, and its size is the view's (as a hardware-accelerated view's canvas is).
+    internal Canvas(Canvas window, int width, int height)
+    {
+        Native = window.Native;
+        Width = width;
+        Height = height;
     }
 
     internal SKCanvas Native { get; }
 
-    public int Width => bitmap.Width;
+    public int Width { get; }
 
-    public int Height => bitmap.Height;
+    public int Height { get; }
 
     public int Save() => Native.Save();
 

@@ -162,9 +162,13 @@ public partial class View : Java.Lang.Object, INotifyPropertyChanged
     // A view that will not draw is not asked to OnDraw (its children still draw).
     public void SetWillNotDraw(bool willNotDraw) => this.willNotDraw = willNotDraw;
 
-    // Asks for a redraw; the host draws the view tree whenever it shows the screen, so there is nothing to do at once.
+    // Asks for a redraw: the window's next traversal draws it.
     public void Invalidate()
     {
+        if (IsAttachedToWindow)
+        {
+            ViewTreeObserver.ScheduleTraversal(false);
+        }
     }
 
     // Marks this view and its parents for the host's next layout pass.

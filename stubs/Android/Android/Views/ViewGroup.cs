@@ -154,7 +154,7 @@ public abstract partial class ViewGroup : View, IViewParent
         return MeasureSpec.MakeMeasureSpec(size, mode);
     }
 
-    // Each child draws clipped to its bounds, with the canvas's origin at its top left.
+    // Each child draws clipped to its bounds, on a canvas of its size whose origin is its top left.
     protected override void DispatchDraw(Canvas canvas)
     {
         foreach (var child in children.ToList())
@@ -162,7 +162,7 @@ public abstract partial class ViewGroup : View, IViewParent
             canvas.Save();
             canvas.Native.ClipRect(new SKRect(child.Left, child.Top, child.Right, child.Bottom));
             canvas.Translate(child.Left, child.Top);
-            child.Draw(canvas);
+            child.Draw(new Canvas(canvas, child.Width, child.Height));
             canvas.Restore();
         }
     }

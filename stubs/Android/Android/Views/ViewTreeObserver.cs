@@ -1,4 +1,4 @@
-// Stand-in for the Android platform on this machine: the listeners of a window's view tree, told of its traversals. The host lays out and draws no frames of its own, so a traversal (the windows laid out, global layout, then pre-draw) runs after the current message whenever a view is attached to the window, as Android's traversal after an attach would.
+// Stand-in for the Android platform on this machine: the listeners of a window's view tree, told of its traversals. A traversal (the windows laid out, global layout after an attach, pre-draw, then the windows drawn) runs after the current message whenever a view is attached to the window or invalidated, as Android's traversal would.
 using Android.OS;
 
 namespace Android.Views;
@@ -8,6 +8,7 @@ public sealed class ViewTreeObserver : Java.Lang.Object
     private readonly List<IOnGlobalLayoutListener> globalLayoutListeners = new();
     private EventHandler<PreDrawEventArgs> preDraw;
     private bool traversalScheduled;
+    private bool attached;
 
     internal ViewTreeObserver()
     {
@@ -45,9 +46,10 @@ public sealed class ViewTreeObserver : Java.Lang.Object
         observer.preDraw = null;
     }
 
-    // One traversal for all the attaches of the current message.
-    internal void ScheduleTraversal()
+    // One traversal for all the attaches and invalidations of the current message.
+    internal void ScheduleTraversal(bool attach = true)
     {
+        attached |= attach;
         if (traversalScheduled || Looper.MainLooper == null)
         {
             return;
@@ -58,8 +60,14 @@ public sealed class ViewTreeObserver : Java.Lang.Object
         {
             traversalScheduled = false;
             App.ActivityThread.LayOutWindows();
-            DispatchOnGlobalLayout();
+            if (attached)
+            {
+                attached = false;
+                DispatchOnGlobalLayout();
+            }
+
             DispatchOnPreDraw();
+            App.ActivityThread.DrawWindows();
         });
     }
 
@@ -71,7 +79,7 @@ public sealed class ViewTreeObserver : Java.Lang.Object
         }
     }
 
-    // Each handler says in Handled whether the frame may draw; the host draws no frame either way.
+    // Each handler says in Handled whether the frame may draw; the windows are drawn either way.
     private void DispatchOnPreDraw() => preDraw?.Invoke(this, new PreDrawEventArgs(true));
 
     public class PreDrawEventArgs : EventArgs

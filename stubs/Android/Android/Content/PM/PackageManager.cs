@@ -9,8 +9,8 @@ public class PackageManager : Java.Lang.Object
 
     public PackageInfo GetPackageInfo(string packageName, int flags) => new(ActivityThread.Manifest.VersionName, ActivityThread.Manifest.VersionCode);
 
-    // The phone here has a screen and a camera but no telephony.
-    public bool HasSystemFeature(string name) => name != FeatureTelephony;
+    // The phone here has a screen, a camera and telephony.
+    public bool HasSystemFeature(string name) => true;
 }
 
 public class PackageInfo : Java.Lang.Object
