@@ -14,7 +14,7 @@ public static partial class ActivityThread
     private static readonly List<Intent> externalIntents = new();
     private static readonly Dictionary<string, Java.Lang.Object> services = new();
     private static readonly HashSet<string> grantedPermissions = new();
-    private static Graphics.Bitmap screen;
+    private static Graphics.Canvas screen;
 
     public static AppManifest Manifest { get; private set; }
 
@@ -48,11 +48,11 @@ public static partial class ActivityThread
     internal static void DrawWindows()
     {
         var metrics = Resources.System.DisplayMetrics;
-        screen ??= Graphics.Bitmap.CreateBitmap(metrics.WidthPixels, metrics.HeightPixels, Graphics.Bitmap.Config.Argb8888);
+        screen ??= new Graphics.Canvas(Graphics.Bitmap.CreateBitmap(metrics.WidthPixels, metrics.HeightPixels, Graphics.Bitmap.Config.Argb8888));
         var windows = stack.TakeLast(1).Select(a => a.Window.DecorView).Concat(dialogs.Where(d => d.IsShowing).Select(d => d.Window.DecorView));
         foreach (var decor in windows.ToList())
         {
-            decor.Draw(new Graphics.Canvas(new Graphics.Canvas(screen), decor.Width, decor.Height));
+            decor.Draw(new Graphics.Canvas(screen, decor.Width, decor.Height));
         }
     }
 
