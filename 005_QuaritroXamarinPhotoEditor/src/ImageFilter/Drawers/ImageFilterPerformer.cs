@@ -48,11 +48,11 @@ public class ImageFilterPerformer(SKImageFilter gpuImageFilter) : IDisposable
             return null;
         }
         if (contentResolver is null)
-            return imageSource.ToAndroidBitmap();
+            return imageSource.ToAndroidBitmap() is { } fallbackBitmap ? PerformTransformOnBitmap(fallbackBitmap) : null;
         // Using a inputStream saves memory by decoding the image stream into SKImage directly witouth loading the bitmap fully
         using var inputStream = contentResolver.OpenInputStream(uriSource.Uri);
-        var image = SKImage.FromEncodedData(inputStream);
-        if (image is null) return imageSource.ToAndroidBitmap();
+        using var image = SKImage.FromEncodedData(inputStream);
+        if (image is null) return imageSource.ToAndroidBitmap() is { } undecodedBitmap ? PerformTransformOnBitmap(undecodedBitmap) : null;
         return PerformTransformOnBitmap(image.ToBitmap());
     }
 
