@@ -18,7 +18,7 @@ namespace Quaritro.Xamarin.PhotoEditor.ImageFilter.Drawers
                 1.438f, -0.062f, -0.062f, 0f, 0f,
                 0.122f, 1.378f, -0.122f, 0f, 0f,
                 0.016f, -0.16f, 1.483f, 0f, 0f,
-                0.03f, 0.05f, -0.02f, 0f, 1f
+                0f, 0f, 0f, 1f, 0f
             };
 
             SKColorFilter colorFilter = SKColorFilter.CreateColorMatrix(polaroidFilter);
