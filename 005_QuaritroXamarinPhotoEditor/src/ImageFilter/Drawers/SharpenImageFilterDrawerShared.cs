@@ -22,7 +22,7 @@ namespace Quaritro.Xamarin.PhotoEditor.ImageFilter.Drawers
             };
 
             //Create image filter with convolution matrix
-            return SKImageFilter.CreateMatrixConvolution(new SKSizeI(3, 3), sharpenFilter, 1f, 0f, SKPointI.Empty, SKShaderTileMode.Clamp, false);
+            return SKImageFilter.CreateMatrixConvolution(new SKSizeI(3, 3), sharpenFilter, 1f, 0f, new SKPointI(1, 1), SKShaderTileMode.Clamp, false);
         }
     }
 }
