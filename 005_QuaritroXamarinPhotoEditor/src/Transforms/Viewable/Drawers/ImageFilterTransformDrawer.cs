@@ -103,14 +103,33 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Drawers
             while (!isReady)
             {
                 await Task.Delay(100); // Attendre 100 ms entre chaque vérification
+                if (IsFilteredImageRecycled(filteredImageSource))
+                {
+                    return;
+                }
                 if (photoEditorView.PhotoView.IsReady)
                 {
                     isReady = true;
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        ApplyFilteredImage(photoEditorView, filteredImageSource);
+                        if (!IsFilteredImageRecycled(filteredImageSource))
+                        {
+                            ApplyFilteredImage(photoEditorView, filteredImageSource);
+                        }
                     });
                 }
+            }
+        }
+
+        private static bool IsFilteredImageRecycled(IImageSource filteredImageSource)
+        {
+            try
+            {
+                return filteredImageSource is BitmapImageSource filteredImage && filteredImage.Bitmap.IsRecycled;
+            }
+            catch (ObjectDisposedException)
+            {
+                return true;
             }
         }
 
