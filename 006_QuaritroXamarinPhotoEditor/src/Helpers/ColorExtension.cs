@@ -24,7 +24,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Helpers
             }
             // Lengths include the '#'. Example: "ff0000" becomes "#ff0000", which has length 7 and
             // passes; "#fff00" has length 6 and throws FormatException.
-            if (hexColor.Length != 4 && hexColor.Length != 5 && hexColor.Length != 7 && hexColor.Length != 9)
+            if (hexColor.Length != 7 && hexColor.Length != 9)
             {
                 throw new FormatException($"The {hexColor} string is not a recognized HexColor format.");
             }
