@@ -76,7 +76,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Helpers
 
         #region
 
-        public int CompareTo(object obj) => this.Value.CompareTo(obj);
+        public int CompareTo(object obj) => obj is Percent p ? this.Value.CompareTo(p.Value) : this.Value.CompareTo(obj);
 
         public TypeCode GetTypeCode() => this.Value.GetTypeCode();
 
