@@ -87,10 +87,16 @@ namespace Quaritro.Xamarin.PhotoEditor.Image
         /// Example: FileName "photo.jpg" is read from "res/raw/photo.jpg". BitmapFactory returns
         /// null when the stream cannot be decoded.
         /// </summary>
-        public override Bitmap Bitmap =>
-            BitmapFactory.DecodeStream(
-                Class.ClassLoader.GetResourceAsStream($"res/raw/{FileName}"),
-                null, Options.ToBitmapFactoryOptions());
+        public override Bitmap Bitmap
+        {
+            get
+            {
+                using (var stream = Class.ClassLoader.GetResourceAsStream($"res/raw/{FileName}"))
+                {
+                    return BitmapFactory.DecodeStream(stream, null, Options.ToBitmapFactoryOptions());
+                }
+            }
+        }
     }
 
     /// <summary>
