@@ -108,7 +108,7 @@ public class PhotoEditor : IPhotoEditor, IPhotoEditorElement
     /// <param name="toIndex"></param>new elevation
     public void MoveTransform(int atIndex, int toIndex)
     {
-        Transforms.Insert(toIndex, Transforms[atIndex]);
+        Transforms.Insert(toIndex > atIndex ? toIndex + 1 : toIndex, Transforms[atIndex]);
         RemoveTransformAt(toIndex <= atIndex ? atIndex + 1 : atIndex);
     }
 
