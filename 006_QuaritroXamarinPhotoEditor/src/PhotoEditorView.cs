@@ -148,6 +148,7 @@ public class PhotoEditorView : RelativeLayout, IPhotoEditorView, IPhotoEditorVie
     }
 
     private IImageSource? _imageSource;
+    private EventHandler? _pendingImageLoaded;
     public IImageSource? ImageSource
     {
         get => _imageSource;
@@ -166,6 +167,11 @@ public class PhotoEditorView : RelativeLayout, IPhotoEditorView, IPhotoEditorVie
                 PhotoView.ImageLoaded -= imageloaded;
                 OnImageSourceChanged(new ImageSourceChangedEventArgs(this, oldImageSource, _imageSource));
             };
+            if (_pendingImageLoaded != null)
+            {
+                PhotoView.ImageLoaded -= _pendingImageLoaded;
+            }
+            _pendingImageLoaded = imageloaded;
             PhotoView.ImageLoaded += imageloaded;
             PhotoView.SetImage(_imageSource?.ToSubscaleviewImageSource());
         }
