@@ -26,7 +26,7 @@ public class PhotoEditorViewTransformsManager(IPhotoEditorView photoEditorView, 
                 PopTransform();
             }
 
-            foreach (var transform in value.Reverse())
+            foreach (var transform in value)
             {
                 PushTransform(transform);
             }
@@ -95,7 +95,7 @@ public class PhotoEditorViewTransformsManager(IPhotoEditorView photoEditorView, 
     /// <param name="transform"></param>
     public void RemoveTransform(IViewableTransform transform)
     {
-        Transforms = _transformEntries.Select(te => te.Transform).Where(t => t != transform).ToList();
+        Transforms = Transforms.Where(t => t != transform).ToList();
     }
 
     public bool HasTransform(IViewableTransform transform)
