@@ -29,6 +29,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
 
             var placeHolder = d.GetActionPlaceHolder(pluginContext) as View;
 
+            SavedData savedData = null;
             EventHandler imageChanged = (sender, args) =>
             {
                 (photoEditorView as ViewGroup).RemoveView(placeHolder);
@@ -43,6 +44,8 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
                     if (placeHolder != null)
                     {
                         (photoEditorView as ViewGroup).AddView(placeHolder);
+                        if (savedData != null)
+                            savedData.PlaceHolderView = placeHolder;
                     }
                 }
             };
@@ -58,7 +61,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
                 photoEditorView.PhotoView.ImageLoaded += imageChanged;
             }
 
-            return new SavedData()
+            return savedData = new SavedData()
             {
                 Click = click,
                 PlaceHolderView = placeHolder,
