@@ -1,6 +1,7 @@
 using Quaritro.Xamarin.PhotoEditor.Plugins.Context;
 using Quaritro.Xamarin.PhotoEditor.Plugins.Drawers.Interfaces;
 using Android.Views;
+using System;
 
 namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
 {
@@ -17,13 +18,16 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             var photoEditorView = context.PhotoEditorView;
 
             var placeHolder= d.GetPlaceHolder(pluginContext) as View;
+            Action detachImageLoaded = null;
 
             if (d.CanApplyPlugin(pluginContext))
             {
-                photoEditorView.PhotoView.ImageLoaded += (sender, args) =>
+                void OnImageLoaded(object sender, object args)
                 {
                     (photoEditorView as ViewGroup).RemoveView(placeHolder);
-                };
+                }
+                photoEditorView.PhotoView.ImageLoaded += OnImageLoaded;
+                detachImageLoaded = () => photoEditorView.PhotoView.ImageLoaded -= OnImageLoaded;
 
                 if (photoEditorView.PhotoView.IsImageLoaded == false)
                 {
@@ -33,7 +37,8 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             
             return new SavedData()
             {
-                PlaceHolderView = placeHolder
+                PlaceHolderView = placeHolder,
+                DetachImageLoaded = detachImageLoaded
             };
         }
 
@@ -47,6 +52,8 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             };
             var photoEditorView = context.PhotoEditorView;
             var placeHolderView = context.SavedData.PlaceHolderView;
+            context.SavedData.DetachImageLoaded?.Invoke();
+            context.SavedData.DetachImageLoaded = null;
             if (d.CanApplyPlugin(pluginContext))
             {
                 (photoEditorView as ViewGroup).RemoveView(placeHolderView);
@@ -68,6 +75,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
         public class SavedData
         {
             public View PlaceHolderView { get; set; }
+            public Action DetachImageLoaded { get; set; }
         }
     }
 }
