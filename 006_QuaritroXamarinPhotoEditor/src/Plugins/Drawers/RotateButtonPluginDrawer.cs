@@ -45,16 +45,19 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             // The button is tied to image loading only when the delegate allows the plugin and the
             // editor holds at least one RotateTransform. In that case every ImageLoaded event
             // re-adds the button, and until the first load it is taken out of the view.
+            Action detachImageLoaded = null;
             if (@delegate.CanApplyPlugin(pluginContext) && photoEditorView.Transforms.OfType<RotateTransform>().Any())
             {
-                photoEditorView.PhotoView.ImageLoaded += (sender, args) =>
+                void OnImageLoaded(object sender, System.EventArgs args)
                 {
                     //Workaround to ensure its displayed above Photo.
                     photoEditorView.RemoveView(placeHolder);
                     // AddView appends the view as the last child, and Android draws later children
                     // over earlier ones.
                     photoEditorView.AddView(placeHolder);
-                };
+                }
+                photoEditorView.PhotoView.ImageLoaded += OnImageLoaded;
+                detachImageLoaded = () => photoEditorView.PhotoView.ImageLoaded -= OnImageLoaded;
 
                 if (!photoEditorView.PhotoView.IsImageLoaded)
                 {
@@ -67,6 +70,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             var savedData = new SavedData
             {
                 PlaceHolderView = placeHolder,
+                DetachImageLoaded = detachImageLoaded,
                 Click = (sender, args) =>
                 {
                     // A fresh visitor is built per click. Only RotateTransform instances are
@@ -114,6 +118,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
             // CanApplyPlugin is asked again here, so the view is removed only if the delegate
             // allows the plugin at this moment.
             placeHolder.Click -= context.SavedData.Click;
+            context.SavedData.DetachImageLoaded?.Invoke();
             if (@delegate.CanApplyPlugin(pluginContext))
             {
                 photoEditor.RemoveView(placeHolder);
@@ -145,6 +150,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
         {
             public View PlaceHolderView { get; set; }
             public EventHandler Click { get; set; }
+            public Action DetachImageLoaded { get; set; }
         }
     }
 
