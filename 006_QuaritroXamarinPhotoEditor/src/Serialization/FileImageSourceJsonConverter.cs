@@ -48,7 +48,7 @@ public class
               // file.
               var         iImageSourceFileName = Options.FileNameProvider(imageSource);
               var         filePathToWrite      = Path.Combine(BasePath, iImageSourceFileName);
-              FileStream? photoStream          = new(filePathToWrite, FileMode.OpenOrCreate);
+              FileStream? photoStream          = new(filePathToWrite, FileMode.Create);
 
               // The stream is disposed when this block ends, after Compress has written the JPEG.
               using var photoStreamDisposable = photoStream;
