@@ -37,7 +37,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Transforms.Viewable.Drawers
             {
                 var random = new System.Random();
                 var color = new Android.Graphics.Color(random.Next(255), random.Next(255), random.Next(255),
-                    random.Next(1));
+                    random.Next(1, 256));
                 context.Transform.Color = color.ToHex();
                 context.SavedData.ColorOverlayView.SetBackgroundColor(color);
             };
