@@ -117,7 +117,7 @@ public class CropTransformDrawer
         var h = normalizedCropRect.Height;
         var scalex = viewWidth / w / ((float)srcWidth);
         var scaley = viewHeight / h / ((float)srcHeight);
-        return scalex;
+        return Math.Min(scalex, scaley);
     }
 
     private static float ScaleFromNormalizedCropRect(RectangleF normalizedCropRect,
