@@ -37,6 +37,8 @@ public class ImageOverlayTransformDrawer
         };
 
         crop.SetBackgroundColor(global::Android.Graphics.Color.Transparent);
+        var previousQuickScaleEnabled = photoView.QuickScaleEnabled;
+        var previousEnabled = photoEditorView.Enabled;
         photoView.QuickScaleEnabled = false;
         photoEditorView.Enabled = false;
         crop.PhotoView.Enabled = false;
@@ -98,6 +100,8 @@ public class ImageOverlayTransformDrawer
         {
             PhotoEditorView = crop,
             LayoutChange = OnLayouChange,
+            PreviousQuickScaleEnabled = previousQuickScaleEnabled,
+            PreviousEnabled = previousEnabled,
         };
     }
 
@@ -108,6 +112,8 @@ public class ImageOverlayTransformDrawer
 
         context.PhotoEditorView.LayoutChange -= context.SavedData.LayoutChange;
         context.PhotoEditorView.OverlaysView.RemoveView(embeddedPhotoEditorView);
+        context.PhotoEditorView.PhotoView.QuickScaleEnabled = context.SavedData.PreviousQuickScaleEnabled;
+        context.PhotoEditorView.Enabled = context.SavedData.PreviousEnabled;
     }
 
     protected override EditingSavedData StartEditingPhotoEditorView(StartEditingViewableTransformContext<PhotoEditorView,
@@ -134,6 +140,8 @@ public class ImageOverlayTransformDrawer
     {
         public EventHandler<View.LayoutChangeEventArgs>? LayoutChange { get; set; }
         public PhotoEditorView PhotoEditorView { get; set; } = default!;
+        public bool PreviousQuickScaleEnabled { get; set; }
+        public bool PreviousEnabled { get; set; }
     }
 
     public class EditingSavedData
