@@ -44,13 +44,19 @@ namespace Quaritro.Xamarin.PhotoEditor.Widgets.entity
                 DrawMatrix(canvas.Width, canvas.Height);
 
                 canvas.Save();
+                try
+                {
                 
-                var translateY = NormalizedRectangleF.Value.Top  * canvas.Height;
-                var translateX = NormalizedRectangleF.Value.Left * canvas.Width;
+                    var translateY = NormalizedRectangleF.Value.Top  * canvas.Height;
+                    var translateX = NormalizedRectangleF.Value.Left * canvas.Width;
 
-                canvas.Translate(translateX, translateY);
-                DrawContent(canvas, paint);
-                canvas.Restore();
+                    canvas.Translate(translateX, translateY);
+                    DrawContent(canvas, paint);
+                }
+                finally
+                {
+                    canvas.Restore();
+                }
             }
             catch (ObjectDisposedException)
             {
