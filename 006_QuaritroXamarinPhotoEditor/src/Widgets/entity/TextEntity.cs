@@ -311,9 +311,9 @@ namespace Quaritro.Xamarin.PhotoEditor.Widgets.entity
                 Width  = tp.MeasureText(Text);
                 Height = -tp.Ascent() + tp.Descent();
                 
-                using (var staticLayout = new StaticLayout(Text, tp, (int) Width, Layout.Alignment.AlignNormal, 1.0f, 0.0f, false))
+                using (var staticLayout = new StaticLayout(Text, tp, (int) Math.Ceiling(Width), Layout.Alignment.AlignNormal, 1.0f, 0.0f, false))
                 {
-                    var sb = Bitmap.CreateBitmap((int) (Width), (int) (Height),
+                    var sb = Bitmap.CreateBitmap((int) Math.Ceiling(Width), (int) (Height),
                         Bitmap.Config.Argb8888);
                     using (var c = new Canvas(sb))
                     {
