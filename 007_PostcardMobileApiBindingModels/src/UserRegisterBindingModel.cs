@@ -13,7 +13,7 @@ namespace Postcard.Mobile.Api.BindingModels
 
         public override string ToString()
         {
-            return $"[UserRegisterBindingModel: Email={Email}, Password={Password}, ConfirmPassword={ConfirmPassword}, Firstname={Firstname}, Lastname={Lastname}]";
+            return $"[UserRegisterBindingModel: Email={Email}, Password=***, ConfirmPassword=***, Firstname={Firstname}, Lastname={Lastname}]";
         }
     }
 }
