@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Http.Formatting;
@@ -132,12 +133,12 @@ namespace Postcard.Mobile.Api.Client.Http.Resources.Response
 		public static Task<float> AsFloat(this Task<HttpResourceResponse> responseTask,
 			bool ensureSuccessStatusCode = true)
 		{
-			return responseTask.AsPrimitive(float.Parse, ensureSuccessStatusCode);
+			return responseTask.AsPrimitive(s => float.Parse(s, CultureInfo.InvariantCulture), ensureSuccessStatusCode);
 		}
 
 		public static Task<float> AsFloatAsync(this HttpResourceResponse response, bool ensureSuccessStatusCode = true)
 		{
-			return response.AsPrimitiveAsync(float.Parse, ensureSuccessStatusCode);
+			return response.AsPrimitiveAsync(s => float.Parse(s, CultureInfo.InvariantCulture), ensureSuccessStatusCode);
 		}
 
 		public static Task<short> AsShort(this Task<HttpResourceResponse> responseTask,
