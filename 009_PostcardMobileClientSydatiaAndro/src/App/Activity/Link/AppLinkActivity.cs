@@ -74,6 +74,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Link
                 {
                     OnBackPressed();
                 }
+                AppLinkHandlerService.OpenUrl(uri.ToCSharpUri());
+                return;
             }
 
             var url = uri.ToCSharpUri();
