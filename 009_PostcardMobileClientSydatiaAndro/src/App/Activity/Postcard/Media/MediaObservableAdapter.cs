@@ -258,13 +258,19 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Media
 
         protected virtual void OnItemClicked(Func<int> position)
         {
+            var clickedPosition = position();
+            if (clickedPosition < 0)
+            {
+                return;
+            }
+
             var lastItem = _selectedItem;
-            _selectedItem = position();
+            _selectedItem = clickedPosition;
             NotifyItemChanged(lastItem);
             NotifyItemChanged(_selectedItem);
             ItemClicked?.Invoke(this, new ItemClickArgs
             {
-                Item = GetItem(position())
+                Item = GetItem(clickedPosition)
             });
         }
     }
