@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Disposables;
 using System.Reactive.Disposables.Fluent;
 using System.Reactive.Linq;
 using System.Threading;
@@ -117,7 +118,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                 var size = (int)ViewUtils.DpToPx(this, 36);//default size
                 var height = photoEditorView.MeasuredHeight;
                 if(height > 0)
-                    size = (height / size) / 5;//Calcul a size with photoEditorView size
+                    size = height / 5;//Calcul a size with photoEditorView size
 
 
                 var container = new FrameLayout(this);
@@ -419,7 +420,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
             }
 
 
-            this.WhenActivated(disposable =>
+            var activation = new SerialDisposable();
+            activation.Disposable = this.WhenActivated(disposable =>
             {
 #pragma warning disable CS0618 // Type or member is obsolete
                 this.WhenAnyObservable(a => a.Controller.CardInitialized)
@@ -427,6 +429,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                     .FirstAsync()
                     .Subscribe((_) =>
                     {
+                        activation.Dispose();
                         if (MessagePicker.OnActivityResult(requestCode, resultCode, data))
                         {
                             ViewModel.FontSettings = MessagePickerActivity.GetFontSettings(data);
@@ -645,7 +648,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                     .Subscribe((address) =>
                     {
                         _recipientsLabel.Text = address;
-                    });
+                    })
+                    .DisposeWith(disposeBag);
 
                 this.WhenAnyValue(a => a.ViewModel.HasVideo)
                     .Subscribe(OnHasVideo)
