@@ -184,7 +184,14 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
                     switch (item)
                     {
                         case PhotoMediaStore photoMediaStore:
-                            await SetPictureAsync(photoMediaStore);
+                            try
+                            {
+                                await SetPictureAsync(photoMediaStore);
+                            }
+                            catch (Exception)
+                            {
+                                // The picture could not be read; keep the current one.
+                            }
                             break;
                         case PhotoImportItem _:
                             OpenPhotoMenu();
@@ -432,8 +439,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 
         private int CalculateInSampleSize(int width, int height, int maxDesiredSize)
         {
-            int inSampleSize = 2;
-            while (Math.Min(width, height) / inSampleSize > maxDesiredSize)
+            int inSampleSize = 1;
+            while (Math.Min(width, height) / (inSampleSize * 2) >= maxDesiredSize)
             {
                 inSampleSize = inSampleSize * 2;
             }
@@ -488,7 +495,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
         private IOStream NormalizeImageForUri(global::Android.Net.Uri imageUri)
         {
             // Read the image from the Uri
-            var stream = Activity.ContentResolver.OpenInputStream(imageUri);
+            using var stream = Activity.ContentResolver.OpenInputStream(imageUri);
             var memoryStream = new IOMemoryStream();
             stream!.CopyTo(memoryStream);
             memoryStream.Position = 0;
@@ -545,6 +552,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 
         private void ConfigurePhotoCameraPicker()
         {
+            PhotoCameraPicker.Picked -= PhotoCameraPickerOnPicked;
+            PhotoCameraPicker.Canceled -= ImagePickerOnCanceled;
             PhotoCameraPicker.Picked += PhotoCameraPickerOnPicked;
             PhotoCameraPicker.Canceled += ImagePickerOnCanceled;
         }
