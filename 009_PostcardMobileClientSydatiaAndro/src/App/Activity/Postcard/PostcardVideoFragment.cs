@@ -195,7 +195,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			{
 				case Uri uri:
 					var path = await VideoPickedAsync(uri);
-					VideoTrimPicker.Pick(path);
+					if (path != null)
+						VideoTrimPicker.Pick(path);
 					break;
 				case LinkedHashMap:
 					if (CheckPermissions() == Permission.Granted)
@@ -307,6 +308,10 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			{
 				// No logs here
 			}
+			catch (IOException)
+			{
+				// No logs here
+			}
 
 			ViewModel!.Parent.IsLoading = false;
 		}
@@ -406,6 +411,11 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 			catch (ArgumentNullException)
 			{
 				// No logs
+				if (!string.IsNullOrWhiteSpace(resultPath) && File.Exists(resultPath))
+				{
+					File.Delete(resultPath);
+				}
+				return null;
 			}
 			catch (OperationCanceledException)
 			{
@@ -425,7 +435,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 		private async void VideoPickerOnPicked(object? sender1, PickerEventArgs<Uri?> pickerEventArgs)
 		{
 			var path =await VideoPickedAsync(pickerEventArgs.Data!);
-			VideoTrimPicker.Pick(path);
+			if (path != null)
+				VideoTrimPicker.Pick(path);
 		}
 
 		protected VideoCameraPicker VideoCameraPicker => _videoCameraPicker ??= new VideoCameraPicker((global::Postcard.Mobile.Client.Sydatia.Android.App.Picker.FragmentComponentWrapper)this);
@@ -471,10 +482,17 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 				resultPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments)!, "tmp2.mp4");
 
 				var metaDataRetriever = new MediaMetadataRetriever();
-				await metaDataRetriever.SetDataSourceAsync(Context, Uri.Parse(resultPath));
-				cancellationToken.ThrowIfCancellationRequested();
-				string? metadata = metaDataRetriever.ExtractMetadata(MetadataKey.Duration);
-				metaDataRetriever.Release();
+				string? metadata;
+				try
+				{
+					await metaDataRetriever.SetDataSourceAsync(Context, Uri.Parse(resultPath));
+					cancellationToken.ThrowIfCancellationRequested();
+					metadata = metaDataRetriever.ExtractMetadata(MetadataKey.Duration);
+				}
+				finally
+				{
+					metaDataRetriever.Release();
+				}
 				span = TimeSpan.FromMilliseconds(double.Parse(metadata!));
 
 			}
@@ -484,6 +502,10 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard
 				{
 					File.Delete(resultPath);
 				}
+				return;
+			}
+			catch (Exception)
+			{
 				return;
 			}
 			finally
