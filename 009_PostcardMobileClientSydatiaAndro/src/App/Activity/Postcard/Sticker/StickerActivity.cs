@@ -121,6 +121,9 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Activity.Postcard.Sticker
 
         protected override void OnDestroy()
         {
+            ActivityStoppedCancellationTokenSource.Cancel();
+            ActivityStoppedCancellationTokenSource.Dispose();
+
             if (_drawerImageSource != null)
             {
                 _drawerImageSource.Dispose();
