@@ -33,7 +33,7 @@ public class BirthdayNotificationReceiver : BroadcastReceiver
     intent1.PutExtra("navigateTo", "NotificationBirthdayDialogFragment");
     intent1.PutExtra("birthday_notification_view_model", jsonString);
     intent1.SetFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
-    PendingIntent activity = PendingIntent.GetActivity(context, 0, intent1, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
+    PendingIntent activity = PendingIntent.GetActivity(context, ((object) birthdayNotification.Id).GetHashCode(), intent1, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
     NotificationManagerCompat compat = NotificationManagerCompat.From(context);
     NotificationCompat.Builder builder = new NotificationCompat.Builder(context, BirthdayNotificationManager.ChannelId).SetSmallIcon(2131165418).SetContentTitle(L.birthday_notification_title);
     NotificationCompat.Builder contentIntent = builder.SetContentText(string.Format(L.birthday_notification_body, (object) birthdayNotification.FirstName, (object) birthdayNotification.LastName)).SetPriority(0).SetAutoCancel(true).SetContentIntent(activity);
