@@ -71,6 +71,12 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Components.Fragment.Dialog
 
             }).DisposeWith(_disposable);
 
+            _button2.Events().Click.Select( static a => Unit.Default  ).Subscribe((v) =>
+            {
+                Dismiss();
+
+            }).DisposeWith(_disposable);
+
              
 
         }
