@@ -26,7 +26,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Components.Fragment
             return data;
         }
 
-        public static AFragment NewInstance<TFragment>(TViewModel viewModel) where TFragment : MvcFragmentBase<TViewModel>, new()
+        public static AFragment NewInstance<TFragment>(TViewModel viewModel) where TFragment : MvcDialogFragmentBase<TViewModel>, new()
         {
             var fragment = new TFragment
             {
