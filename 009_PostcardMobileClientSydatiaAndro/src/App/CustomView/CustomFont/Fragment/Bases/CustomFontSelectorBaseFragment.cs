@@ -37,6 +37,8 @@ public abstract class CustomFontSelectorBaseFragment<TOption> : ReactiveFragment
     /// Validate button.
     /// </summary>
     private ImageButton ValidationButton { get; set; }
+
+    private bool _activationBlocksRegistered;
     
     /// <inheritdoc />
     public override global::Android.Views.View? OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
@@ -45,8 +47,12 @@ public abstract class CustomFontSelectorBaseFragment<TOption> : ReactiveFragment
         ButtonLayout = v.FindViewById<LinearLayout>(Resource.Id.buttonLayout)!;
         ValidationButton = v.FindViewById<ImageButton>(Resource.Id.fontValidationButton)!;
 
-        InitView();
-        SetUpBindings();
+        if (!_activationBlocksRegistered)
+        {
+            InitView();
+            SetUpBindings();
+            _activationBlocksRegistered = true;
+        }
 
         return v;
     }
