@@ -77,6 +77,7 @@ public class LayoutView : View
     {
         InitView();
         InitAttrs(attrs);
+        UpdatePainters();
     }
 
     /// <summary>
@@ -101,6 +102,7 @@ public class LayoutView : View
         _strokeColor = ta.GetColorStateList(Resource.Styleable.LayoutView_strokeColor);
         _fillColor = ta.GetColorStateList(Resource.Styleable.LayoutView_fillColor);
         _strokeWidth = ta.GetDimensionPixelSize(Resource.Styleable.LayoutView_strokeWidth, _defaultStrokeWidth);
+        ta.Recycle();
     }
 
     private void UpdatePainters()
