@@ -1,7 +1,7 @@
 /*
  * A bottom sheet that lists menu items and reports the Id of the tapped item. Instantiate
  * serializes the items to JSON in the arguments bundle, and OnCreateView reads them back when
- * there is no saved state. OnViewCreated sets up a vertical RecyclerView and hands MenuItems to a
+ * MenuItems is not yet set. OnViewCreated sets up a vertical RecyclerView and hands MenuItems to a
  * MenuAdapter. A tap dismisses the sheet and passes the item's Id to Delegate. Delegate is the
  * attaching context when that context implements the interface; OnAttach sets it and OnDetach
  * clears it.
@@ -63,9 +63,9 @@ public class MenuBottomSheetDialogFragment : BottomSheetDialogFragment
     {
         var view = inflater.Inflate(Resource.Layout.bottom_sheet_menu, container, false);
 
-        // Items are read from the arguments only on a fresh creation. When there is saved state,
-        // MenuItems is left as it is.
-        if (savedInstanceState == null)
+        // Items are read from the arguments whenever this instance does not hold them yet; the
+        // arguments are kept when the framework recreates the fragment.
+        if (MenuItems == null)
         {
             MenuItems = JsonConvert.DeserializeObject<List<MenuItemViewModel>>(Arguments?.GetString(nameof(MenuItems)));
         }
