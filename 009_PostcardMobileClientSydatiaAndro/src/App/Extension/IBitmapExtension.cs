@@ -21,7 +21,7 @@ public static class IBitmapExtension
         // written and closed. Exceptions from File.Open or Compress surface on that task.
         return Task.Run(() =>
         {
-            using var stream = File.Open(path, FileMode.OpenOrCreate, FileAccess.Write);
+            using var stream = File.Open(path, FileMode.Create, FileAccess.Write);
             // Android accepts a quality from 0 to 100. The default of 90 trades a little size for
             // detail.
             bitmap.ToNative().Compress(Bitmap.CompressFormat.Jpeg, quality, stream);
