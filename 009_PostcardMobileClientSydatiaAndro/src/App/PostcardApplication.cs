@@ -47,7 +47,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App
             // Rethrowing inside a posted callback moves the error out of the observable pipeline,
             // so it surfaces as an unhandled exception on that looper's thread, with the original
             // as inner exception.
-            RxApp.DefaultExceptionHandler = Observer.Create<Exception>(ex => new Handler(Looper.MyLooper()).Post(() =>
+            RxApp.DefaultExceptionHandler = Observer.Create<Exception>(ex => new Handler(Looper.MainLooper).Post(() =>
             {
                 var exceptionString = "An object implementing IHandleObservableErrors (often a ReactiveCommand or ObservableAsPropertyHelper) has errored, thereby breaking its observable pipeline. To prevent this, ensure the pipeline does not error, or Subscribe to the ThrownExceptions property of the object in question to handle the erroneous case.";
                 throw new UnhandledErrorException(exceptionString, ex);
