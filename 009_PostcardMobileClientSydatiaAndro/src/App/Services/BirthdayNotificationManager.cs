@@ -31,7 +31,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
             var birthdayUnixTime = new DateTimeOffset(birthdayNotification.Birthday).ToUnixTimeMilliseconds();
             birthdayIntent.PutExtra("birthday", birthdayUnixTime);
 
-            var requestCode = $"bday-{birthdayNotification.Id}".GetHashCode();
+            var requestCode = GetStableRequestCode($"bday-{birthdayNotification.Id}");
 
             var pendingIntent = PendingIntent.GetBroadcast(
                 Context,
@@ -62,9 +62,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
                 notificationHour.Second);
 
             var notificationUtcDateInCurrentYear = notificationDateInCurrentYear
-               .AddDays(-notificationLeadTime.Days)
-               .AddHours(notificationHour.Hour)
-               .AddMinutes(notificationHour.Minute);
+               .AddDays(-notificationLeadTime.Days);
 
             var currentTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             var unixTime = new DateTimeOffset(notificationUtcDateInCurrentYear).ToUnixTimeMilliseconds();
@@ -83,13 +81,13 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
         {
             var birthdayIntent = new Intent(Context, typeof(BirthdayNotificationReceiver));
 
-            var requestCode = $"bday-{contactId}".GetHashCode();
+            var requestCode = GetStableRequestCode($"bday-{contactId}");
 
             var pendingIntent = PendingIntent.GetBroadcast(
                 Context,
                 requestCode,
                 birthdayIntent,
-                PendingIntentFlags.NoCreate);
+                PendingIntentFlags.NoCreate | PendingIntentFlags.Immutable);
 
             if (pendingIntent is null)
             {
@@ -106,6 +104,20 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
             var manager = (NotificationManager?)Context.GetSystemService(Context.NotificationService);
 
             manager?.DeleteNotificationChannel(ChannelId);
+        }
+
+        private static int GetStableRequestCode(string key)
+        {
+            unchecked
+            {
+                var hash = 17;
+                foreach (var c in key)
+                {
+                    hash = (hash * 31) + c;
+                }
+
+                return hash;
+            }
         }
 
         private void CreateNotificationChannelIfNeeded()
