@@ -9,7 +9,11 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Services
     {
         public void TrackError(System.Exception ex, Dictionary<string, string>? metaData = null)
         {
-            var error = new Java.Lang.Error { Source = ex.Source };
+            var error = new Java.Lang.Error(ex.ToString()) { Source = ex.Source };
+
+            if (metaData != null)
+                foreach (var pair in metaData)
+                    FirebaseCrashlytics.Instance.SetCustomKey(pair.Key, pair.Value);
 
             FirebaseCrashlytics.Instance.RecordException(error);
         }

@@ -3,7 +3,7 @@ namespace Java.Lang;
 
 public class Error : Throwable
 {
-    public Error() : base(null)
+    public Error(string message) : base(message)
     {
     }
 }
