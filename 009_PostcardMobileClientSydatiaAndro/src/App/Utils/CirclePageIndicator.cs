@@ -528,7 +528,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Utils
         protected override void OnRestoreInstanceState(IParcelable? state)
         {
             var savedState = (CircleSavedState)state!;
-            base.OnRestoreInstanceState(state);
+            base.OnRestoreInstanceState(savedState.SuperState);
             currentPage = savedState.CurrentPage;
             snapPage = savedState.CurrentPage;
             RequestLayout();
@@ -603,7 +603,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Utils
                     return;
                 }
 
-                viewPager?.ClearOnPageChangeListeners();
+                viewPager?.RemoveOnPageChangeListener(this);
 
                 if (value.Adapter == null)
                 {

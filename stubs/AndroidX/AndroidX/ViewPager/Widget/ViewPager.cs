@@ -70,7 +70,7 @@ public partial class ViewPager : ViewGroup
 
     public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
-    public void ClearOnPageChangeListeners() => listeners.Clear();
+    public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
 
     public bool BeginFakeDrag()
     {
