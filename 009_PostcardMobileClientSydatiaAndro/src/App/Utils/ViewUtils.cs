@@ -38,7 +38,8 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Utils
             int urlEndPosition = urlStartPosition + linkPlaceHolder.Length;
 
             var ss = new SpannableString(text);
-            ss.SetSpan(spannedClickableSpan, urlStartPosition, urlEndPosition, SpanTypes.ExclusiveExclusive);
+            if (urlStartPosition >= 0)
+                ss.SetSpan(spannedClickableSpan, urlStartPosition, urlEndPosition, SpanTypes.ExclusiveExclusive);
 
             textview.TextFormatted = ss;
 
