@@ -78,7 +78,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
                         }
                         movie.AddTrack(new AppendTrack(new CroppedTrack(track, startSample1, endSample1)));
                     }
-                    Directory.CreateDirectory(Path.GetPathRoot(dest));
+                    Directory.CreateDirectory(Path.GetDirectoryName(dest));
                     try
                     {
                         using (FileOutputStream fos = new FileOutputStream(dest))
