@@ -139,7 +139,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
         void SeekVideoToStart()
         {
             Pause();
-            _mediaPlayer.SeekTo((int)_timelineView.StartTime.TotalMilliseconds);
+            _mediaPlayer?.SeekTo((int)_timelineView.StartTime.TotalMilliseconds);
         }
 
         void PlayVideo()
@@ -164,7 +164,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
 
             _isPause = true;
 
-            if (_mediaPlayer.IsPlaying)
+            if (_mediaPlayer != null && _mediaPlayer.IsPlaying)
             {
                 _mediaPlayer.Pause();
             }
@@ -179,6 +179,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
 
         protected override void OnDestroy()
         {
+            _tokenSource?.Cancel();
             _timelineView?.Destroy();
             _play.Click -= PlayOnClick;
             _pause.Click -= PauseOnClick;
@@ -194,7 +195,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
                 _seekBarView.Min = 0;
             
             _seekBarView.Max = (int)_videoDuration.TotalSeconds;
-            _seekBarView.IncrementProgressBy((int)TimeSpan.FromSeconds(1).TotalMilliseconds);
+            _seekBarView.KeyProgressIncrement = (int)TimeSpan.FromSeconds(1).TotalSeconds;
 
             _sliderLeftText.Text = TimeSpan.FromSeconds(0).ToString("mm\\:ss");
             _sliderRightText.Text = _videoDuration.ToString("mm\\:ss");
@@ -214,7 +215,7 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
             _sliderRightText.Text = _timelineView.EndTime.ToString("mm\\:ss");
 
             _seekBarView.Max = (int)_timelineView.EndTime.TotalSeconds;
-            _seekBarView.Progress = (int)(_timelineView.LeftProgress * 100);
+            _seekBarView.Progress = (int)_timelineView.StartTime.TotalSeconds;
 
             SeekVideoToStart();
         }
@@ -224,10 +225,10 @@ namespace Postcard.Mobile.Client.Sydatia.Android.App.Video
             VideoTimelineView.ProgressChangeEventArgs args)
         {
             _sliderLeftText.Text = _timelineView.StartTime.ToString("mm\\:ss");
-            if ((int)global::Android.OS.Build.VERSION.SdkInt > 24)
+            if ((int)global::Android.OS.Build.VERSION.SdkInt > 25)
                 _seekBarView.Min = (int)_timelineView.StartTime.TotalSeconds;
 
-            _seekBarView.Progress = (int)(_timelineView.LeftProgress * 100);
+            _seekBarView.Progress = (int)_timelineView.StartTime.TotalSeconds;
 
             SeekVideoToStart();
         }

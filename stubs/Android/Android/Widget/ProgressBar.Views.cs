@@ -33,6 +33,4 @@ public partial class ProgressBar
         get => progress;
         set => SetAndNotify(ref progress, System.Math.Clamp(value, min, max));
     }
-
-    public void IncrementProgressBy(int diff) => Progress += diff;
 }

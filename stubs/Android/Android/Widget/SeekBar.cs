@@ -13,4 +13,6 @@ public class SeekBar : ProgressBar
     public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs)
     {
     }
+
+    public int KeyProgressIncrement { get; set; }
 }
