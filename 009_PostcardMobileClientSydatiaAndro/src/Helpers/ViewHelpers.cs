@@ -30,6 +30,7 @@ public static class ViewHelpers
             if (visible)
             {
                 var animation = AnimationHelpers.FadeInAnimation(animationDuration);
+                view.Visibility = ViewStates.Visible;
                 animation.AnimationEnd += (_, _) =>
                 {
                     view.Visibility = ViewStates.Visible;
