@@ -19,44 +19,44 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogAddCardText()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.AddCardText);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.AddCardText);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.AddCardText);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.AddCardText);
         }
 
         public void LogCardReadyToSend()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.CardReadyToSend);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CardReadyToSend);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.CardReadyToSend);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CardReadyToSend);
         }
 
         public void LogCardsSent()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.CardsSent);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CardsSent);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.CardsSent);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CardsSent);
         }
 
         public void LogCardsSentRefused()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CardsSentRefused);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CardsSentRefused);
         }
 
         public void LogCardsSentCanceled()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CardsSentCanceled);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CardsSentCanceled);
         }
 
         public void LogCardsSentUnknown()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CardsSentUnknown);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CardsSentUnknown);
         }
 
         public void LogCustomization(string value)
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.CustomizationChoose, new System.Collections.Generic.Dictionary<string, string>
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.CustomizationChoose, new System.Collections.Generic.Dictionary<string, string>
             {
                 { MPAnalyticsEvents.Param.CustomizationSelected, value }
             });
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CustomizationChoose, new System.Collections.Generic.Dictionary<string, object>
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CustomizationChoose, new System.Collections.Generic.Dictionary<string, object>
             {
                 { MPAnalyticsEvents.Param.CustomizationSelected, value }
             });
@@ -64,11 +64,11 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogImagePicked(string name)
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.ImagePicked, new System.Collections.Generic.Dictionary<string, string>
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.ImagePicked, new System.Collections.Generic.Dictionary<string, string>
             {
                 { MPAnalyticsEvents.Param.ImageSourceSelected, name }
             });
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.ImagePicked, new System.Collections.Generic.Dictionary<string, object>
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.ImagePicked, new System.Collections.Generic.Dictionary<string, object>
             {
                 { MPAnalyticsEvents.Param.ImageSourceSelected, name }
             });
@@ -76,19 +76,19 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogRecipientPicked()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.RecipientPicked);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.RecipientPicked);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.RecipientPicked);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.RecipientPicked);
         }
 
         public void LogReturnAddress()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.ReturnAddress);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.ReturnAddress);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.ReturnAddress);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.ReturnAddress);
         }
 
         public void LogCreateCard(PostcardCardType postcardCardType, bool hasVideo = false, bool fromPopup = false)
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CreateCard, new System.Collections.Generic.Dictionary<string, object>()
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CreateCard, new System.Collections.Generic.Dictionary<string, object>()
             {
                 { MPAnalyticsEvents.Param.PostcardType, postcardCardType.ToString() },
                 { MPAnalyticsEvents.Param.HasVideo, hasVideo },
@@ -98,7 +98,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogOpenLocalNotification(string type)
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.OpenLocalNotification, new System.Collections.Generic.Dictionary<string, object>()
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.OpenLocalNotification, new System.Collections.Generic.Dictionary<string, object>()
             {
                 { MPAnalyticsEvents.Param.LocalNotificationType, type }
             });
@@ -106,16 +106,16 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogCreateCardFromRecentContact()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.CreateCardFromRecentContact);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.CreateCardFromRecentContact);
         }
 
         public void LogTemplateChoose(string name)
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.TemplateChoose, new System.Collections.Generic.Dictionary<string, string>
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.TemplateChoose, new System.Collections.Generic.Dictionary<string, string>
             {
                 { MPAnalyticsEvents.Param.TemplateChoice, name }
             });
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.TemplateChoose, new System.Collections.Generic.Dictionary<string, object>
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.TemplateChoose, new System.Collections.Generic.Dictionary<string, object>
             {
                 { MPAnalyticsEvents.Param.TemplateChoice, name }
             });
@@ -123,30 +123,30 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Analytics
 
         public void LogTransfertCredit()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.TransferCredits);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.TransferCredits);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.TransferCredits);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.TransferCredits);
         }
 
         public void LogUploadCanceled()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.UploadCanceled);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.UploadCanceled);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.UploadCanceled);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.UploadCanceled);
         }
 
         public void LogVideoPicked()
         {
-            FBAppEventService.LogEvent(MPAnalyticsEvents.Events.VideoPicked);
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.VideoPicked);
+            FBAppEventService?.LogEvent(MPAnalyticsEvents.Events.VideoPicked);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.VideoPicked);
         }
 
         public void LogLogin()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.Login);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.Login);
         }
 
         public void LogSignIn()
         {
-            FirebaseAnalyticsEventService.LogEvent(MPAnalyticsEvents.Events.SignUp);
+            FirebaseAnalyticsEventService?.LogEvent(MPAnalyticsEvents.Events.SignUp);
         }
     }
 }
