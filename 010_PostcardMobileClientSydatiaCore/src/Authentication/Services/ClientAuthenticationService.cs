@@ -129,7 +129,7 @@ public class ClientAuthenticationService : IClientAuthenticationService
             ClientSecret = OidcClient.Options.ClientSecret,
             TokenEndpoint = info.TokenEndpoint,
             RefreshToken = result.RefreshToken,
-            IdentityToken = result.IdentityToken,
+            IdentityToken = result.IdentityToken ?? authenticationSession.IdentityToken,
             AccessTokenExpiration = result.AccessTokenExpiration
         };
 
