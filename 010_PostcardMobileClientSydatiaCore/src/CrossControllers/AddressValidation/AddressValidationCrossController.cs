@@ -77,7 +77,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.AddressValidation
                 }
             }
 
-            var components = items.ToDictionary(component => component.ComponentRef, component => component.ErrorSeverity);
+            var components = items.GroupBy(component => component.ComponentRef).ToDictionary(group => group.Key, group => (group.FirstOrDefault(component => component.ErrorSeverity != ErrorItemErrorSeverity.Warning.Value) ?? group.First()).ErrorSeverity);
             Delegate.OnComponentsScanned(components);
         }
     }
