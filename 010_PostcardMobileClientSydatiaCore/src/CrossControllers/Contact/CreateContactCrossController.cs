@@ -84,6 +84,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
 
             if (value == null)
             {
+                base.ViewModel = null;
                 return;
             }
 
@@ -222,6 +223,10 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
                 catch (Exception e)
                 {
                     Crashes.TrackError(e);
+                    DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                    {
+                        this.Delegate.OnValidationAddressNotRecognized(e.Message);
+                    });
                     return;
                 }
                 finally
