@@ -71,6 +71,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization
             {
                 if (base.ViewModel == value)
                 {
+                    if (value is not null)
+                    {
+                        value.Delegate = this;
+                    }
                     return;
                 }
                 if (base.ViewModel is not null)
