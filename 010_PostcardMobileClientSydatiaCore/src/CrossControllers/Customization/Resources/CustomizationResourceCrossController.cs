@@ -142,6 +142,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 		/// refresh.
 		/// </summary>
 		private string ResourceBaseUrl { get; set; } = null!;
+		private bool _resourceRefreshFailed;
 		#endregion
 
 		#region Override properties
@@ -266,7 +267,8 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 					// next load.
 					UnzipResources();
 					await RefreshResourceAsync();
-					SaveVersionToCache(resourceVersion);
+					if (!_resourceRefreshFailed)
+						SaveVersionToCache(resourceVersion);
 				}
 				catch (Exception ex)
 					when (ex is ArgumentNullException
@@ -311,7 +313,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 			if (e.NetworkAccess == Microsoft.Maui.Networking.NetworkAccess.Internet)
 			{
 				// The returned task is discarded, so nothing waits for this retry.
-				_ = GetResourceDocumentAsync();
+				_ = OnGetResourceDocumentAsync();
 			}
 		}
 
@@ -325,6 +327,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 			resourceDocumentPath = resourceDocumentPath.AppendPathSegment($"{ResourceJsonName}.json");
 
 			string? resourceJson = null;
+			_resourceRefreshFailed = false;
 
 			try
 			{
@@ -333,6 +336,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 			catch (FileNotFoundException ex)
 			{
 				Crashes.TrackError(ex);
+				_resourceRefreshFailed = true;
 				ViewModel.IsLoading = false;
 				DispatcherHelper.CheckBeginInvokeOnUI(Delegate.OnResourceNotAvailable);
 				// A missing file means the cached version names a package that is not on disk;
@@ -343,6 +347,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 			catch (Exception ex)
 			{
 				Crashes.TrackError(ex);
+				_resourceRefreshFailed = true;
 				DispatcherHelper.CheckBeginInvokeOnUI(Delegate.OnResourceNotAvailable);
 				return;
 			}
