@@ -59,6 +59,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.History
 
 				if (value == null)
 				{
+					base.ViewModel = null;
 					return;
 				}
 
@@ -109,10 +110,16 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.History
 					var thumb = photoEditor.ApplyTransformsOnImage(imageSource);
 					if (thumb != null)
 					{
-						cancellationToken.ThrowIfCancellationRequested();
-						await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbPath);
-						cancellationToken.ThrowIfCancellationRequested();
-						photoEditor.DisposeBitmap(thumb);
+						try
+						{
+							cancellationToken.ThrowIfCancellationRequested();
+							await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbPath);
+							cancellationToken.ThrowIfCancellationRequested();
+						}
+						finally
+						{
+							photoEditor.DisposeBitmap(thumb);
+						}
 						DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.RefreshItemAtIndex(itemRow));
 					}
 				}
