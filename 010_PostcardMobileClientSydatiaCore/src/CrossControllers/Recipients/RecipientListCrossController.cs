@@ -43,7 +43,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Recipients
                     base.ViewModel.Delegate = null;
 
                 if (value == null)
+                {
+                    base.ViewModel = null;
                     return;
+                }
 
                 base.ViewModel = value;
                 base.ViewModel.Delegate = this;
