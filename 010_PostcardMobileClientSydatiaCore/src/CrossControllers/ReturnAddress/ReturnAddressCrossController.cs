@@ -82,13 +82,14 @@ public class ReturnAddressCrossController : BaseCrossController<ReturnAddressVie
                 base.ViewModel.Delegate = null;
             }
 
+            base.ViewModel = value;
+
             if (value == null)
             {
                 return;
             }
 
-            base.ViewModel = value;
-            base.ViewModel.Delegate = this;
+            value.Delegate = this;
         }
     }
 
@@ -226,6 +227,7 @@ public class ReturnAddressCrossController : BaseCrossController<ReturnAddressVie
                     Delegate!.OnValidateError();
                 });
                 Crashes.TrackError(ex);
+                return;
             }
 
             ReturnAddressService.AddOrUpdate(ViewModel);
