@@ -131,6 +131,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
     private async Task PrepareUploadAsync(CancellationToken cancellationToken)
     {
       List<int> cardIds = Delegate.SendOnPrepareUpload();
+      Cards.Clear();
       bool flag = await LoginService.IsLoggedInAsync(cancellationToken);
       cancellationToken.ThrowIfCancellationRequested();
       if (!flag)
@@ -177,11 +178,14 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
             Quaritro.Image.Transformations.Maui.Foundations.Transformations.IBitmap finalImage = await GenerateAndSaveFinalImageAsync(card, whiteImage, cancellationToken);
             cancellationToken.ThrowIfCancellationRequested();
             await GenerateAndSaveFinalImageThumbnailAsync(card, finalImage, cancellationToken);
+            PhotoEditor.DisposeBitmap(finalImage);
             cancellationToken.ThrowIfCancellationRequested();
           }
           catch (ImageGenerationFileSizeException ex)
           {
             Crashes.TrackError(ex, ex.GetProperties());
+            _fakeUploadTimer?.Dispose();
+            _fakeUploadTimer = null;
             throw;
           }
           catch(IOException ioEx)
@@ -189,6 +193,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
             await ExceptionsHandler.HandleAsync(ioEx);
             ViewModel.UploadCancelledClickCommand.Execute().Subscribe();
             return;
+          }
+          catch (OperationCanceledException)
+          {
+            throw;
           }
           catch (Exception ex)
           {
