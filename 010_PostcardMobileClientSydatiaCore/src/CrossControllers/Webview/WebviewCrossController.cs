@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -54,9 +55,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Webview
                     base.ViewModel.Delegate = null;
                 }
 
+                base.ViewModel = value;
+
                 if (value == null) return;
 
-                base.ViewModel = value;
                 ViewModel.Delegate = this;
             }
         }
@@ -147,7 +149,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Webview
             var query = uri.ParseQueryString();
 
             var state = query["state"];
-            double.TryParse(query["remainingcreditsdecimal"], out credits);
+            double.TryParse(query["remainingcreditsdecimal"], NumberStyles.Float, CultureInfo.InvariantCulture, out credits);
             var password = query["password"];
             var phoneId = query["phoneid"];
             var newPhoneId = query["phoneid"];
