@@ -12,7 +12,7 @@ public static class StringHelpers
         if (text is null)
             return 0;
 
-        var splittedText = text.Split(NewLine);
+        var splittedText = text.Split(new string(NewLine));
 
         if (lengthLineLimit.HasValue)
             return splittedText.Sum(t => CountNumberOfLines(t, lengthLineLimit!.Value));
@@ -36,7 +36,7 @@ public static class StringHelpers
     {
         var nbLines = 0;
         var nbChars = 0;
-        var splittedText = text.Split(NewLine);
+        var splittedText = text.Split(new string(NewLine));
         int i = 0;
         while (i < splittedText.Length - 1)
         {
