@@ -28,7 +28,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
         public async Task<AddressValidationResultViewModel> ValidateAsync(CreateOrEditContactViewModel addressToValidate, CancellationToken cancellationToken = default)
         {
             ValidateAddressesRequestBaseBindingModel validateAddressesRequestBaseBindingModel = ValidateAddressesRequest(addressToValidate);
-            ValidateAddressesResponseBaseBindingModel response = await Client.SydatiaAddressValidation.ValidateAsync(validateAddressesRequestBaseBindingModel).ConfigureAwait(false);
+            ValidateAddressesResponseBaseBindingModel response = await Client.SydatiaAddressValidation.ValidateAsync(validateAddressesRequestBaseBindingModel, cancellationToken).ConfigureAwait(false);
             return AddressValidationResultViewModel(response, addressToValidate);
         }
         private AddressValidationResultViewModel AddressValidationResultViewModel(ValidateAddressesResponseBaseBindingModel response, CreateOrEditContactViewModel addressToValidate)
