@@ -90,18 +90,25 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
                 {
                     _ = Task.Run(async () =>
                     {
-                        var isLoggedIn = await LoginService.IsLoggedInAsync();
-                        DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                        try
                         {
-                            if (isLoggedIn)
+                            var isLoggedIn = await LoginService.IsLoggedInAsync();
+                            DispatcherHelper.CheckBeginInvokeOnUI(() =>
                             {
-                                AppLinkOpener.OpenAccount();
-                            }
-                            else
-                            {
-                                AppLinkOpener.OpenLogin();
-                            }
-                        });
+                                if (isLoggedIn)
+                                {
+                                    AppLinkOpener.OpenAccount();
+                                }
+                                else
+                                {
+                                    AppLinkOpener.OpenLogin();
+                                }
+                            });
+                        }
+                        catch (Exception ex)
+                        {
+                            Crashes.TrackError(ex);
+                        }
                     });
                 }
                 else if (path.Equals("credits"))
