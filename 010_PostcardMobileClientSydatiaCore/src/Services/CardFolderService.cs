@@ -75,6 +75,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
         public async Task<string> GetFilePathForCardAndFileNameAsync(int id, string fileName, CancellationToken cancellationToken = default)
         {
             IFolder cardRoot = await GetCardFolderPathForCardAsync(id, cancellationToken);
+            if (cardRoot == null)
+            {
+                return string.Empty;
+            }
             return (await cardRoot.GetFileAsync(fileName, cancellationToken)).Path;
         }
 
@@ -100,7 +104,12 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
 
         public async Task ClearFolderForCardAsync(int id, CancellationToken cancellationToken)
         {
-            IList<IFile> cardFiles = await (await GetCardFolderPathForCardAsync(id, cancellationToken))
+            IFolder cardFolder = await GetCardFolderPathForCardAsync(id, cancellationToken);
+            if (cardFolder == null)
+            {
+                return;
+            }
+            IList<IFile> cardFiles = await cardFolder
                 .GetFilesAsync();
             foreach (IFile file in cardFiles)
             {
@@ -137,7 +146,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
             }
             catch (OperationCanceledException)
             {
-                return null;
+                throw;
             }
         }
 
