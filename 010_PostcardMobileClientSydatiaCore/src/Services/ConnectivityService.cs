@@ -15,6 +15,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
 			}
 			set 
 			{
+				Connectivity.ConnectivityChanged -= _connectivityChanged;
 				_connectivityChanged = value;
 				Connectivity.ConnectivityChanged += _connectivityChanged;
 			}
