@@ -104,12 +104,11 @@ public class ContactSynchronizerService : IContactSynchronizerService
         int i = 0;
         while (i < contactUpsertBindingModels.Count)
         {
-            if (contactMappedCount < i) return;
+            if (contactMappedCount == 0) break;
             var contactUpsertBindingModel = contactUpsertBindingModels[i];
             if (string.IsNullOrWhiteSpace(contactUpsertBindingModel.Country.CodeISO) || string.IsNullOrWhiteSpace(contactUpsertBindingModel.City))
             {
-                var indexOf = contacts.FindIndex(c => c.Id == contactUpsertBindingModel.Id.ToString());
-                contacts.RemoveAt(indexOf);
+                contacts.RemoveAll(c => c.Id == contactUpsertBindingModel.Id.ToString());
                 contactMappedCount = contacts.Count;
             }
             else
@@ -128,12 +127,20 @@ public class ContactSynchronizerService : IContactSynchronizerService
                     Country = country,
                 };
 
-                var contact = contacts[i];
-                contact.Country = country;
-                contact.CountryId = country.Id;
+                var contact = contacts.Find(c => c.Id == contactUpsertBindingModel.Id.ToString());
+                if (contact != null && country == null)
+                {
+                    contacts.Remove(contact);
+                    contactMappedCount = contacts.Count;
+                }
+                else if (contact != null)
+                {
+                    contact.Country = country;
+                    contact.CountryId = country.Id;
 
-                contact.City = city;
-                contact.CityId = city.Id;
+                    contact.City = city;
+                    contact.CityId = city.Id;
+                }
             }
 
             i++;
