@@ -65,7 +65,7 @@ public class DatabaseConfigurationService : IDatabaseConfigurationService
         {
             var resourceHelper = new CrossPlateformResourcesHelper();
 
-            var inputStream = resourceHelper.ReadAsStream(_initialName, Extension.sqlite);
+            using var inputStream = resourceHelper.ReadAsStream(_initialName, Extension.sqlite);
             using (var outputStream = File.Create(FullPath))
             {
                 inputStream.Seek(0, SeekOrigin.Begin);
