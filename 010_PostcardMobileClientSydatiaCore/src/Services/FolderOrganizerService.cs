@@ -62,7 +62,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
             // The path we want for the database /Documents
             var newFilePath = Path.Combine(Environment.GetFolderPath(WantedDestination), newFileName);
 
-            if (!File.Exists(oldFilePath))
+            if (!File.Exists(oldFilePath) || string.Equals(Path.GetFullPath(oldFilePath), Path.GetFullPath(newFilePath), StringComparison.Ordinal))
                 return;
 
             if (File.Exists(newFilePath))
