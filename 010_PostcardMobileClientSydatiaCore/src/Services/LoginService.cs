@@ -95,12 +95,12 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
 
             try
             {
-                HttpClient cl = new HttpClient();
+                using HttpClient cl = new HttpClient();
                 cl.SetBearerToken(token);
                 cl.DefaultRequestHeaders.Add("X-AppVersion", VersionTracking.CurrentVersion);
                 cl.DefaultRequestHeaders.Add("X-Platform", DeviceInfo.Platform.ToString());
                 var url = RemoveLastSegment(Config.BaseUrl).AppendPathSegments("api", "account", "Login");
-                HttpResponseMessage response = await cl.PostAsync(url, null, cancellationToken);
+                using HttpResponseMessage response = await cl.PostAsync(url, null, cancellationToken);
 
                 if (!response.IsSuccessStatusCode)
                     throw new BadResultAuthorizationException();
