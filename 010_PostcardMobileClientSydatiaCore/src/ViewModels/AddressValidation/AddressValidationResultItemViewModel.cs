@@ -65,33 +65,43 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.AddressValidation
             
         }
 
+        private Tuple<int, int> RangeOf(string searchString, int startIndex)
+        {
+            var start = FormattedAddress.IndexOf(searchString, startIndex);
+            return new Tuple<int, int>(start, searchString.Length);
+        }
+
         public void ColorTextForComponent(ErrorItemComponentRef componentRef, ErrorItemErrorSeverity severity)
         {
             int color = severity.Value == ErrorItemErrorSeverity.Warning.Value ? Theme.OrangeWarning : Theme.Red;
             Tuple<int, int> range = null;
+            int streetStart = string.IsNullOrEmpty(Company) ? 0 : $"{Company}{Environment.NewLine}".Length;
+            int numberStart = streetStart + $"{Street} ".Length;
+            int boxStart = numberStart + $"{Number} {L.recipient_address_box} ".Length;
+            int cityStart = numberStart + $"{Number}".Length + (string.IsNullOrEmpty(Box) ? 0 : $" {L.recipient_address_box} {Box}".Length) + Environment.NewLine.Length;
 
             if (componentRef.Value == ErrorItemComponentRef.StreetName.Value)
             {
-                range = RangeOf(Street);
+                range = RangeOf(Street, streetStart);
             }
             if (componentRef.Value == ErrorItemComponentRef.StreetNumber.Value)
             {
-                range = RangeOf(Number);
+                range = RangeOf(Number, numberStart);
             }
 
             if (componentRef.Value == ErrorItemComponentRef.BoxNumber.Value)
             {
-                range = RangeOf(Box);
+                range = RangeOf(Box, boxStart);
             }
 
             if (componentRef.Value == ErrorItemComponentRef.MunicipalityName.Value)
             {
-                range = RangeOf(City.Name);
+                range = RangeOf(City.Name, cityStart + $"{City.PostalCode} ".Length);
             }
 
             if (componentRef.Value == ErrorItemComponentRef.PostalCode.Value)
             {
-                range = RangeOf(City.PostalCode);
+                range = RangeOf(City.PostalCode, cityStart);
             }
 
             Delegate.OnColorTextInRange(range, color);
