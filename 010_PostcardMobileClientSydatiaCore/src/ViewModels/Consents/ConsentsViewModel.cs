@@ -166,7 +166,7 @@ public class ConsentsViewModel : BaseRxViewModel
         
         var request = new UpsertUserRequest
                       {
-                              PingId = PingPreferences.Identifier, FirstName = PingUser.User.FirstName, LastName = PingUser.User.LastName, Email = PingPreferences.Email, BirthdayDate = localBirthdate,
+                              PingId = PingPreferences.Identifier, FirstName = PingUser?.User?.FirstName ?? PingPreferences.FirstName, LastName = PingUser?.User?.LastName ?? PingPreferences.LastName, Email = PingPreferences.Email, BirthdayDate = localBirthdate,
                               PreferredLanguage = preferredLanguage, GlobalConsents = globalConsents, Application = "Mobile Postcard"
                       };
 
