@@ -34,8 +34,8 @@ public class ContactsBirthdayViewModel : HomeSectionViewModel
 
         Send = this
             .WhenAnyValue(vm => vm.Contacts)
-            .SelectMany(contacts => contacts.Select(contactVm => contactVm.Send))
-            .Merge()
+            .Select(contacts => contacts.Select(contactVm => contactVm.Send).Merge())
+            .Switch()
             .Select(contact => new NotificationBirthdayViewModel(contact.Id, contact.FirstName, contact.LastName));
 
         SetupBindings();
