@@ -40,8 +40,8 @@ public class RecentContactsViewModel : HomeSectionViewModel
         GetMostRecentRecipients = ReactiveCommand.CreateFromTask(GetMostRecentRecipientsAsync);
         Send = this
                .WhenAnyValue(vm => vm.Contacts)
-               .SelectMany(contacts => contacts.Select(contactVm => contactVm.Send))
-               .Merge()
+               .Select(contacts => contacts.Select(contactVm => contactVm.Send).Merge())
+               .Switch()
                .Select(contactId => new PostcardCardTypeViewModel
                                     {
                                             Type = PostcardCardType.Default, ContactId = contactId
