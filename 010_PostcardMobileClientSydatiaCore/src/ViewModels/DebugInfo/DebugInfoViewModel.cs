@@ -60,7 +60,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.DebugInfo
 
         public override string Title => LocalizedModel.Device;
 
-        public override DebugInfoItemType Type => DebugInfoItemType.DebugInfoItemTypeVersionNumber;
+        public override DebugInfoItemType Type => DebugInfoItemType.DebugInfoItemTypeDevice;
 
         #endregion
     }
