@@ -67,7 +67,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.History
         private ReactiveCommand<Unit, Unit> FetchAllCards =>
             ReactiveCommand.CreateFromTask(async () =>
                 {
-                    var cards = await Delegate?.GetAllCardsReadyToSendAsync();
+                    var fetchTask = Delegate?.GetAllCardsReadyToSendAsync();
+                    if (fetchTask == null)
+                        return;
+                    var cards = await fetchTask;
 
                     var items = cards;
                     _cardsSource.Edit(innerList =>
