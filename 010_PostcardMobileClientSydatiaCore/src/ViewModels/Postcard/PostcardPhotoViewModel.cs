@@ -106,6 +106,11 @@ public class PostcardPhotoViewModel : BaseChildPostcardViewModel
 
     private void UpdateInnerStepCount()
     {
+        foreach (var oldPhotoEditorView in PhotoEditorViews ?? Enumerable.Empty<IPhotoEditorView>())
+        {
+            oldPhotoEditorView.ImageSourceChanged -= OnImageSourceChanged;
+        }
+
         var visitor = new LayoutTransformToFindPhotoEditorViewVisitor();
         PhotoEditorView.Accept(visitor);
         PhotoEditorViews = visitor.PhotoEditorViews.Skip(1).ToList();
