@@ -33,7 +33,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard
 
             return next;
         }
-        public ReactiveCommand<Tuple<int, string, string>, Unit> VideoClickCommand => ReactiveCommand.Create<Tuple<int, string, string>>(
+        public ReactiveCommand<Tuple<int, string, string>, Unit> VideoClickCommand => ReactiveCommand.CreateFromTask<Tuple<int, string, string>>(
             async (tuple) => 
             {
                 Parent.HasVideo = true;
