@@ -179,8 +179,7 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
 
         this
             .WhenAnyValue(vm => vm.Recipients)
-            .WhereNotNull()
-            .Select(r => r.Count)
+            .Select(r => r?.Count ?? 0)
             .Select(c => c > 0
                 ? LocalizedModel.ModifyAddressLabel
                 : LocalizedModel.AddAddressLabel)
@@ -401,8 +400,7 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
     {
         var photoIndex = GetChildPositionForStep(Step.Photo);
         var count = Children.Take(photoIndex).ToList();
-        var offset = count.Count(c => c.InnerStepCount == 0)
-                     + count.Select(c => c.InnerStepCount).Sum();
+        var offset = count.Select(c => c.InnerStepCount).Sum();
         
         Children.ForEach(c => c.ResetIndex());
         CurrentChild.EnterFromStart();
@@ -423,7 +421,7 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
         if(GetChildAt(childPosition) is PostcardVideoViewModel postcardVideoViewModel)
             postcardVideoViewModel.FromStep = fromStep;
                 
-        SetCurrentPosition(childPosition);
+        SetCurrentPosition(Children.Take(childPosition).Sum(c => c.InnerStepCount));
     }
 
     private readonly ObservableAsPropertyHelper<bool> _canGoNext;
@@ -490,8 +488,8 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
         }
             
         if (CurrentChildIndex == 0) return false;
-        CurrentChild.EnterFromEnd();
         VirtualIndex -= 1;
+        CurrentChild.EnterFromEnd();
         return true;
     }
 
