@@ -32,6 +32,7 @@ public class SingleSignOnViewModel : BaseRxViewModel
         Logout = ReactiveCommand.CreateFromTask(LogoutAsync);
         
         SignIn.ThrownExceptions.Subscribe(OnError);
+        Logout.ThrownExceptions.Subscribe(OnError);
 
         // WhenAnyValue emits the IsExecuting observable itself, and Switch flattens it into its
         // bool values for IsLoading; only SignIn drives the flag.
@@ -60,12 +61,12 @@ public class SingleSignOnViewModel : BaseRxViewModel
     
     private Task AuthenticateAsync(CancellationToken cancellationToken)
     {
-        return Delegate?.AuthenticateAsync(cancellationToken);
+        return Delegate?.AuthenticateAsync(cancellationToken) ?? Task.CompletedTask;
     }
     
     private Task LogoutAsync(CancellationToken cancellationToken)
     {
-        return Delegate?.LogoutAsync(cancellationToken);
+        return Delegate?.LogoutAsync(cancellationToken) ?? Task.CompletedTask;
     }
         
     [ObservableAsProperty]
