@@ -40,7 +40,8 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Postcard.Verso.Customiz
             bool removeAlphaChannel = false)
         {
             // The X6 format pads to at least six digits, so 255 becomes "#0000FF".
-            return "#" + colorHex.ToString("X6");
+            var value = removeAlphaChannel ? (int)((uint)colorHex).RemoveAlphaChannel() : colorHex;
+            return "#" + value.ToString("X6");
         }
 
         private static uint RemoveAlphaChannel(this uint color)
