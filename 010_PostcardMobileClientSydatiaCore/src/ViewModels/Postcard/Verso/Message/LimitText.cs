@@ -8,7 +8,7 @@ public class LimitText
     public int? MaxCharsPerLines { get; set; }
     public int? MaxLines { get; set; }
 
-    private int? MaxChars => MaxLines.GetValueOrDefault() * MaxCharsPerLines.GetValueOrDefault();
+    private int? MaxChars => MaxLines * MaxCharsPerLines;
 
     private readonly static char[] NewLine = Environment.NewLine.ToCharArray();
 
