@@ -1,6 +1,7 @@
 using System;
 using System.Reactive;
 using System.Reactive.Linq;
+using System.Threading.Tasks;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System.Globalization;
@@ -44,7 +45,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Register
             this.WhenAnyValue(x => x.ConfirmPassword).Subscribe(value => ConfirmPasswordError = null);
         }
 
-        public ReactiveCommand<Unit, Unit> ConnectClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnConnectClickAsync());
+        public ReactiveCommand<Unit, Unit> ConnectClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnConnectClickAsync() ?? Task.CompletedTask);
 
         public ReactiveCommand<Unit, Unit> ConsultCguClickCommand => ReactiveCommand.Create(() => Delegate?.OnConsultCguClick());
 
