@@ -28,6 +28,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.SignIn
                 .ThrownExceptions
                  .Subscribe(exception => ExceptionsHandler.Handle(exception));
 
+            Logout
+                .ThrownExceptions
+                 .Subscribe(exception => ExceptionsHandler.Handle(exception));
+
             this.WhenAnyValue(vm =>
                 vm.SignIn.IsExecuting)
                 .Select(hasOutstandingActivity => hasOutstandingActivity)
@@ -85,7 +89,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.SignIn
 
         Task LogoutAsync(CancellationToken cancellationToken)
         {
-            return Delegate?.LogoutAsync(cancellationToken);
+            return Delegate?.LogoutAsync(cancellationToken) ?? Task.CompletedTask;
         }
 
         #endregion
