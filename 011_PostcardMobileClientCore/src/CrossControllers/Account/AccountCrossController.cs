@@ -47,6 +47,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Account
 
                 if (value == null)
                 {
+                    base.ViewModel = null;
                     return;
                 }
 
@@ -115,6 +116,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Account
 
                 if (value == null)
                 {
+                    base.ViewModel = null;
                     return;
                 }
 
