@@ -106,9 +106,9 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.AddressValidation
                 }
             }
 
-            var dictionary = errors.ToDictionary(
-            component => component.ComponentRef,
-            component => component.ErrorSeverity
+            var dictionary = errors.GroupBy(component => component.ComponentRef).ToDictionary(
+            group => group.Key,
+            group => group.OrderBy(component => component.ErrorSeverity == ErrorItemErrorSeverity.Warning.Value).First().ErrorSeverity
             );
 
             Delegate.OnComponentsScanned(dictionary);
