@@ -64,6 +64,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.CardChoice
 
                 if (value == null)
                 {
+                    base.ViewModel = null;
                     return;
                 }
 
@@ -150,12 +151,12 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.CardChoice
 
         public void OnShouldShowAlertAcceptCGU()
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.OnShouldShowAlertAcceptCGU());
+            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.OnShouldShowAlertAcceptCGU());
         }
 
         public void OnShouldShowAlertNeedUpdateProfile()
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.OnShouldShowAlertNeedUpdateProfile());
+            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.OnShouldShowAlertNeedUpdateProfile());
         }
 
         public void OnContinue()
@@ -165,12 +166,12 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.CardChoice
 
         public void OnConsultCGU(string cguUrl)
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.OnConsultCGU(cguUrl));
+            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.OnConsultCGU(cguUrl));
         }
 
         public void OnRefused()
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.OnRefused());
+            DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.OnRefused());
         }
 
         #endregion
