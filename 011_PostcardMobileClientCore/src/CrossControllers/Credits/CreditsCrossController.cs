@@ -116,11 +116,11 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Credits
                 {
                     url = url + '&' + $"{queryParams}";
                 }
-                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.BuyCredits(url));
+                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.BuyCredits(url));
             }
             else
             {
-                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.SendOnNeedLogin());
+                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.SendOnNeedLogin());
             }
         }
 
