@@ -73,6 +73,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Customization.Resources
 
                 if (value == null)
                 {
+                    base.ViewModel = null;
                     return;
                 }
             
@@ -217,7 +218,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Customization.Resources
                         case NotSupportedException _:
                         case IOException _:
                         case ArgumentException _:
-                        case TaskCanceledException _:
+                        case OperationCanceledException _:
                         case ServerErrorException _:
                             Crashes.TrackError(e, new Dictionary<string, string>{{ "Exception catched", "Exception catched in CustomizationResourceCrossController" }});
                             ViewModel.IsLoading = false;
