@@ -134,10 +134,16 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.History
                     IBitmap thumb = photoEditor.ApplyTransformsOnImage(imageSource);
                     if (thumb is not null)
                     {
-                        cancellationToken.ThrowIfCancellationRequested();
-                        await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbnailFilePath);
-                        cancellationToken.ThrowIfCancellationRequested();
-                        photoEditor.DisposeBitmap(thumb);
+                        try
+                        {
+                            cancellationToken.ThrowIfCancellationRequested();
+                            await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbnailFilePath);
+                            cancellationToken.ThrowIfCancellationRequested();
+                        }
+                        finally
+                        {
+                            photoEditor.DisposeBitmap(thumb);
+                        }
                         DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.RefreshItemAtIndex(itemSection, itemRow));
                     }
                 }
@@ -182,8 +188,8 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.History
                     ViewModel.Delegate = null;
                 }
 
-                if (value == null) return;
                 base.ViewModel = value;
+                if (value == null) return;
 
                 ViewModel.Delegate = this;
             }
