@@ -103,10 +103,16 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.History
                     IBitmap thumb = photoEditor.ApplyTransformsOnImage(imageSource);
                     if (thumb is not null)
                     {
-                        cancellationToken.ThrowIfCancellationRequested();
-                        await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbnailFilePath);
-                        cancellationToken.ThrowIfCancellationRequested();
-                        photoEditor.DisposeBitmap(thumb);
+                        try
+                        {
+                            cancellationToken.ThrowIfCancellationRequested();
+                            await Delegate.OnThumbnailImageGeneratedAsync(thumb, thumbnailFilePath);
+                            cancellationToken.ThrowIfCancellationRequested();
+                        }
+                        finally
+                        {
+                            photoEditor.DisposeBitmap(thumb);
+                        }
                         DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.RefreshItemAtIndex(itemRow));
                     }
                 }
