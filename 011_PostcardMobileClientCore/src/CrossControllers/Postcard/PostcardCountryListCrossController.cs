@@ -28,7 +28,10 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Postcard
                     ViewModel.Delegate = null;
 
                 if (value == null)
+                {
+                    base.ViewModel = null;
                     return;
+                }
 
                 base.ViewModel = value;
                 base.ViewModel.Delegate = this;
