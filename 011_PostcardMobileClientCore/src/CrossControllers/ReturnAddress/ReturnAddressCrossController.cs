@@ -188,7 +188,21 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.ReturnAddress
                     return;
                 }
 
-                UserInfosBindingModel userInfosResult = await Client.Account.UserInfosAsync(AppInfosService.UserInfoVersion);
+                UserInfosBindingModel userInfosResult;
+                try
+                {
+                    userInfosResult = await Client.Account.UserInfosAsync(AppInfosService.UserInfoVersion);
+                }
+                catch (RequestFailedException requestFailed)
+                {
+                    DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                    {
+                        ViewModel.IsLoading = false;
+                        Delegate.OnValidateError();
+                    });
+                    Crashes.TrackError(requestFailed);
+                    return;
+                }
 
                 ReturnAddressBindingModel returnAddressBindingModel = new ReturnAddressBindingModel
                 {
@@ -234,6 +248,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.ReturnAddress
                         Delegate.OnValidateError();
                     });
                     Crashes.TrackError(requestFailed);
+                    return;
                 }
 
                 ReturnAddressService.AddOrUpdate(ViewModel);
