@@ -51,10 +51,11 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Upload
 				if (ViewModel != null)
 					ViewModel.Delegate = null;
 
+				base.ViewModel = value;
+
 				if (value == null)
 					return;
 
-				base.ViewModel = value;
 				ViewModel.Delegate = this;
 			}
 		}
@@ -104,6 +105,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Upload
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 		
