@@ -156,6 +156,8 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Upload
 			var max = 0.95f;
 			var time = 0.0f;
 
+			Cards.Clear();
+			_fakeUploadTimer?.Dispose();
 			_fakeUploadTimer = new System.Threading.Timer(
 				state =>
 				{
@@ -199,20 +201,43 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Upload
 			{
 				foreach (var cardId in cardIds)
 				{
-					var card = await CardService.FirstOrDefaultAsync(cardId, cancellationToken);
+					Card card;
+					try
+					{
+						card = await CardService.FirstOrDefaultAsync(cardId, cancellationToken);
+					}
+					catch
+					{
+						_fakeUploadTimer?.Dispose();
+						_fakeUploadTimer = null;
+						throw;
+					}
 					cancellationToken.ThrowIfCancellationRequested();
 					Cards.Add(card);
 
 					try
 					{
 						var image = await GenerateAndSaveFinalImageAsync(card, whiteImage, cancellationToken);
-						cancellationToken.ThrowIfCancellationRequested();
-						await GenerateAndSaveFinalImageThumbnailAsync(card, image, cancellationToken);
+						try
+						{
+							cancellationToken.ThrowIfCancellationRequested();
+							await GenerateAndSaveFinalImageThumbnailAsync(card, image, cancellationToken);
+						}
+						finally
+						{
+							PhotoEditor.DisposeBitmap(image);
+						}
 						cancellationToken.ThrowIfCancellationRequested();
 					}
 					catch (ImageGenerationFileSizeException ex)
 					{
 						Crashes.TrackError(ex, ex.GetProperties());
+						_fakeUploadTimer?.Dispose();
+						_fakeUploadTimer = null;
+						throw;
+					}
+					catch (OperationCanceledException)
+					{
 						throw;
 					}
 					catch (IOException ex)
