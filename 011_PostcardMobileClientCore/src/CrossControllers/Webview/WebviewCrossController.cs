@@ -58,12 +58,13 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Webview
                     ViewModel.Delegate = null;
                 }
 
+                base.ViewModel = value;
+
                 if (value == null)
                 {
                     return;
                 }
 
-                base.ViewModel = value;
                 ViewModel.Delegate = this;
             }
         }
@@ -164,7 +165,7 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Webview
             double.TryParse(q["remainingcreditsdecimal"], out var credits);
             var password = q["password"];
             var phoneId = q["phoneid"];
-            var newPhoneId = q["phoneid"];
+            var newPhoneId = q["newphoneid"];
             var orderId = uri.Segments.LastOrDefault();
             DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.RedirectToEndCardSended(state.PaymentStateForString(),
                                                                                          (int)credits, orderId, password, phoneId,
