@@ -37,12 +37,15 @@ namespace Postcard.Mobile.Client.Core.DataSource.Customization
         //we create a bitmap with the modified transform and we apply again the current transforms
         public IBitmap CreateThumbnail(Size size, Type viewableTransformType = null, IViewableTransform transformToAdd = null)
         {
+            IViewableTransform filt = null;
+            var filtIndex = -1;
             if (viewableTransformType != null)
             {
-                var filt = Transforms.FirstOrDefault(t => t.GetType() == viewableTransformType);
+                filt = Transforms.FirstOrDefault(t => t.GetType() == viewableTransformType);
 
                 if (filt != null)
                 {
+                    filtIndex = Transforms.IndexOf(filt);
                     Transforms.Remove(filt);
                 }
             }
@@ -63,6 +66,11 @@ namespace Postcard.Mobile.Client.Core.DataSource.Customization
             if (transformToAdd != null)
             {
                 Transforms.Remove(transformToAdd);
+            }
+
+            if (filt != null)
+            {
+                Transforms.Insert(filtIndex, filt);
             }
 
             editor.InsertTransformAt(new CropRotateTransform(), 1); //Special case, we need to apply crop and rotate
