@@ -97,7 +97,15 @@ namespace Postcard.Mobile.Client.Core.Services
                         case "account":
                             Task.Run(async () =>
                             {
-                                var isLoggedIn = await this.LoginService.IsLoggedInAsync(default(CancellationToken));
+                                var isLoggedIn = false;
+                                try
+                                {
+                                    isLoggedIn = await this.LoginService.IsLoggedInAsync(default(CancellationToken));
+                                }
+                                catch (Exception ex)
+                                {
+                                    this.Crashes.TrackError(ex, null);
+                                }
                                 this.DispatcherHelper.CheckBeginInvokeOnUI(() => {
                                     if (isLoggedIn)
                                     {
