@@ -130,7 +130,7 @@ namespace Postcard.Mobile.Client.Core.Services
             }
             catch (OperationCanceledException)
             {
-                return null;
+                throw;
             }
         }
 
