@@ -10,6 +10,7 @@ public class ConnectivityService : IConnectivityService
     {
         get { return _connectivityChanged; }
         set {
+            Connectivity.ConnectivityChanged -= _connectivityChanged;
             _connectivityChanged = value;
             Connectivity.ConnectivityChanged += _connectivityChanged;
         }
