@@ -16,20 +16,22 @@ namespace Postcard.Mobile.Client.Core.Services.Stores
         {
         }
 
-        public Task<Credentials> RetrieveAsync(CancellationToken cancellationToken = default)
+        public async Task<Credentials> RetrieveAsync(CancellationToken cancellationToken = default)
         {
-            return Task.FromResult(Preferences.Get(CredentialsKey, CredentialsDefault.ToJson()).ToObject<Credentials>());
+            var json = await SecureStorage.Default.GetAsync(CredentialsKey);
+            return (json ?? Preferences.Get(CredentialsKey, CredentialsDefault.ToJson())).ToObject<Credentials>();
         }
 
-        public Task SaveAsync(Credentials credentials, CancellationToken cancellationToken = default)
+        public async Task SaveAsync(Credentials credentials, CancellationToken cancellationToken = default)
         {
-            Preferences.Set(CredentialsKey, credentials.ToJson());
-            return Task.CompletedTask;
+            await SecureStorage.Default.SetAsync(CredentialsKey, credentials.ToJson());
+            Preferences.Remove(CredentialsKey);
         }
 
         public Task ClearAsync(CancellationToken cancellationToken = default)
         {
             Preferences.Remove(CredentialsKey);
+            SecureStorage.Default.Remove(CredentialsKey);
             return Task.CompletedTask;
         }
     }
