@@ -183,7 +183,7 @@ namespace Postcard.Mobile.Client.Core.Services
                 Crashes.TrackError(exception);
                 throw new VideoUploadException(card, "Video upload exception", exception);
             }
-            catch (TaskCanceledException exception)
+            catch (TaskCanceledException exception) when (!cancellationToken.IsCancellationRequested)
             {
                 Crashes.TrackError(exception);
                 throw new VideoUploadException(card, "Video upload exception", exception);
