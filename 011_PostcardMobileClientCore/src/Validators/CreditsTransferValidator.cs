@@ -20,6 +20,7 @@ namespace Postcard.Mobile.Client.Core.Validators
         {
             RuleFor(loginVM => loginVM.Email)
                 .EmailAddress(EmailValidationMode.AspNetCoreCompatible)
+                .WithMessage(LocalizeModel.InvalidEmailError)
                 .NotEmpty()
                 .WithMessage(LocalizeModel.InvalidEmailError);
         }
