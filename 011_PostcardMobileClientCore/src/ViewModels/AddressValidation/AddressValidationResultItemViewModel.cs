@@ -76,31 +76,42 @@ namespace Postcard.Mobile.Client.Core.ViewModels.AddressValidation
             return new Tuple<int, int>(index, length);
         }
 
+        private int StreetLineStart()
+        {
+            return string.IsNullOrEmpty(Company) ? 0 : Company.Length + Environment.NewLine.Length;
+        }
+
+        private Tuple<int, int> RangeFrom(string searchString, int startIndex)
+        {
+            var index = FormattedAddress.IndexOf(searchString, startIndex);
+            return new Tuple<int, int>(index, searchString.Length);
+        }
+
         public void ColorTextForComponent(ErrorItemComponentRef componentRef, ErrorItemErrorSeverity severity)
         {
             var color = severity.Value == ErrorItemErrorSeverity.Warning.Value ? Theme.OrangeWarning : Theme.Red;
             Tuple<int, int> range = null;
-            if (componentRef.Value == ErrorItemComponentRef.StreetName.Value)
+            if (componentRef.Value == ErrorItemComponentRef.StreetName.Value && Street != null)
             {
                 range = RangeOf(Street);
             }
 
-            if (componentRef.Value == ErrorItemComponentRef.StreetNumber.Value)
+            if (componentRef.Value == ErrorItemComponentRef.StreetNumber.Value && Number != null)
             {
-                range = RangeOf(Number);
+                range = RangeFrom(Number, StreetLineStart() + $"{Street} ".Length);
             }
 
-            if (componentRef.Value == ErrorItemComponentRef.BoxNumber.Value)
+            if (componentRef.Value == ErrorItemComponentRef.BoxNumber.Value && Box != null)
             {
-                range = RangeOf(Box);
+                range = RangeFrom(Box, StreetLineStart() + $"{Street} {Number}".Length);
             }
 
-            if (componentRef.Value == ErrorItemComponentRef.MunicipalityName.Value)
+            if (componentRef.Value == ErrorItemComponentRef.MunicipalityName.Value && City?.Name != null)
             {
                 range = RangeOf(City.Name);
             }
 
-            if (componentRef.Value == ErrorItemComponentRef.PostalCode.Value)
+            if (componentRef.Value == ErrorItemComponentRef.PostalCode.Value && City?.PostalCode != null)
             {
                 range = RangeOf(City.PostalCode);
             }
