@@ -120,7 +120,10 @@ namespace Postcard.Mobile.Client.Core.ViewModels.City
 
         ReactiveCommand<Unit, Unit> FetchAllCitiesCommand => ReactiveCommand.CreateFromTask(async () =>
         {
-            var citiesList = await Delegate?.GetCityAsync();
+            var @delegate = Delegate;
+            if (@delegate == null)
+                return;
+            var citiesList = await @delegate.GetCityAsync();
 
             var items = citiesList;
             _citiesSource.Edit(innerList =>
