@@ -108,7 +108,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Country
   
         ReactiveCommand<Unit, Unit> FetchAllCountries => ReactiveCommand.CreateFromTask(async () =>
         {
-            var countries = await Delegate?.GetCountriesAsync();
+            var @delegate = Delegate;
+            if (@delegate == null)
+                return;
+            var countries = await @delegate.GetCountriesAsync();
 
             var items = countries;
             _countriesSource.Edit(innerList =>
