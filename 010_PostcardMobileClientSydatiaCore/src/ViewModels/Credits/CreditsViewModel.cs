@@ -27,7 +27,9 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Credits
         public ReactiveCommand<string, Unit> BuyBundleCommand => ReactiveCommand.CreateFromTask<string>(async (queryParams) =>
         {
 
-            await Delegate?.OnBuyCreditsAsync(queryParams);
+            var @delegate = Delegate;
+            if (@delegate != null)
+                await @delegate.OnBuyCreditsAsync(queryParams);
 
 
         });
