@@ -36,7 +36,7 @@ namespace Postcard.Mobile.Client.Core.ViewModels.DebugInfo
     {
         public override string Title => LocalizedModel.Device;
 
-        public override DebugInfoItemType Type => DebugInfoItemType.DebugInfoItemTypeVersionNumber;
+        public override DebugInfoItemType Type => DebugInfoItemType.DebugInfoItemTypeDevice;
     }
     
     public class DebugInfoItemOS : DebugInfoItemViewModel
