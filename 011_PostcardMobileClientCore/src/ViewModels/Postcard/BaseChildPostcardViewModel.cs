@@ -24,6 +24,7 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
             set
             {
                 _parent.SetTarget(value);
+                ClearPhotoEditor();
                 RegisterPhotoEditorView();
             }
         }
