@@ -170,6 +170,13 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
         {
             var layoutTransformToFindPhotoEditorViewVisitor = new LayoutTransformToFindPhotoEditorViewVisitor();
             PhotoEditorView.Accept(layoutTransformToFindPhotoEditorViewVisitor);
+            if (PhotoEditorViews is not null)
+            {
+                foreach (var oldPhotoEditorView in PhotoEditorViews)
+                {
+                    oldPhotoEditorView.ImageSourceChanged -= OnImageSourceChanged;
+                }
+            }
             PhotoEditorViews = layoutTransformToFindPhotoEditorViewVisitor.PhotoEditorViews.Skip(1).ToList();
             InnerStepCount = PhotoEditorViews.Count;
 
