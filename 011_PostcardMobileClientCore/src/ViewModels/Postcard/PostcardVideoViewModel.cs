@@ -101,7 +101,7 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
             => _openCamera;
 
         public ReactiveCommand<Tuple<int, string, string>, Unit> VideoClickCommand
-            => ReactiveCommand.Create<Tuple<int, string, string>>(async tuple =>
+            => ReactiveCommand.CreateFromTask<Tuple<int, string, string>>(async tuple =>
             {
                 Parent.HasVideo = true;
                 await Parent?.Delegate.OnVideoChangeAsync(tuple.Item1, tuple.Item2, tuple.Item3);
