@@ -135,7 +135,7 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
                 {
                     var currentIndex = x.CurrentIndex;
 
-                    if (currentIndex >= x.StepsCount - 1)
+                    if (currentIndex >= Children.Count - 1)
                     {
                         return false;
                     }
@@ -447,9 +447,9 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
             var virtualIndex = before.Count(c => c.InnerStepCount == 0) + before.Select(c => c.InnerStepCount).Sum();
 
             Children.ForEach(c => c.ResetIndex());
-            CurrentChild.EnterFromStart();
 
             VirtualIndex = virtualIndex + innerIndex;
+            CurrentChild.EnterFromStart();
         }
         
         public void SetCurrentPosition(int virtualIndex)
@@ -491,7 +491,10 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
 
             if (this.Children[this.CurrentChildIndex].Step == Step.Video)
             {
-                incStepCount = this.GetChildPositionForStep(Step.Customization);
+                var customizationIndex = this.GetChildPositionForStep(Step.Customization);
+                incStepCount = customizationIndex == -1
+                    ? 0
+                    : this.Children.Take(customizationIndex).Sum(c => c.InnerStepCount) - this.VirtualIndex;
             }
             else
             {
@@ -556,8 +559,8 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Postcard
                 return false;
             }
 
-            CurrentChild.EnterFromEnd();
             this.VirtualIndex--;
+            CurrentChild.EnterFromEnd();
 
             return true;
         }
