@@ -157,7 +157,7 @@ public class RecipientItemViewModel : BaseRxViewModel
     /// </summary>
     /// <value>The postal code city.</value>
     [IgnoreDataMember]
-    public string PostalCodeCity => string.IsNullOrWhiteSpace(PostalCode) ? City?.Name ?? "" : PostalCode + " " + City?.Name;
+    public string PostalCodeCity => string.IsNullOrWhiteSpace(PostalCode) ? City?.Name ?? "" : PostalCode + City?.Name;
 
     /// <summary>
     /// Gets the street number.
