@@ -39,7 +39,17 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Settings
 
         public SettingsViewModel()
         {
-            OnDeleteMyAccount = ReactiveCommand.CreateFromTask(cancellationToken => this.Delegate?.DeleteMyAccountAsync(cancellationToken));
+            OnDeleteMyAccount = ReactiveCommand.CreateFromTask(cancellationToken => this.Delegate?.DeleteMyAccountAsync(cancellationToken) ?? Task.CompletedTask);
+            FetchAllSettings = ReactiveCommand.Create(() =>
+            {
+                _itemsSource.Edit(innerList =>
+                {
+                    innerList.Clear();
+                    innerList.AddRange(IsLoggedIn ? GeneratedViewModels.SettingsItemViewModelsLoggedIn : GeneratedViewModels.SettingsItemViewModelsLoggedOut);
+                });
+            });
+            OnCheckLogInStatusCommand = ReactiveCommand.CreateFromTask(IsLoggedInAsync);
+            OnLogoutClickCommand = ReactiveCommand.CreateFromTask(LogOutAsync);
             ConfigureReactive();
         }
 
@@ -116,20 +126,10 @@ namespace Postcard.Mobile.Client.Core.ViewModels.Settings
         }
         #endregion
 
-        private ReactiveCommand<Unit, Unit> FetchAllSettings =>
-            ReactiveCommand.Create(() =>
-            {
-                _itemsSource.Edit(innerList =>
-                {
-                    innerList.Clear();
-                    innerList.AddRange(IsLoggedIn ? GeneratedViewModels.SettingsItemViewModelsLoggedIn : GeneratedViewModels.SettingsItemViewModelsLoggedOut);
-                });
-            });
+        private ReactiveCommand<Unit, Unit> FetchAllSettings { get; }
 
-        private ReactiveCommand<Unit, Unit> OnCheckLogInStatusCommand =>
-            ReactiveCommand.CreateFromTask(IsLoggedInAsync);
-        public ReactiveCommand<Unit, bool> OnLogoutClickCommand =>
-            ReactiveCommand.CreateFromTask(LogOutAsync);
+        private ReactiveCommand<Unit, Unit> OnCheckLogInStatusCommand { get; }
+        public ReactiveCommand<Unit, bool> OnLogoutClickCommand { get; }
         public ReactiveCommand<Unit, Unit> OnDeleteMyAccount { get; }
     }
 }
