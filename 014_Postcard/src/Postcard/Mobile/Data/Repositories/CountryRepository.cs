@@ -22,6 +22,7 @@ namespace Postcard.Mobile.Data.Repositories {
                 ret = await AsQueryableAsync<T>(FilterDeletedExpression(filteredDeleted), mappingParameters).ToListAsync(cancellationToken);
             }
             catch (Exception) {
+                throw;
             }
 
             return ret;
