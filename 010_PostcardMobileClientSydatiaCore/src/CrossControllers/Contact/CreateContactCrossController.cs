@@ -202,7 +202,7 @@ public class CreateContactCrossController: BaseCrossController<CreateOrEditConta
                 {
                     var timeout = TimeSpan.FromSeconds(5);
                     using var cts = new CancellationTokenSource(timeout);
-                    validatedAddress = await AddressValidationService.ValidateAsync(ViewModel).WaitAsync(cts.Token);
+                    validatedAddress = await AddressValidationService.ValidateAsync(ViewModel, cts.Token).WaitAsync(cts.Token);
                 }
                 catch (TaskCanceledException e)
                 {
