@@ -184,7 +184,21 @@ public class ReturnAddressCrossController : BaseCrossController<ReturnAddressVie
                 return;
             }
 
-            UserInfosBindingModel userInfosBindingModel = await Client.Account.UserInfosAsync(AppInfosService.UserInfoVersion);
+            UserInfosBindingModel userInfosBindingModel;
+            try
+            {
+                userInfosBindingModel = await Client.Account.UserInfosAsync(AppInfosService.UserInfoVersion);
+            }
+            catch (RequestFailedException ex)
+            {
+                DispatcherHelper.CheckBeginInvokeOnUI(() =>
+                {
+                    ViewModel.IsLoading = false;
+                    Delegate!.OnValidateError();
+                });
+                Crashes.TrackError(ex);
+                return;
+            }
             ReturnAddressBindingModel returnAddressBindingModel = new ReturnAddressBindingModel
             {
                 FirstName = ViewModel.FirstName,
