@@ -321,6 +321,7 @@ public class MakingAPostcardTests : SignInPhoneTests
         Assert.Contains("No recipient", phone.Screen());
         phone.Tap("btn_Action_One");
         AddJohnDoe(phone);
+        Assert.Contains("1000 BRUXELLES", phone.Find<TextView>("recipients_label").Text);
         var cardId = Postcard(phone).ViewModel.CardId!.Value;
         phone.Tap("sendButton");
 

@@ -67,7 +67,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Recipients
         public string FirstNameLastName => $"{FirstName} {LastName}";
 
         [IgnoreDataMember]
-        public string PostalCodeCity => string.IsNullOrWhiteSpace(PostalCode) ? this.City?.Name ?? "" : $"{PostalCode} {this.City.Name}";
+        public string PostalCodeCity => string.IsNullOrWhiteSpace(PostalCode) ? this.City?.Name ?? "" : $"{PostalCode}{this.City.Name}";
 
         [IgnoreDataMember]
         public string StreetNumber => $"{Street} {Number}";
