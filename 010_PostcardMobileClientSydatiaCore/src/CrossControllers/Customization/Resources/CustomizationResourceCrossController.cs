@@ -275,7 +275,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Customization.Res
 						|| ex is NotSupportedException
 						|| ex is IOException
 						|| ex is ArgumentException
-                        || ex is TaskCanceledException
+                        || ex is OperationCanceledException
 						|| ex is ServerErrorException
 						)
 				{
