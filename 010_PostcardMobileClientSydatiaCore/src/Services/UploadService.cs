@@ -190,7 +190,7 @@ public class UploadService : IUploadService
 
             throw new VideoUploadException(card, "Video upload exception", e);
         }
-        catch (TaskCanceledException e)
+        catch (TaskCanceledException e) when (!cancellationToken.IsCancellationRequested)
         {
             Crashes.TrackError(e);
 
