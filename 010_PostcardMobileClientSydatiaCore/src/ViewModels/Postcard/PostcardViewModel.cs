@@ -277,9 +277,9 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
     public ReactiveCommand<Unit,Unit> EditRecipientClickCommand => ReactiveCommand.Create(() =>
         Delegate?.OnRecipientsClick());
         
-    public ReactiveCommand<Unit,Unit> SendCardClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnSendCardClickAsync());
+    public ReactiveCommand<Unit,Unit> SendCardClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnSendCardClickAsync() ?? Task.CompletedTask);
         
-    public ReactiveCommand<Unit,Unit> PlayVideoClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnPlayVideoCommandClickAsync());
+    public ReactiveCommand<Unit,Unit> PlayVideoClickCommand => ReactiveCommand.CreateFromTask(() => Delegate?.OnPlayVideoCommandClickAsync() ?? Task.CompletedTask);
         
     public ReactiveCommand<Unit, Unit> BackClickCommand => ReactiveCommand.Create(() => Delegate?.OnBackClick());
 
@@ -302,7 +302,7 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
         Delegate?.OnProposeToAddVideo());
 
     public ReactiveCommand<Unit, Unit> WantDeleteVideoCommand => ReactiveCommand.CreateFromTask(() =>
-        Delegate?.OnDeleteVideoClickAsync());
+        Delegate?.OnDeleteVideoClickAsync() ?? Task.CompletedTask);
         
     public List<BaseChildPostcardViewModel> Children { get; }
 

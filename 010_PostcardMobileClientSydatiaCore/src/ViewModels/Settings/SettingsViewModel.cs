@@ -23,7 +23,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.Settings
 		public SettingsViewModel()
 		{
 			OnDeleteMyAccount = ReactiveCommand.CreateFromTask(
-                cancellationToken => Delegate?.DeleteMyAccountAsync(cancellationToken));
+                cancellationToken => Delegate?.DeleteMyAccountAsync(cancellationToken) ?? Task.CompletedTask);
 			ConfigureReactive();
 		}
 		#endregion Constructor
