@@ -134,7 +134,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.ViewModels.City
         
         private ReactiveCommand<System.Reactive.Unit, System.Reactive.Unit> FetchAllCitiesCommand => ReactiveCommand.CreateFromTask(async () =>
         {
-            var cities = await this.Delegate?.GetCityAsync();
+            var @delegate = this.Delegate;
+            if (@delegate == null)
+                return;
+            var cities = await @delegate.GetCityAsync();
             var items = cities;
             
             this._citiesSource.Edit(innerList =>
