@@ -130,11 +130,11 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Credits
 
                 // The callback is posted to the UI thread, and Delegate is read inside the lambda
                 // when it runs, not when it is queued.
-                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.BuyCredits(url));
+                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.BuyCredits(url));
             }
             else
             {
-                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate.SendOnNeedLogin());
+                DispatcherHelper.CheckBeginInvokeOnUI(() => Delegate?.SendOnNeedLogin());
             }
         }
 
