@@ -15,7 +15,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Validators
 
         private void ValidatorRules()
         {
-            RuleFor(vm => vm.Email).NotEmpty().EmailAddress().WithMessage(LocalizeModel.InvalidEmailError);
+            RuleFor(vm => vm.Email).NotEmpty().WithMessage(LocalizeModel.InvalidEmailError).EmailAddress().WithMessage(LocalizeModel.InvalidEmailError);
         }
     }
 }
