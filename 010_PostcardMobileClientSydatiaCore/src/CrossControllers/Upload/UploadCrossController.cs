@@ -254,7 +254,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
       await Delegate.SaveFinalImageAsync(finalImage, finalImagePath);
       cancellationToken.ThrowIfCancellationRequested();
       long length = new FileInfo(finalImagePath).Length;
-      if (length <= 38000L)
+      if (length <= MinFileSizeInBytes)
         throw new ImageGenerationFileSizeException(length, card);
       return finalImage;
     }
