@@ -59,10 +59,10 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
 
   private void ConfigureView()
   {
-    this.SetContentView(2131493095 /*0x7f0c0027*/);
-    this.ViewPager = this.FindViewById<ViewPager>(2131297108 /*0x7f090414*/);
-    this.Indicator = this.FindViewById<CirclePageIndicator>(2131297106 /*0x7f090412*/);
-    this.SkipButton = this.FindViewById<Button>(2131297107 /*0x7f090413*/);
+    this.SetContentView(Resource.Layout.activity_splash);
+    this.ViewPager = this.FindViewById<ViewPager>(Resource.Id.splash_view_pager);
+    this.Indicator = this.FindViewById<CirclePageIndicator>(Resource.Id.splash_indicator);
+    this.SkipButton = this.FindViewById<Button>(Resource.Id.splash_skip_button);
     this.ViewPager.Adapter = (PagerAdapter) new SplashActivity.SplashFragmentPagerAdapter(this.SupportFragmentManager, GeneratedViewModels.SplashInfosItemViewModels.ToList<SplashInfosItemViewModel>());
     this.Indicator.ViewPager = this.ViewPager;
     this.SkipButton.Text = this.ViewModel.Skip;

@@ -35,7 +35,7 @@ public class BirthdayNotificationReceiver : BroadcastReceiver
     intent1.SetFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
     PendingIntent activity = PendingIntent.GetActivity(context, ((object) birthdayNotification.Id).GetHashCode(), intent1, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
     NotificationManagerCompat compat = NotificationManagerCompat.From(context);
-    NotificationCompat.Builder builder = new NotificationCompat.Builder(context, BirthdayNotificationManager.ChannelId).SetSmallIcon(2131165418).SetContentTitle(L.birthday_notification_title);
+    NotificationCompat.Builder builder = new NotificationCompat.Builder(context, BirthdayNotificationManager.ChannelId).SetSmallIcon(Resource.Drawable.notification_icon).SetContentTitle(L.birthday_notification_title);
     NotificationCompat.Builder contentIntent = builder.SetContentText(string.Format(L.birthday_notification_body, (object) birthdayNotification.FirstName, (object) birthdayNotification.LastName)).SetPriority(0).SetAutoCancel(true).SetContentIntent(activity);
     compat.Notify(((object) birthdayNotification.Id).GetHashCode(), contentIntent.Build());
     this.ScheduleNotificationForNextYear(intent);

@@ -17,7 +17,7 @@ public class ToolbarActivity<TParameterModel, TViewModel, TLocalizeModel, TContr
   public override void OnContentChanged()
   {
     base.OnContentChanged();
-    this.Toolbar = this.FindViewById<Toolbar>(2131297176);
+    this.Toolbar = this.FindViewById<Toolbar>(Resource.Id.toolbar);
     if (this.Toolbar == null)
       return;
     this.SetSupportActionBar(this.Toolbar);
@@ -27,7 +27,7 @@ public class ToolbarActivity<TParameterModel, TViewModel, TLocalizeModel, TContr
 
   public override bool OnOptionsItemSelected(IMenuItem item)
   {
-    if (item.ItemId != 16908332)
+    if (item.ItemId != global::Android.Resource.Id.Home)
       return base.OnOptionsItemSelected(item);
     this.OnBackPressed();
     return true;
