@@ -46,14 +46,14 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
 
   public void Skip()
   {
-    this.ApplicationNavigationService.OpenHome((global::Android.App.Activity) this, null, ActivityFlags.None);
+    this.ApplicationNavigationService.OpenHome(this, null, ActivityFlags.None);
     this.Finish();
   }
 
   protected override void OnCreate(global::Android.OS.Bundle? savedInstanceState)
   {
     base.OnCreate(savedInstanceState);
-    this.Controller.Delegate = (ISplashCrossControllerDelegate) this;
+    this.Controller.Delegate = this;
     this.ConfigureView();
   }
 
@@ -63,15 +63,15 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
     this.ViewPager = this.FindViewById<ViewPager>(Resource.Id.splash_view_pager);
     this.Indicator = this.FindViewById<CirclePageIndicator>(Resource.Id.splash_indicator);
     this.SkipButton = this.FindViewById<Button>(Resource.Id.splash_skip_button);
-    this.ViewPager.Adapter = (PagerAdapter) new SplashActivity.SplashFragmentPagerAdapter(this.SupportFragmentManager, GeneratedViewModels.SplashInfosItemViewModels.ToList<SplashInfosItemViewModel>());
+    this.ViewPager.Adapter = new SplashActivity.SplashFragmentPagerAdapter(this.SupportFragmentManager, GeneratedViewModels.SplashInfosItemViewModels.ToList<SplashInfosItemViewModel>());
     this.Indicator.ViewPager = this.ViewPager;
     this.SkipButton.Text = this.ViewModel.Skip;
     this.WhenActivated((Action<System.Reactive.Disposables.CompositeDisposable>) (disposeBag =>
     {
-      this.SkipButton.Events().Click.ToUnit<EventArgs>().InvokeCommand<Unit, Unit, SplashInfosViewModel>(this.ViewModel, (System.Linq.Expressions.Expression<Func<SplashInfosViewModel, ReactiveCommandBase<Unit, Unit>>>) (vm => vm.OnSkipCommand)).DisposeWith(disposeBag);
-      Observable.FromEventPattern<EventHandler<ViewPager.PageScrolledEventArgs>, ViewPager.PageScrolledEventArgs>((Action<EventHandler<ViewPager.PageScrolledEventArgs>>) (h => this.ViewPager.PageScrolled += h), (Action<EventHandler<ViewPager.PageScrolledEventArgs>>) (h => this.ViewPager.PageScrolled -= h)).Where<EventPattern<ViewPager.PageScrolledEventArgs>>((Func<EventPattern<ViewPager.PageScrolledEventArgs>, bool>) (ep =>
+      this.SkipButton.Events().Click.ToUnit<EventArgs>().InvokeCommand<Unit, Unit, SplashInfosViewModel>(this.ViewModel, vm => vm.OnSkipCommand).DisposeWith(disposeBag);
+      Observable.FromEventPattern<EventHandler<ViewPager.PageScrolledEventArgs>, ViewPager.PageScrolledEventArgs>(h => this.ViewPager.PageScrolled += h, h => this.ViewPager.PageScrolled -= h).Where<EventPattern<ViewPager.PageScrolledEventArgs>>(ep =>
       {
-        ViewPager.PageScrolledEventArgs e = ((EventPattern<object, ViewPager.PageScrolledEventArgs>) ep).EventArgs;
+        ViewPager.PageScrolledEventArgs e = ep.EventArgs;
         if (e.Position != this.ViewPager.Adapter.Count - 1 || (int) e.PositionOffset != 0 || this.IsLastPageSwiped)
         {
           this.CounterPageScroll = 0;
@@ -81,8 +81,8 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
           return (this.IsLastPageSwiped = true);
         ++this.CounterPageScroll;
         return false;
-      })).ToUnit<EventPattern<ViewPager.PageScrolledEventArgs>>().InvokeCommand<Unit, Unit, SplashInfosViewModel>(this.ViewModel, (System.Linq.Expressions.Expression<Func<SplashInfosViewModel, ReactiveCommandBase<Unit, Unit>>>) (vm => vm.OnSkipCommand)).DisposeWith(disposeBag);
-    }), (IViewFor) this);
+      }).ToUnit<EventPattern<ViewPager.PageScrolledEventArgs>>().InvokeCommand<Unit, Unit, SplashInfosViewModel>(this.ViewModel, vm => vm.OnSkipCommand).DisposeWith(disposeBag);
+    }), this);
   }
 
   private ViewPager ViewPager { get; set; }
@@ -107,7 +107,7 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
       set
       {
         this._items = value;
-        ((PagerAdapter) this).NotifyDataSetChanged();
+        this.NotifyDataSetChanged();
       }
     }
 
@@ -115,7 +115,7 @@ public class SplashActivity : MvcActivityBaseWithlocalizedviewModel<SplashInfosV
 
     public override AndroidX.Fragment.App.Fragment? GetItem(int position)
     {
-      return (AndroidX.Fragment.App.Fragment) SplashFragment.NewInstance(this.Items?.ElementAt<SplashInfosItemViewModel>(position));
+      return SplashFragment.NewInstance(this.Items?.ElementAt<SplashInfosItemViewModel>(position));
     }
   }
 }

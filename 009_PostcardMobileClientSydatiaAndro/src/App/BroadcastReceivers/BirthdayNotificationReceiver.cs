@@ -28,16 +28,16 @@ public class BirthdayNotificationReceiver : BroadcastReceiver
     BirthdayNotification birthdayNotification = this.BirthdayNotificationFromIntent(intent);
     if (birthdayNotification == null)
       return;
-    Intent intent1 = new Intent(context, typeof (HomeActivity));
-    string jsonString = JsonSerializer.Serialize<BirthdayNotification>(birthdayNotification, (JsonSerializerOptions) null);
-    intent1.PutExtra("navigateTo", "NotificationBirthdayDialogFragment");
-    intent1.PutExtra("birthday_notification_view_model", jsonString);
-    intent1.SetFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
-    PendingIntent activity = PendingIntent.GetActivity(context, ((object) birthdayNotification.Id).GetHashCode(), intent1, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
+    Intent homeIntent = new Intent(context, typeof (HomeActivity));
+    string jsonString = JsonSerializer.Serialize(birthdayNotification);
+    homeIntent.PutExtra("navigateTo", "NotificationBirthdayDialogFragment");
+    homeIntent.PutExtra("birthday_notification_view_model", jsonString);
+    homeIntent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
+    PendingIntent pendingIntent = PendingIntent.GetActivity(context, birthdayNotification.Id.GetHashCode(), homeIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
     NotificationManagerCompat compat = NotificationManagerCompat.From(context);
     NotificationCompat.Builder builder = new NotificationCompat.Builder(context, BirthdayNotificationManager.ChannelId).SetSmallIcon(Resource.Drawable.notification_icon).SetContentTitle(L.birthday_notification_title);
-    NotificationCompat.Builder contentIntent = builder.SetContentText(string.Format(L.birthday_notification_body, (object) birthdayNotification.FirstName, (object) birthdayNotification.LastName)).SetPriority(0).SetAutoCancel(true).SetContentIntent(activity);
-    compat.Notify(((object) birthdayNotification.Id).GetHashCode(), contentIntent.Build());
+    NotificationCompat.Builder notificationBuilder = builder.SetContentText(string.Format(L.birthday_notification_body, birthdayNotification.FirstName, birthdayNotification.LastName)).SetPriority(0).SetAutoCancel(true).SetContentIntent(pendingIntent);
+    compat.Notify(birthdayNotification.Id.GetHashCode(), notificationBuilder.Build());
     this.ScheduleNotificationForNextYear(intent);
   }
 
@@ -49,20 +49,20 @@ public class BirthdayNotificationReceiver : BroadcastReceiver
 
   private BirthdayNotification? BirthdayNotificationFromIntent(Intent intent)
   {
-    string stringExtra1 = intent.GetStringExtra("contactId");
-    if (string.IsNullOrWhiteSpace(stringExtra1))
-      return (BirthdayNotification) null;
-    long longExtra = intent.GetLongExtra("birthday", -1L);
-    if (longExtra == -1L)
-      return (BirthdayNotification) null;
-    DateTime dateTime = DateTimeOffset.FromUnixTimeMilliseconds(longExtra).DateTime;
-    string stringExtra2 = intent.GetStringExtra("firstName");
-    string stringExtra3 = intent.GetStringExtra("lastName");
+    string contactId = intent.GetStringExtra("contactId");
+    if (string.IsNullOrWhiteSpace(contactId))
+      return null;
+    long birthdayUnixTime = intent.GetLongExtra("birthday", -1L);
+    if (birthdayUnixTime == -1L)
+      return null;
+    DateTime dateTime = DateTimeOffset.FromUnixTimeMilliseconds(birthdayUnixTime).DateTime;
+    string firstName = intent.GetStringExtra("firstName");
+    string lastName = intent.GetStringExtra("lastName");
     return new BirthdayNotification()
     {
-      Id = stringExtra1,
-      FirstName = stringExtra2,
-      LastName = stringExtra3,
+      Id = contactId,
+      FirstName = firstName,
+      LastName = lastName,
       Birthday = dateTime
     };
   }

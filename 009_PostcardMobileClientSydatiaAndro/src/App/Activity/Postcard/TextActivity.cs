@@ -122,7 +122,7 @@ public class TextActivity
     {
         base.OnCreate(savedInstanceState);
 
-        Controller.Delegate = (ICustomizationTextCrossControllerDelegate)this;
+        Controller.Delegate = this;
         Controller.ViewModel = ViewModel;
 
         InitView();
