@@ -45,7 +45,7 @@ using L = Postcard.Mobile.Client.LocalizedStrings;
 
 namespace Postcard.Tests;
 
-/// <summary>010 reads ServiceLocator.Current and the app data folder, both process-wide: these tests run alone.</summary>
+/// <summary>Postcard.Mobile.Client.Sydatia.Core reads ServiceLocator.Current and the app data folder, both process-wide: these tests run alone.</summary>
 [CollectionDefinition("core", DisableParallelization = true)]
 public class CoreCollection : ICollectionFixture<ServerFixture>
 {
@@ -71,7 +71,7 @@ public class CoreTests : IDisposable
         Directory.Delete(FileSystem.AppDataDirectory, true);
     }
 
-    /// <summary>What the platform registers that 010's view models, validators and profiles look up.</summary>
+    /// <summary>What the platform registers that Postcard.Mobile.Client.Sydatia.Core's view models, validators and profiles look up.</summary>
     private class Platform : CrossPlatform, ICultureInfosService
     {
         public bool IsRTL => false;
@@ -109,7 +109,7 @@ public class CoreTests : IDisposable
         public void OnRefused() => Calls.Add("refused");
     }
 
-    /// <summary>The mapper as 010's ConfigureAutoMapper registers it (its profiles' assembly).</summary>
+    /// <summary>The mapper as Postcard.Mobile.Client.Sydatia.Core's ConfigureAutoMapper registers it (its profiles' assembly).</summary>
     private static IMapper Mapper() => new ServiceCollection().AddAutoMapper(typeof(RecipientProfile)).BuildServiceProvider().GetRequiredService<IMapper>();
 
     /// <summary>Each failing property with its first message (the one a screen shows).</summary>
@@ -117,7 +117,7 @@ public class CoreTests : IDisposable
 
     private static string Long(int length) => new('x', length);
 
-    /// <summary>The Postcard client as 010's DI builds it, its cookie in the app's CookieStore.</summary>
+    /// <summary>The Postcard client as Postcard.Mobile.Client.Sydatia.Core's DI builds it, its cookie in the app's CookieStore.</summary>
     private HttpPostcardClient Client() => new(
         new HttpClient(new NoNetworkConnectivityHandler { InnerHandler = new CookieDelegatingHandler(new CookieStore()) { InnerHandler = new ObsoleteAppVersionExceptionHandler { InnerHandler = new HttpClientHandler { UseCookies = false } } } })
         { BaseAddress = new Uri(_server.Url) },
