@@ -44,10 +44,10 @@ public class PhotoEditor : IPhotoEditor, IPhotoEditorElement
     /// <summary>
     /// Add a transformation to the composition
     /// </summary>
-    /// <param name="tranform"></param>
-    public void AddTransform(IImageTransform tranform)
+    /// <param name="transform"></param>
+    public void AddTransform(IImageTransform transform)
     {
-        Transforms.Add(tranform);
+        Transforms.Add(transform);
     }
 
     /// <summary>

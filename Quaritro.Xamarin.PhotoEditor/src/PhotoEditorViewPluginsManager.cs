@@ -29,10 +29,10 @@ public class PhotoEditorViewPluginsManager : IPhotoEditorViewPluginsManager
 
     public void RemovePlugin(IPlugin plugin)
     {
-        var pluginEnty = GetPluginEntry(plugin);
-        if (pluginEnty != null)
+        var pluginEntry = GetPluginEntry(plugin);
+        if (pluginEntry != null)
         {
-            PluginEntries.Remove(pluginEnty);
+            PluginEntries.Remove(pluginEntry);
         }
     }
 

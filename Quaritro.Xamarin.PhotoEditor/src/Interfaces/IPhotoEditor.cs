@@ -14,7 +14,7 @@ namespace Quaritro.Xamarin.PhotoEditor.Interfaces
 {
     public interface IPhotoEditor: IPhotoEditorElement
     {
-        void AddTransform(IImageTransform tranform);
+        void AddTransform(IImageTransform transform);
         void AddTransforms(List<IImageTransform> transforms);
         void InsertTransformAt(IImageTransform transform, int index);
         void RemoveTransformAt(int index);

@@ -16,8 +16,8 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins
         
     }
 
-    public abstract class ObserverPlugin<TPluginDelgate, TPluginDrawer> : Plugin<TPluginDelgate, TPluginDrawer>, IObserverPlugin
-        where TPluginDelgate : IPluginDelegate
+    public abstract class ObserverPlugin<TPluginDelegate, TPluginDrawer> : Plugin<TPluginDelegate, TPluginDrawer>, IObserverPlugin
+        where TPluginDelegate : IPluginDelegate
         where TPluginDrawer : IPluginDrawer
     {
         public override object ApplyOnPhotoEditorView(ApplyPluginContext context)

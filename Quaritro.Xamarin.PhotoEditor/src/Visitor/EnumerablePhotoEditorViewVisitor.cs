@@ -48,9 +48,9 @@ namespace Quaritro.Xamarin.PhotoEditor.Visitor
       // overlays.
       if (transform is LayoutTransform layoutTransform)
       {
-        foreach (ImageOverlayTransform imagePloy in ((ICompoundTransform<ImageOverlayTransform>)layoutTransform).SubTransforms)
+        foreach (ImageOverlayTransform imageOverlay in ((ICompoundTransform<ImageOverlayTransform>)layoutTransform).SubTransforms)
         {
-          IPhotoEditorView photoEditorView = layoutTransform.GetImageOverlayTransformPhotoEditorView(_currentPhotoEditorView, imagePloy);
+          IPhotoEditorView photoEditorView = layoutTransform.GetImageOverlayTransformPhotoEditorView(_currentPhotoEditorView, imageOverlay);
           photoEditorView.Accept(this);
         }
       }

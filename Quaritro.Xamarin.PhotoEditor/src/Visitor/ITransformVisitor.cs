@@ -4,5 +4,5 @@ namespace Quaritro.Xamarin.PhotoEditor.Visitor;
 
 public interface ITransformVisitor
 {
-    void Visit(IImageTransform tansform);
+    void Visit(IImageTransform transform);
 }

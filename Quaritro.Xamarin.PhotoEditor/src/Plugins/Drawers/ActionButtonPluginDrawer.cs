@@ -90,9 +90,9 @@ namespace Quaritro.Xamarin.PhotoEditor.Plugins.Drawers
 
         protected override void Show(PluginContext<PhotoEditorView, ActionButtonPlugin> context, object savedDataObject)
         {
-            var phceHolderView = (savedDataObject as SavedData).PlaceHolderView;
-            (context.PhotoEditorView as ViewGroup).RemoveView(phceHolderView);
-            (context.PhotoEditorView as ViewGroup).AddView(phceHolderView);
+            var placeHolderView = (savedDataObject as SavedData).PlaceHolderView;
+            (context.PhotoEditorView as ViewGroup).RemoveView(placeHolderView);
+            (context.PhotoEditorView as ViewGroup).AddView(placeHolderView);
         }
 
         protected override void Hide(PluginContext<PhotoEditorView, ActionButtonPlugin> context, object savedDataObject)

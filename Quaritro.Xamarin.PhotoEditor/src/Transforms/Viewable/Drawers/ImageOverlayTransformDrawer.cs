@@ -69,7 +69,7 @@ public class ImageOverlayTransformDrawer
         crop.Id = View.GenerateViewId();
         crop.LayoutParameters = param;
 
-        void OnLayouChange(object? sender, View.LayoutChangeEventArgs e)
+        void OnLayoutChange(object? sender, View.LayoutChangeEventArgs e)
         {
             matrix = Matrix3x2.CreateScale(photoEditorView.Width, photoEditorView.Height);
             rectangleF = transform.NormalizedRect.Transform(matrix);
@@ -93,13 +93,13 @@ public class ImageOverlayTransformDrawer
         }
 
         // We need to relayout on container LayoutChange, as we need to take into account the image shown size
-        photoEditorView.LayoutChange += OnLayouChange;
+        photoEditorView.LayoutChange += OnLayoutChange;
 
         photoEditorView.OverlaysView.AddView(crop);
         return new SavedData()
         {
             PhotoEditorView = crop,
-            LayoutChange = OnLayouChange,
+            LayoutChange = OnLayoutChange,
             PreviousQuickScaleEnabled = previousQuickScaleEnabled,
             PreviousEnabled = previousEnabled,
         };
