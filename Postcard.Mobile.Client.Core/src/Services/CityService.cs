@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using AutoMapper;
+using Microsoft.EntityFrameworkCore;
 using Quaritro.Persistence.Services;
 using Quaritro.Persistence.UnitOfWorks;
 using Postcard.Mobile.Client.Core.Services.Interfaces;
@@ -37,8 +38,8 @@ public class CityService : EntityService<int, City, ICityRepository>, ICityServi
 
     public async Task ClearAsync(CancellationToken cancellationToken = default)
     {
-        var citiesToDelete = (await Repository.ToArrayAsync(cancellationToken))
-            .Where(c => c.Recipients == null)
+        var citiesToDelete = (await Repository.Include(c => c.Recipients).ToArrayAsync(cancellationToken))
+            .Where(c => c.Recipients == null || c.Recipients.Count == 0)
             .Select(c => c.Id);
 
         await Repository.DeleteAllAsync(citiesToDelete, cancellationToken);

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Postcard.Mobile.Data.Entities;
 using Postcard.Mobile.Data.Repositories;
 using AutoMapper;
+using Microsoft.EntityFrameworkCore;
 using Quaritro.Persistence.Services;
 using Quaritro.Persistence.UnitOfWorks;
 using Postcard.Mobile.Client.Sydatia.Core.Services.Interfaces;
@@ -37,8 +38,8 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
 
 		public async Task ClearAsync(CancellationToken cancellationToken = default)
 		{
-			var cities = await Repository.ToArrayAsync(cancellationToken);
-			var citiesWithoutRecipient = cities.Where(c => c.Recipients is null).Select(c => c.Id);
+			var cities = await Repository.Include(c => c.Recipients).ToArrayAsync(cancellationToken);
+			var citiesWithoutRecipient = cities.Where(c => c.Recipients is null || c.Recipients.Count == 0).Select(c => c.Id);
 			await Repository.DeleteAllAsync(citiesWithoutRecipient, cancellationToken);
 			await UnitOfWork.CommitAsync(cancellationToken);
 		}
