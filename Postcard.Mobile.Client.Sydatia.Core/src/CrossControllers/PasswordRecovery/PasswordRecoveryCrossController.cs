@@ -41,12 +41,15 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.PasswordRecovery
 
         #region Private helpers
 
-        async Task PasswordRecoveryAsync()
+        async Task<bool> PasswordRecoveryAsync()
         {
             if (ConnectivityService.CheckConnectivity(null, OnNoInternetConnection))
             {
                 await Client.Account.PasswordRecoveryAsync(ViewModel.Email);
+                return true;
             }
+
+            return false;
         }
 
         #endregion Private helpers
@@ -92,8 +95,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.PasswordRecovery
             try
             {
                 ViewModel.IsLoading = true;
-                await PasswordRecoveryAsync();
-                Delegate.OnRecoverySuccess();
+                if (await PasswordRecoveryAsync())
+                {
+                    Delegate.OnRecoverySuccess();
+                }
             }
             catch (Exception)
             {
