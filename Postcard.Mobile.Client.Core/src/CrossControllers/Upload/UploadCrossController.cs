@@ -298,14 +298,14 @@ namespace Postcard.Mobile.Client.Core.CrossControllers.Upload
 
 			var allTransforms = TransformSerializer.Deserialize(transforms);
 
-			PhotoEditor.AddTransforms(allTransforms);
+			var photoEditor = PhotoEditor.GetNewInstance(allTransforms);
 
 			var size = CardRatio.GetDefaultSizeForFinalCard();
-			PhotoEditor.InsertTransformAt(
+			photoEditor.InsertTransformAt(
 				new ResizeTransform((int)size.Width, (int)size.Height, ScaleMode.AspectFit)
 				, 1);
 
-			var finalImage = PhotoEditor.ApplyTransformsOnImage(whiteImage);
+			var finalImage = photoEditor.ApplyTransformsOnImage(whiteImage);
 			cancellationToken.ThrowIfCancellationRequested();
 			var finalImagePath = await CardFolderService.GetFinalFilePathForCardAsync(card.Id, cancellationToken);
 			await Delegate.SaveFinalImageAsync(finalImage, finalImagePath);

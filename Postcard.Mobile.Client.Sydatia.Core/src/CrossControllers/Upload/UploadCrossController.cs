@@ -245,10 +245,10 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Upload
     {
       string transforms = card.Photo.Transforms;
       List<IImageTransform> items = TransformSerializer.Deserialize(transforms);
-      PhotoEditor.AddTransforms(items);
+      IPhotoEditor photoEditor = PhotoEditor.GetNewInstance(items);
       SizeF sizeForFinalCard = CardRatio.GetDefaultSizeForFinalCard();
-      PhotoEditor.InsertTransformAt(new ResizeTransform((int)sizeForFinalCard.Width, (int)sizeForFinalCard.Height), 1);
-      var finalImage = PhotoEditor.ApplyTransformsOnImage(whiteImage);
+      photoEditor.InsertTransformAt(new ResizeTransform((int)sizeForFinalCard.Width, (int)sizeForFinalCard.Height), 1);
+      var finalImage = photoEditor.ApplyTransformsOnImage(whiteImage);
       cancellationToken.ThrowIfCancellationRequested();
       string finalImagePath = await CardFolderService.GetFinalFilePathForCardAsync(card.Id, cancellationToken);
       await Delegate.SaveFinalImageAsync(finalImage, finalImagePath);
