@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.QueryableExtensions;
 using Quaritro.Persistence.Services;
 using Quaritro.Persistence.UnitOfWorks;
 using DynamicData.Kernel;
@@ -73,8 +74,8 @@ namespace Postcard.Mobile.Client.Core.Services
 
         public async Task<List<RecipientItemViewModel>> GetAllAsync(List<string> contactIds, CancellationToken cancellationToken)
         {
-            return await ContactRepository.AsQueryableAsync<RecipientItemViewModel>(
-                new { lang = LangService.Language() })
+            return await ContactRepository.Where(c => contactIds.Contains(c.Id))
+                .ProjectTo<RecipientItemViewModel>(Mapper.ConfigurationProvider, new { lang = LangService.Language() })
                 .ToListAsync(cancellationToken);
         }
 
