@@ -460,7 +460,7 @@ public static class PostcardApi
         var abroadPrice = (decimal)s.RemoteConfig["card_abroad_price"]!.GetValue<double>();
         var order = new Order
         {
-            Id = s.NextId(), AccountId = account.Id, Lines = lines, PhoneId = context.Request.Query["PhoneId"],
+            Id = s.NextId(), AccountId = account.Id, Lines = lines, PhoneId = context.Request.Query["PhoneId"], NewPhoneId = context.Request.Query["NewPhoneId"],
             Amount = lines.Sum(l => l["CountryCodeISO"] == homeCountry ? price : abroadPrice),
             Password = Convert.ToHexString(RandomNumberGenerator.GetBytes(8))
         };
@@ -502,7 +502,7 @@ public static class PostcardApi
     private static string DetailUrl(ServerState s, string lang, Order order)
     {
         var credits = s.Accounts.FirstOrDefault(a => a.Id == order.AccountId)?.NbCredits ?? 0;
-        return $"/{lang}/Card/Detail/{order.Id}?state={order.State}&remainingcreditsdecimal={credits}&password={order.Password}&phoneid={Uri.EscapeDataString(order.PhoneId ?? "")}";
+        return $"/{lang}/Card/Detail/{order.Id}?state={order.State}&remainingcreditsdecimal={credits}&password={order.Password}&phoneid={Uri.EscapeDataString(order.PhoneId ?? "")}&newphoneid={Uri.EscapeDataString(order.NewPhoneId ?? "")}";
     }
 
     private static string Link(string href, string text) => $"<a href=\"{WebUtility.HtmlEncode(href)}\">{text}</a>";

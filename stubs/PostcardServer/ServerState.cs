@@ -96,6 +96,7 @@ public class Order
     public string State { get; set; } = "unpaid";
     public string Password { get; set; }
     public string PhoneId { get; set; }
+    public string NewPhoneId { get; set; }
     public List<string> Shares { get; } = new();
 }
 

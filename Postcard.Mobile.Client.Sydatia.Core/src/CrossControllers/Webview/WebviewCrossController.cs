@@ -152,7 +152,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.CrossControllers.Webview
             double.TryParse(query["remainingcreditsdecimal"], NumberStyles.Float, CultureInfo.InvariantCulture, out credits);
             var password = query["password"];
             var phoneId = query["phoneid"];
-            var newPhoneId = query["phoneid"];
+            var newPhoneId = query["newphoneid"];
             var orderId = uri.Segments.LastOrDefault();
 
             DispatcherHelper.CheckBeginInvokeOnUI(() =>
