@@ -32,6 +32,7 @@ public class PhotoEditorViewPluginsManager : IPhotoEditorViewPluginsManager
         var pluginEntry = GetPluginEntry(plugin);
         if (pluginEntry != null)
         {
+            pluginEntry.Disapply(PhotoEditorView);
             PluginEntries.Remove(pluginEntry);
         }
     }
