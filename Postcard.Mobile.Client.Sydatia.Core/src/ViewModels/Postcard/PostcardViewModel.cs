@@ -403,8 +403,8 @@ public class PostcardViewModel : BaseRxViewModelLocalized<PostcardLocalizedModel
         var offset = count.Select(c => c.InnerStepCount).Sum();
         
         Children.ForEach(c => c.ResetIndex());
-        CurrentChild.EnterFromStart();
         VirtualIndex = offset + innerIndex;
+        CurrentChild.EnterFromStart();
     }
 
     public void SetCurrentPosition(int virtualIndex)
