@@ -49,7 +49,7 @@ namespace Postcard.Mobile.Api.Client.Http.Interfaces
 
 		private readonly IList<string> _dateFormats = new List<string>
 			{
-				"ddd,dd'-'MMM'-'yyyyHH':'mm':'ss'GMT",
+				"ddd,dd'-'MMM'-'yyyyHH':'mm':'ss'GMT'",
 				"ddd,ddMMMyyyyHH:mm:ssGMT",
 				"ddd,dd-MMM-yyyyHH:mm:ssGMT"
 			};
