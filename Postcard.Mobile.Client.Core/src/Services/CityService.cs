@@ -39,7 +39,7 @@ public class CityService : EntityService<int, City, ICityRepository>, ICityServi
     public async Task ClearAsync(CancellationToken cancellationToken = default)
     {
         var citiesToDelete = (await Repository.Include(c => c.Recipients).ToArrayAsync(cancellationToken))
-            .Where(c => c.Recipients == null || c.Recipients.Count == 0)
+            .Where(c => c.Recipients!.Count == 0)
             .Select(c => c.Id);
 
         await Repository.DeleteAllAsync(citiesToDelete, cancellationToken);

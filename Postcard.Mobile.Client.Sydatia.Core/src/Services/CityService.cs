@@ -39,7 +39,7 @@ namespace Postcard.Mobile.Client.Sydatia.Core.Services
 		public async Task ClearAsync(CancellationToken cancellationToken = default)
 		{
 			var cities = await Repository.Include(c => c.Recipients).ToArrayAsync(cancellationToken);
-			var citiesWithoutRecipient = cities.Where(c => c.Recipients is null || c.Recipients.Count == 0).Select(c => c.Id);
+			var citiesWithoutRecipient = cities.Where(c => c.Recipients!.Count == 0).Select(c => c.Id);
 			await Repository.DeleteAllAsync(citiesWithoutRecipient, cancellationToken);
 			await UnitOfWork.CommitAsync(cancellationToken);
 		}
